@@ -953,8 +953,9 @@ namespace QuariVex.Data3D
         public void ReverseYDir()
         {
             // A full copy is needed because a row-by-row swap in place would overwrite rows before
-            // they are read. The validZ array is not reversed.
+            // they are read. The validZ array is reversed with the heights.
             double[,] value = new double[dataNumX, dataNumY];
+            bool[,] valid = (bool[,])validZ.Clone();
             for (int j = 0; j < dataNumY; j++)
             {
                 for (int i = 0; i < dataNumX; i++)
@@ -968,6 +969,7 @@ namespace QuariVex.Data3D
                 {
                     // Row j takes the former row dataNumY-1-j.
                     z[i, j] = value[i, dataNumY - j - 1];
+                    validZ[i, j] = valid[i, dataNumY - j - 1];
                 }
             }
         }
