@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuariVex.CMyMath;
+using QuariVex.MyMath;
 using System.Drawing;
 
 namespace QuariVex.MyGraphics

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.IO;
 
-using QuariVex.CMyMath;
+using QuariVex.MyMath;
 using QuariVex.Data1D;
 using QuariVex.Data2D;
 using QuariVex.Data3D;
