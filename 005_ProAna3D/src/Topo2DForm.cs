@@ -2242,7 +2242,7 @@ namespace ProAna3D
 			// 計算の実体
 			Data3DDouble dataPitchChanged=new Data3DDouble();
 			// Decrease uses linear interpolation, while Increase takes no interpolation type.
-			if(dlg.ChangeType==DataPitchChangeType.Decrease){
+			if(dlg.ChangeType==DataPitchChangeFormChangeType.Decrease){
 				dataPitchChanged=DataPitchChanger.Decrease(data,dlg.NumX,dlg.NumY,DataPitchChangerInterpolationType.Liner);
 			}else{
 				dataPitchChanged=DataPitchChanger.Increase(data,dlg.NumX,dlg.NumY);
@@ -2262,7 +2262,7 @@ namespace ProAna3D
 
 			// ファイル名とコメントをとっとと貼っておく
 			string fileNameString="";
-			if(dlg.ChangeType==DataPitchChangeType.Decrease){
+			if(dlg.ChangeType==DataPitchChangeFormChangeType.Decrease){
 				fileNameString=string.Format("-dxChanged(dev({0}))",dlg.NumX);
 			}else{
 				fileNameString=string.Format("-dxChanged(mult({0}))",dlg.NumX);
@@ -2270,7 +2270,7 @@ namespace ProAna3D
 			newForm.Text=newForm.data.AddFilenameString(fileNameString);
 			// コメントを付加する
 			string commentString="";
-			if(dlg.ChangeType==DataPitchChangeType.Decrease){
+			if(dlg.ChangeType==DataPitchChangeFormChangeType.Decrease){
 				commentString=string.Format("Pitch Changed (dx/{0})",dlg.NumX);
 			}else{
 				commentString=string.Format("Pitch Changed (dx*{0})",dlg.NumX);
