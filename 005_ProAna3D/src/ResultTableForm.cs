@@ -379,7 +379,7 @@ namespace ProAna3D
             ts1.GridColumnStyles.Add(TextCol2);
         }
 
-        protected void ShowDataGrid()
+        protected virtual void ShowDataGrid()
         {
             DataTable dt;
             var key = new DataColumn[1];
