@@ -1422,11 +1422,11 @@ namespace ProAna3D
                     return;
                 }
             }
-            else if (sfh.Load(fileName, data) == SurfFileErrorCode.Error)
+            else if (sfh.Load(fileName, data) == SurfFileFormat.ERROR)
             {
-                // The shown code reports an OpenError as a zero-size file. Every other load
+                // An empty file (ZeroLengthFile) gets the zero-size message. Every other load
                 // failure gets the generic message.
-                if (sfh.ErrorCode == SurfFileErrorCode.OpenError)
+                if (sfh.ErrorCode == SurfFileErrorCode.ZeroLengthFile)
                 {
                     MessageBox.Show(string.Format("The size of {0} is zero!", fileName), "Error",
                         MessageBoxButtons.OK, MessageBoxIcon.Error);

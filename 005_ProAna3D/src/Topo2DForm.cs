@@ -175,7 +175,7 @@ namespace ProAna3D
 		public static readonly string STR_REG_KEY_CLIPPING_DELETE_ROIS="DeleteROIs";
 
 		public static readonly string STR_REG_KEY_DEFAULT_FILE_TYPE_SAVE_DATA="FileTypeSaveData";
-		public static readonly SurfFileSaveFormat DEFAULT_SURFFILE_SAVE_FORMAT=SurfFileSaveFormat.BinaryZip;
+		public static readonly SurfFileSaveFormat DEFAULT_SURFFILE_SAVE_FORMAT=SurfFileSaveFormat.UDFBinary;
 		public static readonly string STR_REG_KEY_UNIT_XY="UnitXY";
 		public static readonly string STR_REG_KEY_UNIT_Z="UnitZ";
 		public static readonly UnitPrefix DEFAULT_UNIT_XY=UnitPrefix.micro;

@@ -533,7 +533,7 @@ namespace ProAna3D
         public static readonly QuariVex.MyMath.UnitPrefix DEFAULT_UNIT_PREFIX_Z = QuariVex.MyMath.UnitPrefix.micro;
 
         public static readonly string STR_REG_KEY_FILE_TYPE_SAVE_DATA = "FileTypeSaveData";
-        public static readonly QuariVex.SurfFile.SurfFileSaveFormat DEFAULT_FILE_TYPE_SAVE_Data = QuariVex.SurfFile.SurfFileSaveFormat.OneColumn;
+        public static readonly QuariVex.SurfFile.SurfFileSaveFormat DEFAULT_FILE_TYPE_SAVE_Data = QuariVex.SurfFile.SurfFileSaveFormat.ColumnXYZCSV;
         public static readonly string STR_REG_KEY_FILE_TYPE_SAVE_IMAGE = "FileTypeSaveImage";
         public static readonly string DEFAULT_FILE_TYPE_SAVE_IMAGE = "BMP";
 

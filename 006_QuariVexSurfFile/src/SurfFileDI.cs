@@ -5,19 +5,6 @@ using QuariVex.Data3D;
 namespace QuariVex.SurfFile
 {
 	/// <summary>
-	/// Set by the loader on failure so the caller can tell why Load returned false; NoError means
-	/// no failure was recorded.
-	/// </summary>
-	public enum DIErrorCode
-	{
-		NoError,
-		FileNotOpen,
-		ZeroLengthFile,
-		HeaderInvalid,
-		MemoryError
-	};
-	
-	/// <summary>
     /// Digital Instrumentsのassciiファイルの読み込む
 	/// </summary>
     public class SurfFileDI

@@ -136,10 +136,7 @@ namespace QuariVex.SurfFile
             string str="";
             do
             {
-                // Unlike the VK9500 version, lines are appended here. The comma search therefore
-                // runs over all text read so far, and the scan only works if the key line is the
-                // first one read.
-                str += sr.ReadLine();
+                str = sr.ReadLine();
             } while (str.IndexOf(strID) == -1);
 
             // Read scaling - split the string read

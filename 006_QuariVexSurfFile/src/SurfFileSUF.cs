@@ -189,7 +189,7 @@ namespace QuariVex.SurfFile
 
 			// Get the Z conversion rate for each file.
 			// Z value is converted from 2 bytes (=-32767~+32768) to m unit when reading.  (2 times with sign).
-			if (fileType == SurfFileSUFFormat.NIST)	
+			if (fileType == SurfFileSUFFormat.IwateUniv)	
 				ResolutionZ = 200000.0 / (49152 * Mag) * 0.0000009999999974752427; //  -> [sign(2) + padding(2)] /1e9m± 4096=0.999999997474nm
 
 			else if (fileType == SurfFileSUFFormat.KyungpookUniv)
@@ -355,7 +355,7 @@ namespace QuariVex.SurfFile
 			title += String.Format("{0:E4} " , data.PitchY*1000);	//  m -> mm
 			if (Double.IsPositiveInfinity(Mag))
 				title += System.Convert.ToString(1);
-			else if (fileType == SurfFileSUFFormat.NIST)
+			else if (fileType == SurfFileSUFFormat.IwateUniv)
 				title += System.Convert.ToString(System.Convert.ToInt32(Mag));
 			else if (fileType == SurfFileSUFFormat.KyungpookUniv)
 				title += System.Convert.ToString(Mag);

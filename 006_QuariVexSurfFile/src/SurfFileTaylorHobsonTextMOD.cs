@@ -4,8 +4,6 @@ using System.IO;
 
 using Microsoft.VisualBasic.FileIO;
 
-using QuariVex.Data1D;
-using QuariVex.Data2D;
 using QuariVex.Data3D;
 
 

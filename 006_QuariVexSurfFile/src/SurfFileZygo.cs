@@ -3,8 +3,6 @@ using System.Text;
 using System.IO;
 
 using QuariVex.MyMath;
-using QuariVex.Data1D;
-using QuariVex.Data2D;
 using QuariVex.Data3D;
 
 namespace QuariVex.SurfFile
