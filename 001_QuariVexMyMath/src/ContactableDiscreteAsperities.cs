@@ -1,5 +1,4 @@
 using QuariVex.MyMath;
-using QuariVex.GridDataMath;
 
 /// <summary>
 /// Null uses -1 so it cannot collide with the valid kinds, which start at 1.

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using QuariVex.Data3D;
-using Unit = QuariVex.Unit;
+using Unit = QuariVex.MyMath.Unit;
 
 namespace QuariVex.MyMath
 {

@@ -1,4 +1,3 @@
-using QuariVex.SimpleMatrix;
 
 namespace QuariVex.MyMath
 {

@@ -1,5 +1,4 @@
 using QuariVex.MyMath;
-using QuariVex.SimpleMatrix;
 
 namespace QuariVex.MyMath
 {
