@@ -55,7 +55,7 @@ namespace QuariVex.MyMath
                     {
                         if (invalidDataTreatment == HeightThresholdInvalidDataTreatment.HeightThresholdValue)
                             dataLower[i, j] = heightThreshold;
-                        else if (invalidDataTreatment == HeightThresholdInvalidDataTreatment.Invalid ||
+                        else if (invalidDataTreatment == HeightThresholdInvalidDataTreatment.Invalidate ||
                                     invalidDataTreatment == HeightThresholdInvalidDataTreatment.HeightThresholdValueIfNeiboring4PointIsOK)
                             dataLower.ZValidInput(i, j, false);
                     }
@@ -63,7 +63,7 @@ namespace QuariVex.MyMath
                     {
                         if (invalidDataTreatment == HeightThresholdInvalidDataTreatment.HeightThresholdValue)
                             dataHigher[i, j] = heightThreshold;
-                        else if (invalidDataTreatment == HeightThresholdInvalidDataTreatment.Invalid ||
+                        else if (invalidDataTreatment == HeightThresholdInvalidDataTreatment.Invalidate ||
                                     invalidDataTreatment == HeightThresholdInvalidDataTreatment.HeightThresholdValueIfNeiboring4PointIsOK)
                             dataHigher.ZValidInput(i, j, false);
                     }

@@ -26,7 +26,7 @@ namespace QuariVex.MyMath
         }
 
         /// <summary>
-        /// Fills gaps line by line, along X rows for Scan and along Y columns otherwise; it stops
+        /// Fills gaps line by line, along X rows for X and along Y columns otherwise; it stops
         /// at the first line that fails, leaving earlier lines already filled.
         /// </summary>
         public bool InterpolatePolynomial(int order, int referenceDataNumber, InterpolateDirection dir)
@@ -37,7 +37,7 @@ namespace QuariVex.MyMath
 
             Data3DDouble LineData;
             int index_lb, index_ub;
-            if (dir == InterpolateDirection.Scan)
+            if (dir == InterpolateDirection.X)
             {
                 LineData = new Data3DDouble(data.DataNumX, 1);
                 index_lb = data.LowerBoundY;
@@ -70,7 +70,7 @@ namespace QuariVex.MyMath
 
         private void MakeLineData(InterpolateDirection dir, Data3DDouble LineData, int i)
         {
-            if (dir == InterpolateDirection.Scan)
+            if (dir == InterpolateDirection.X)
             {
                 for (int j = data.LowerBoundX; j <= data.UpperBoundX; j++)
                 {
@@ -89,7 +89,7 @@ namespace QuariVex.MyMath
         }
         private void StoreLineData(InterpolateDirection dir, Data3DDouble LineData, int i)
         {
-            if (dir == InterpolateDirection.Scan)
+            if (dir == InterpolateDirection.X)
             {
                 for (int j = data.LowerBoundX; j <= data.UpperBoundX; j++)
                 {

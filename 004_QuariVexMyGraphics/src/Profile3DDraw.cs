@@ -1458,7 +1458,7 @@ namespace QuariVex.MyGraphics
         /// </summary>
         private void DrawTitleString(Graphics grfx, string titleString, Point p, StringFormat strfmt, Unit unit)
         {
-            if (unit.Prefix != UnitPrefix.Micro)
+            if (unit.Prefix != UnitPrefix.u)
             {
                 MyGDIPlus.DrawString(grfx, titleString, Setting.FontScale, new SolidBrush(Setting.ColorScaleText), p, strfmt);
             }

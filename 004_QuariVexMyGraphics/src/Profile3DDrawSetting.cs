@@ -42,11 +42,11 @@ namespace QuariVex.MyGraphics
         /// <summary>
         /// 規定値。X, Y軸の単位。
         /// </summary>
-        public static readonly Unit DEFAULT_UNIT_XY = new Unit(UnitPrefix.micro, "m", 1.0);
+        public static readonly Unit DEFAULT_UNIT_XY = new Unit(UnitPrefix.u, "m", 1.0);
         /// <summary>
         /// 規定値。Z軸の単位。
         /// </summary>
-        public static readonly Unit DEFAULT_UNIT_Z = new Unit(UnitPrefix.micro, "m", 1.0);
+        public static readonly Unit DEFAULT_UNIT_Z = new Unit(UnitPrefix.u, "m", 1.0);
         /// <summary>
         /// 規定値。目盛りのフォント名。
         /// </summary>

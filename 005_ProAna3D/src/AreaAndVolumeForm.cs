@@ -153,7 +153,7 @@ public class AreaAndVolumeForm : System.Windows.Forms.Form, IProAna3DForms
 		// The designer shows the micro prefix with a Symbol-font label. For any other prefix that
 		// label is cleared and the prefix's string form is written in front of the unit text
 		// instead.
-		if(this.unit.Prefix != UnitPrefix.Micro)
+		if(this.unit.Prefix != UnitPrefix.u)
 		{
 		    labelMinusPrefix.Text            = "";
 		    // The prefix label sits 16 px left of the unit label, so moving the unit left by one

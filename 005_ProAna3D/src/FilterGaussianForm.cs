@@ -36,7 +36,7 @@ namespace ProAna3D
 		private double lambda;
 		private double lambdaMax;
 
-		private QuariVex.MyMath.Unit unitXY = new Unit(UnitPrefix.μ, "m", 1);
+		private QuariVex.MyMath.Unit unitXY = new Unit(UnitPrefix.u, "m", 1);
 
 		private System.Windows.Forms.CheckBox checkBoxIsPeriodicBoundary;
 		private double lambdaMin;
@@ -140,7 +140,7 @@ namespace ProAna3D
 				}
 				else
 				{
-					this.unitXY = new Unit(UnitPrefix.μ, "m", 1);
+					this.unitXY = new Unit(UnitPrefix.u, "m", 1);
 				}
 				rKey.Close();
 			}
@@ -188,7 +188,7 @@ namespace ProAna3D
 			}
 			this.textBoxLambda.Text = Convert.ToString(this.unitXY.ConvertFromNone(this.lambda));
 
-			if(this.unitXY.Prefix == UnitPrefix.μ)
+			if(this.unitXY.Prefix == UnitPrefix.u)
 			{
 				// In the Symbol font, "m" draws as μ. labelCutOffUnit2 supplies the metre "m".
 				this.labelCutOffUnit1.Text = "m";

@@ -166,14 +166,14 @@ namespace ProAna3D
 			// Any other dimension leaves the label empty and the unit exponent as copied from
 			// unitXY.
 			switch (dimension) {
-				case SurfDataDimension.Surf2DSect:	// Surf2DSectをあつかっているとき
+				case SurfDataDimension.Line:	// Surf2DSectをあつかっているとき
 					// A section profile gives a length, so the XY unit is raised to the first
 					// power; a 3D surface gives an area, so it is squared (for example mm becomes
 					// mm^2).
 					unit.PowerIndex = (double)2/2;
 					string_NomLengthArea = nomLengthString;
 					break;
-				case SurfDataDimension.Surf3D:		// Surf2Dをあつかっているとき
+				case SurfDataDimension.Area:		// Surf2Dをあつかっているとき
 					unit.PowerIndex = (double)4/2;
 					string_NomLengthArea = nomAreaString;
 					break;

@@ -44,8 +44,8 @@ namespace ProAna3D
 		private System.Windows.Forms.RadioButton radioButtonOutOfThresholdValueThresholdHeightForNeighboring;
 		private String regKey = "\\HeightThresholdProcessForm";
 
-		private Unit unitXY = new Unit(UnitPrefix.m_micro, "m", 1.0);
-		private Unit unitZ = new Unit(UnitPrefix.m_micro, "m", 1.0);
+		private Unit unitXY = new Unit(UnitPrefix.u, "m", 1.0);
+		private Unit unitZ = new Unit(UnitPrefix.u, "m", 1.0);
 
 		public HeightThresholdProcessForm(String _parentRegKey, Unit _unitXY, Unit _unitZ)
 		{
@@ -353,12 +353,12 @@ namespace ProAna3D
 
 				if ( radioButtonOutOfThresholdValueThresholdHeight.Checked )
 				{
-					return HeightThresholdInvalidDataTreatment.ThresholdHeight;
+					return HeightThresholdInvalidDataTreatment.HeightThresholdValue;
 				}
 
 				if ( radioButtonOutOfThresholdValueThresholdHeightForNeighboring.Checked )
 				{
-					return HeightThresholdInvalidDataTreatment.ThresholdHeightForNeighboring;
+					return HeightThresholdInvalidDataTreatment.HeightThresholdValueIfNeiboring4PointIsOK;
 				}
 
 				return HeightThresholdInvalidDataTreatment.Invalidate;
@@ -442,10 +442,10 @@ namespace ProAna3D
 				case HeightThresholdInvalidDataTreatment.Invalidate:
 					radioButtonOutOfThresholdValueInvalidte.Checked = true;
 					break;
-				case HeightThresholdInvalidDataTreatment.ThresholdHeight:
+				case HeightThresholdInvalidDataTreatment.HeightThresholdValue:
 					radioButtonOutOfThresholdValueThresholdHeight.Checked = true;
 					break;
-				case HeightThresholdInvalidDataTreatment.ThresholdHeightForNeighboring:
+				case HeightThresholdInvalidDataTreatment.HeightThresholdValueIfNeiboring4PointIsOK:
 					radioButtonOutOfThresholdValueThresholdHeightForNeighboring.Checked = true;
 					break;
 			}

@@ -69,7 +69,7 @@ namespace ProAna3D
             // The ratio is scaled to percent with no unit conversion, so 0.375 shows as "3.75E1".
             this.dgv1.Rows.Add("Bearing Area Ratio [%]", this.GetValueString(null, this.ape.BearingAreaRatio * 100));
             // Any condition other than asperity_is_high is labelled "Pit".
-            string s = ape.BinarizationCondition == AsperityPitEvaluatorExBinarizationCondition.asperity_is_high
+            string s = ape.BinarizationCondition == AsperityPitEvaluatorExBinarizationCondition.ThresholdHigher
                 ? "Asperity"
                 : "Pit";
             this.dgv1.Rows.Add(s + " Count", this.ape.Count.ToString());

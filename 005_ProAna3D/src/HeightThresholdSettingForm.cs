@@ -49,7 +49,7 @@ namespace ProAna3D {
         /// <summary>
         /// Replaced by the constructor argument; it is the unit shown beside the height box.
         /// </summary>
-        private QuariVex.MyMath.Unit unitZ = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.micro, "m", 1.0);
+        private QuariVex.MyMath.Unit unitZ = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.u, "m", 1.0);
 
         // コンストラクタ
         public HeightThresholdSettingForm(string parentRegKey,QuariVex.MyMath.Unit _unitZ) {

@@ -80,8 +80,8 @@ namespace ProAna3D
         /// <summary>
         /// Micro-metre defaults, replaced by the stored prefixes in MyInitialzeComponent.
         /// </summary>
-        private QuariVex.MyMath.Unit unitXY = new QuariVex.MyMath.Unit(UnitPrefix.Micro, "m", 1);
-        private QuariVex.MyMath.Unit unitZ = new QuariVex.MyMath.Unit(UnitPrefix.Micro, "m", 1);
+        private QuariVex.MyMath.Unit unitXY = new QuariVex.MyMath.Unit(UnitPrefix.u, "m", 1);
+        private QuariVex.MyMath.Unit unitZ = new QuariVex.MyMath.Unit(UnitPrefix.u, "m", 1);
 
         #endregion
 
@@ -687,8 +687,8 @@ namespace ProAna3D
 
             // Unit prefixes are stored as the int value of UnitPrefix, as written by
             // MenuItemSettingOptionOnClick. The default is micro, matching the field initialisers.
-            this.unitXY = new Unit((UnitPrefix)Convert.ToInt32(rKey.GetValue(STR_REG_KEY_UNIT_XY, (int)UnitPrefix.Micro)), "m", 1d);
-            this.unitZ = new Unit((UnitPrefix)Convert.ToInt32(rKey.GetValue(STR_REG_KEY_UNIT_Z, (int)UnitPrefix.Micro)), "m", 1d);
+            this.unitXY = new Unit((UnitPrefix)Convert.ToInt32(rKey.GetValue(STR_REG_KEY_UNIT_XY, (int)UnitPrefix.u)), "m", 1d);
+            this.unitZ = new Unit((UnitPrefix)Convert.ToInt32(rKey.GetValue(STR_REG_KEY_UNIT_Z, (int)UnitPrefix.u)), "m", 1d);
 
             rKey.Close();
         }

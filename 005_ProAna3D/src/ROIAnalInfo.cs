@@ -219,24 +219,24 @@ namespace ProAna3D
             if (data.DataNumX <= 1 && data.DataNumY <= 1)
             {
                 widthArea = 0.0;
-                dimension = SurfDataDimension.ZOnly;
+                dimension = SurfDataDimension.Point;
             }
             else if (data.DataNumX <= 1)
             {
                 // Length spans first to last sample, so 11 points at pitch 0.5 give 5.0.
                 widthArea = (data.DataNumY - 1) * data.PitchY;
-                dimension = SurfDataDimension.TwoD;
+                dimension = SurfDataDimension.Line;
             }
             else if (data.DataNumY <= 1)
             {
                 widthArea = (data.DataNumX - 1) * data.PitchX;
-                dimension = SurfDataDimension.TwoD;
+                dimension = SurfDataDimension.Line;
             }
             else
             {
                 // 11 by 5 points at pitches 0.5 and 0.2 give 10*0.5 * 4*0.2 = 4.0.
                 widthArea = (data.DataNumX - 1) * data.PitchX * (data.DataNumY - 1) * data.PitchY;
-                dimension = SurfDataDimension.ThreeD;
+                dimension = SurfDataDimension.Area;
             }
             return widthArea;
         }

@@ -130,7 +130,7 @@ namespace ProAna3D
 		public static readonly string STR_REG_KEY_REGRESSION_POLYNOMIAL_DEGREE="Degree";
 		public static readonly int DEFAULT_REGRESSION_POLYNOMIAL_DEGREE=1;
 		public static readonly string STR_REG_KEY_REGRESSION_POLYNOMIAL_ROI="ROI";
-		public static readonly QuariVex.MyMath.ROIProcess DEFAULT_REGRESSION_SURFACE_ROI=QuariVex.MyMath.ROIProcess.InsideOnly;
+		public static readonly QuariVex.MyMath.ROIProcess DEFAULT_REGRESSION_SURFACE_ROI=QuariVex.MyMath.ROIProcess.Fit;
 		
 		public static readonly string STR_REG_KEY_INVALID_DATA_POLYNOMIAL_ORDER="InvalidDataPolynomialOrder";
 		public static readonly string STR_REG_KEY_INVALID_DATA_POLYNOMIAL_REFERENCE_DATA_NUMBER="InvalidDataPolynomialReferenceDataNumber";
@@ -178,8 +178,8 @@ namespace ProAna3D
 		public static readonly SurfFileSaveFormat DEFAULT_SURFFILE_SAVE_FORMAT=SurfFileSaveFormat.BinaryZip;
 		public static readonly string STR_REG_KEY_UNIT_XY="UnitXY";
 		public static readonly string STR_REG_KEY_UNIT_Z="UnitZ";
-		public static readonly UnitPrefix DEFAULT_UNIT_XY=UnitPrefix.micro;
-		public static readonly UnitPrefix DEFAULT_UNIT_Z=UnitPrefix.micro;
+		public static readonly UnitPrefix DEFAULT_UNIT_XY=UnitPrefix.u;
+		public static readonly UnitPrefix DEFAULT_UNIT_Z=UnitPrefix.u;
 		public static readonly string STR_REG_KEY_COLOR_BACK_GROUND="ColorBackGround";
 		public static readonly Color DEFAULT_COLOR_BACKGROUND=Color.White;
 		public static readonly string STR_REG_KEY_FILE_TYPE_SAVE_IMAGE="FileTypeSaveImage";
@@ -1503,7 +1503,7 @@ namespace ProAna3D
 					roiAnalInfos[roiAnalInfos.Length-1].NomLengthArea=CMyMath.CalcAverage(values);
 
 					// Dimension
-					roiAnalInfos[roiAnalInfos.Length-1].Dimension=SurfDataDimension.Two;
+					roiAnalInfos[roiAnalInfos.Length-1].Dimension=SurfDataDimension.Line;
 				}
 			}
 
@@ -1907,9 +1907,9 @@ namespace ProAna3D
 			ROIProcess clippingRegion;
 			// Inside wins. The outside is clipped only when inside is unchecked.
 			if(clipDlg.ClippingRegionInsideOfROIs){
-				clippingRegion=ROIProcess.InsideOnly;
+				clippingRegion=ROIProcess.Fit;
 			}else{
-				clippingRegion=ROIProcess.OutsideOnly;
+				clippingRegion=ROIProcess.Mask;
 			}
 			// Uses this window's ROIs, so the clipping still applies when the new window's ROIs
 			// were just deleted.
@@ -2001,7 +2001,7 @@ namespace ProAna3D
 			// マスク領域以外であるかどうか
 			Data3DBool isInsideData=new Data3DBool(data.DataNumX,data.DataNumY);
 			// ROIの設定
-			ROIs.GenerateROIProcessMatrix(isInsideData,ROIProcess.InsideOnly);
+			ROIs.GenerateROIProcessMatrix(isInsideData,ROIProcess.Fit);
 			// 有効な点の数を調べる
 			long numPoint=0;
 			// Counts points that are both valid and inside an ROI. The count must reach the
@@ -2131,8 +2131,8 @@ namespace ProAna3D
 			form2D.data=FilteredData;
 
 			// 表示内容を決める
-			Unit unitS=new Unit(UnitPrefix.micro,"m");
-			Unit unitF=new Unit(UnitPrefix.milli,"m");
+			Unit unitS=new Unit(UnitPrefix.u,"m");
+			Unit unitF=new Unit(UnitPrefix.m,"m");
 			string strSubTitle="-BPGF";
 			strSubTitle+=string.Format("[{0}{1}-{2}{3}]",unitS.ConvertFromNone(lambdaS),unitS.FullUnitString,unitF.ConvertFromNone(lambdaF),unitF.FullUnitString);
 			strSubTitle=strSubTitle.Replace('.','_');
@@ -2171,7 +2171,7 @@ namespace ProAna3D
 
 				// 補完を行う
 				InvalidDataInterpolation idlp=new InvalidDataInterpolation(this.data);
-				if(!idlp.InterpolatePolynomial(invalidDlg.Order,invalidDlg.ReferenceDataNumber,InterpolateDirection.Both)){
+				if(!idlp.InterpolatePolynomial(invalidDlg.Order,invalidDlg.ReferenceDataNumber,InterpolateDirection.X)){
 					MessageBox.Show("Interpolation Error","ProAna3D",MessageBoxButtons.OK,MessageBoxIcon.Error);
 					return;
 				}
@@ -2243,7 +2243,7 @@ namespace ProAna3D
 			Data3DDouble dataPitchChanged=new Data3DDouble();
 			// Decrease uses linear interpolation, while Increase takes no interpolation type.
 			if(dlg.ChangeType==DataPitchChangeType.Decrease){
-				dataPitchChanged=DataPitchChanger.Decrease(data,dlg.NumX,dlg.NumY,DataPitchChangerInterpolationType.Liner);
+				dataPitchChanged=DataPitchChanger.Decrease(data,dlg.NumX,dlg.NumY,DataPitchChangerInterpolationType.LinearInterpolation);
 			}else{
 				dataPitchChanged=DataPitchChanger.Increase(data,dlg.NumX,dlg.NumY);
 			}

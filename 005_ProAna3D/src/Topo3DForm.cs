@@ -72,8 +72,8 @@ namespace ProAna3D
 		public static readonly string STR_REG_KEY_TRIM_IMAGE_EDGE_FOR_COPY		= "DoTrimImageEdgeForCopy";
 		#endregion
 		#region "Default Values"
-		public static readonly UnitPrefix DEFAULT_UNIT_XY						= UnitPrefix.Micro;
-		public static readonly UnitPrefix DEFAULT_UNIT_Z						= UnitPrefix.Micro;
+		public static readonly UnitPrefix DEFAULT_UNIT_XY						= UnitPrefix.u;
+		public static readonly UnitPrefix DEFAULT_UNIT_Z						= UnitPrefix.u;
 		public static readonly string DEFAULT_FILE_TYPE_SAVE_IMAGE				= "BMP";
 
 		public static readonly int DEFAULT_SIZE_WHOLE_DRAW_RECTANGLE_WIDTH		= 480;

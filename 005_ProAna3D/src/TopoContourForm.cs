@@ -528,9 +528,9 @@ namespace ProAna3D
         #region Register Keys
 
         public static readonly string STR_REG_KEY_UNIT_XY = "UnitXY";
-        public static readonly QuariVex.MyMath.UnitPrefix DEFAULT_UNIT_PREFIX_XY = QuariVex.MyMath.UnitPrefix.micro;
+        public static readonly QuariVex.MyMath.UnitPrefix DEFAULT_UNIT_PREFIX_XY = QuariVex.MyMath.UnitPrefix.u;
         public static readonly string STR_REG_KEY_UNIT_Z = "UnitZ";
-        public static readonly QuariVex.MyMath.UnitPrefix DEFAULT_UNIT_PREFIX_Z = QuariVex.MyMath.UnitPrefix.micro;
+        public static readonly QuariVex.MyMath.UnitPrefix DEFAULT_UNIT_PREFIX_Z = QuariVex.MyMath.UnitPrefix.u;
 
         public static readonly string STR_REG_KEY_FILE_TYPE_SAVE_DATA = "FileTypeSaveData";
         public static readonly QuariVex.SurfFile.SurfFileSaveFormat DEFAULT_FILE_TYPE_SAVE_Data = QuariVex.SurfFile.SurfFileSaveFormat.OneColumn;
@@ -652,10 +652,10 @@ namespace ProAna3D
         public readonly static Rectangle DEFAULT_RECT_WHOLE_DRAW_INITIAL = new Rectangle(0, 0, 100, 100);
         
         public readonly static RegressionSurfaceForm.KindOfSurface DEFAULT_REGRESSION_SURFACE_DEGREE = RegressionSurfaceForm.KindOfSurface.Plane;
-        public readonly static ROIProcess DEFAULT_REGRESSION_SURFACE_ROI = ROIProcess.Include;
+        public readonly static ROIProcess DEFAULT_REGRESSION_SURFACE_ROI = ROIProcess.Fit;
 
         public readonly static int DEFAULT_REGRESSION_LINE_BY_LINE_DEGREE = 1;
-        public readonly static ROIProcess DEFAULT_REGRESSION_LINE_BY_LINE_ROI = ROIProcess.Include;
+        public readonly static ROIProcess DEFAULT_REGRESSION_LINE_BY_LINE_ROI = ROIProcess.Fit;
         public readonly static RegressionPolynomialSurfaceLineByLineDirection DEFAULT_REGRESSION_LINE_DIRECTION = RegressionPolynomialSurfaceLineByLineDirection.X;
 
         public readonly static bool DEFAULT_ANALYSIS_BASIC_PARAM_OUTPUT_LEGEND = true;
@@ -1840,7 +1840,7 @@ namespace ProAna3D
                 switch (dlg.RadiusSignNo)
                 {
                     case 0:
-                        evalu.RadiusSigns = QuariVex.MyMath.AsperityPitRadiusSigns.PlusAndMinus;
+                        evalu.RadiusSigns = QuariVex.MyMath.AsperityPitRadiusSigns.Plus | QuariVex.MyMath.AsperityPitRadiusSigns.Minus;
                         break;
                     case 1:
                         evalu.RadiusSigns = QuariVex.MyMath.AsperityPitRadiusSigns.Plus;
@@ -1927,11 +1927,11 @@ namespace ProAna3D
             }
             if (dlg.AssessmentFeatureAsperity == true)
             {
-                evalu.BinarizationCondition = QuariVex.MyMath.AsperityPitEvaluatorExBinarizationCondition.HigherThanThreshld;
+                evalu.BinarizationCondition = QuariVex.MyMath.AsperityPitEvaluatorExBinarizationCondition.ThresholdHigher;
             }
             else
             {
-                evalu.BinarizationCondition = QuariVex.MyMath.AsperityPitEvaluatorExBinarizationCondition.LowerThanThreshold;
+                evalu.BinarizationCondition = QuariVex.MyMath.AsperityPitEvaluatorExBinarizationCondition.ThresholdLower;
             }
             QuariVex.MyMath.AsperityPitEvaluatorExPruningCondition condition;
             condition = new QuariVex.MyMath.AsperityPitEvaluatorExPruningCondition();
@@ -2222,14 +2222,14 @@ namespace ProAna3D
             {
                 formCleaned.ROIDeleteAll();
             }
-            // Include is used when the inside option is set and Exclude otherwise.
+            // Fit (inside) is used when the inside option is set and Mask (outside) otherwise.
             if (cf.ClippingRegionInsideOfROIs == true)
             {
-                QuariVex.MyMath.Clipping.Apply(this.data, formCleaned.data, this.ROIs, ROIProcess.Include);
+                QuariVex.MyMath.Clipping.Apply(this.data, formCleaned.data, this.ROIs, ROIProcess.Fit);
             }
             else
             {
-                QuariVex.MyMath.Clipping.Apply(this.data, formCleaned.data, this.ROIs, ROIProcess.Exclude);
+                QuariVex.MyMath.Clipping.Apply(this.data, formCleaned.data, this.ROIs, ROIProcess.Mask);
             }
             if (this.MdiParent is ProAna3DMainForm)
             {
@@ -2336,7 +2336,7 @@ namespace ProAna3D
         private bool IsMaskValid()
         {
             QuariVex.Data3D.Data3DBool mask = new QuariVex.Data3D.Data3DBool(this.data.DataNumX, this.data.DataNumY);
-            this.ROIs.GenerateROIProcessMatrix(mask, QuariVex.MyMath.ROIProcess.Include);
+            this.ROIs.GenerateROIProcessMatrix(mask, QuariVex.MyMath.ROIProcess.Fit);
             long count;
             count = 0;
             for (int i = this.data.LowerBoundY; i <= this.data.UpperBoundY; i++)
@@ -2650,7 +2650,7 @@ namespace ProAna3D
                     pitchChanged = QuariVex.MyMath.DataPitchChanger.Decrease(
                         data,
                         dlg.NumX, dlg.NumY, 
-                        QuariVex.MyMath.DataPitchChangerInterpolationType.Nearest);
+                        QuariVex.MyMath.DataPitchChangerInterpolationType.LinearInterpolation);
                 }
                 else
                 {

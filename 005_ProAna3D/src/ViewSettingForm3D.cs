@@ -2117,7 +2117,7 @@ namespace ProAna3D
 			
 			//新しい単位に変更
 			if(comboBoxUnitZ.Text == "m")
-				unitZ.Prefix = UnitPrefix.NONE;
+				unitZ.Prefix = UnitPrefix.none;
 			else
         		unitZ.SetPrefixByString(comboBoxUnitZ.Text[0].ToString());
 				
@@ -2392,7 +2392,7 @@ namespace ProAna3D
 			//
 			//XY方向の単位系
 			//
-			Unit unit = new Unit(UnitPrefix.NONE,"m",1.0);
+			Unit unit = new Unit(UnitPrefix.none,"m",1.0);
         	unit.SetPrefixByString(comboBoxUnitXY.Text[0].ToString());
  	 		reg.SetValue(Topo3DForm.STR_REG_KEY_UNIT_XY,(int)unit.Prefix);
 			reg.SetValue(Topo3DForm.STR_REG_KEY_UNIT_Z,(int)unitZ.Prefix);

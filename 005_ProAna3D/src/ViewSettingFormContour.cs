@@ -1231,14 +1231,14 @@ namespace ProAna3D
 			Microsoft.Win32.RegistryKey  regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(strRegKey,true);
 
 			//単位の設定
-			QuariVex.MyMath.Unit unitConvertXY = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.PREFIX_NONE, "m", 1);
+			QuariVex.MyMath.Unit unitConvertXY = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.none, "m", 1);
 			// "m" has no prefix letter. For the other items the first character is the prefix, for
 			// example 'm' of "mm" or 'u' of "um".
 			if (comboBoxUnitXY.Text != "m")
 				unitConvertXY.SetPrefixByString(Convert.ToString(comboBoxUnitXY.Text[0]));
 			regKey.SetValue(TopoContourForm.STR_REG_KEY_UNIT_XY, (int)unitConvertXY.Prefix);
 			
-			QuariVex.MyMath.Unit unitConvertZ = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.PREFIX_NONE, "m", 1);
+			QuariVex.MyMath.Unit unitConvertZ = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.none, "m", 1);
 			if (comboBoxUnitZ.Text != "m")
 				unitConvertZ.SetPrefixByString(Convert.ToString(comboBoxUnitZ.Text[0]));
 			regKey.SetValue(TopoContourForm.STR_REG_KEY_UNIT_Z, (int)unitConvertZ.Prefix);
@@ -1294,11 +1294,11 @@ namespace ProAna3D
 			if(!shown)
 				return;
 
-			QuariVex.MyMath.Unit unitZ = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.PREFIX_NONE, "m", 1);
+			QuariVex.MyMath.Unit unitZ = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.none, "m", 1);
 			unitZ.SetPrefixByString(Convert.ToString(comboBoxUnitZ.Text[0]));
 			double unitZNone = unitZ.ConvertToNone(1);
 			
-			QuariVex.MyMath.Unit unitLast = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.PREFIX_NONE, "m", 1);
+			QuariVex.MyMath.Unit unitLast = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.none, "m", 1);
 			unitLast.SetPrefixByString(Convert.ToString(labelColorBarZUint.Text[0]));
 			double unitLastNone = unitLast.ConvertToNone(1);
 			
@@ -1323,7 +1323,7 @@ namespace ProAna3D
 			if(checkBoxColorBarHeightAuto.Checked == true)
 			{
 				// The MILLI prefix is replaced at once by the prefix of the selected Z unit.
-				QuariVex.MyMath.Unit unitZ = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.PREFIX_MILLI, "m", 1);
+				QuariVex.MyMath.Unit unitZ = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.m, "m", 1);
 				unitZ.SetPrefixByString(Convert.ToString(comboBoxUnitZ.Text[0]));
 				double unitNone = unitZ.ConvertToNone(1);
 				// Unticking Auto leaves the recomputed values in place.

@@ -74,9 +74,9 @@ namespace QuariVex.SurfFile {
 		/// All three axes default to micrometres, so stored values are converted into micro units
 		/// on output.
 		/// </summary>
-		Unit unitX = new Unit(UnitPrefix.micro, "m", 1.0);
-		Unit unitY = new Unit(UnitPrefix.micro, "m", 1.0);
-		Unit unitZ = new Unit(UnitPrefix.micro, "m", 1.0);
+		Unit unitX = new Unit(UnitPrefix.u, "m", 1.0);
+		Unit unitY = new Unit(UnitPrefix.u, "m", 1.0);
+		Unit unitZ = new Unit(UnitPrefix.u, "m", 1.0);
 
 
 		// 保存．
