@@ -2256,8 +2256,8 @@ namespace ProAna3D
 			newForm.data=dataPitchChanged;
 			// 値がおかしいから設定しなおす
 			newForm.data.Comment=((Data3D)data).Comment;
-			// The pitch changer returns data without this comment and file name, so they are
-			// copied back before the tags are added.
+			// The comment and file name are set again from this window's data before the tags
+			// are added.
 			newForm.data.FileName=((Data3D)data).FileName;
 
 			// ファイル名とコメントをとっとと貼っておく
