@@ -144,7 +144,7 @@ namespace QuariVex.MyGraphics
         {
             int width = 0;
             StringFormat strFmt = StringFormat.GenericTypographic;
-            if (unit.Prefix == UnitPrefixEnum.micro)
+            if (unit.Prefix == UnitPrefix.u)
             {
                 width += (int)(grfx.MeasureString("m", new Font("Symbol", Setting.FontScaleText.SizeInPoints), point, strFmt)).Width;
                 width += (int)(grfx.MeasureString(unit.UnitString, Setting.FontScaleText, new PointF(point.X + width, point.Y), strFmt)).Width;
@@ -429,7 +429,7 @@ namespace QuariVex.MyGraphics
         private void DrawScaleUnit(Graphics grfx, Brush brush, Unit unit, Point point)
         {
             StringFormat strFmt = StringFormat.GenericTypographic;
-            if (unit.Prefix == UnitPrefixEnum.micro)
+            if (unit.Prefix == UnitPrefix.u)
             {
                 int widthTextPrefix = (int)grfx.MeasureString("m", new Font("Symbol", Setting.FontScaleText.SizeInPoints), point, strFmt).Width;
                 MyGDIPlus.DrawString(grfx, "m", new Font("Symbol", Setting.FontScaleText.SizeInPoints, Setting.FontScaleText.Style), brush, point, strFmt);

@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using QuariVex.MyMath;
-using Data3D;
+using QuariVex.Data3D;
 
 namespace QuariVex.MyGraphics
 {
@@ -167,7 +167,7 @@ namespace QuariVex.MyGraphics
         /// <summary>
         ///x軸の目盛の単位.
         /// </summary>
-        public Unit unitX = new Unit(UnitPrefix.micro, "m", 1d);
+        public Unit unitX = new Unit(UnitPrefix.u, "m", 1d);
 
         /// <summary>
         ///x軸の目盛の分割数.
@@ -195,7 +195,7 @@ namespace QuariVex.MyGraphics
         /// <summary>
         /// z軸の目盛の単位.
         /// </summary>
-        public Unit unitZ = new Unit(UnitPrefix.micro, "m", 1d);
+        public Unit unitZ = new Unit(UnitPrefix.u, "m", 1d);
  
         /// <summary>
         ///z軸の目盛を表示するかどうか.

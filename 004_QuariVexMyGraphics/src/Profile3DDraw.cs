@@ -768,7 +768,7 @@ namespace QuariVex.MyGraphics
         /// </summary>
         private void GetPlotColor(double z, out Color c, double dataNoX, double dataNoY)
         {
-            if (Setting.KindOfPlotColor == Profile3DDrawColorScheme.Unicolor)//Color.Whiteを返す関数のほうが分かりやすい。ver12.1.12
+            if (Setting.KindOfPlotColor == Profile3DDrawPlotColor.UniColor)//Color.Whiteを返す関数のほうが分かりやすい。ver12.1.12
             {
                 c = Setting.ColorUniColorPlot;
             }
@@ -882,7 +882,7 @@ namespace QuariVex.MyGraphics
         private void DrawProfileDrawLine(MyPoint spt1, MyPoint spt2, MyPointD dpt1, MyPointD dpt2, int[] syMin, int[] syMax, Data3DDouble data)
         {
             // ver12.1.12 KindOfPlotColorはenum変数
-            if (Setting.KindOfPlotColor == Profile3DDrawColorScheme.Unicolor)
+            if (Setting.KindOfPlotColor == Profile3DDrawPlotColor.UniColor)
             {
                 DrawProfileDrawLineUniColor(spt1, spt2, dpt1, dpt2, syMin, syMax, data);
             }
@@ -1458,7 +1458,7 @@ namespace QuariVex.MyGraphics
         /// </summary>
         private void DrawTitleString(Graphics grfx, string titleString, Point p, StringFormat strfmt, Unit unit)
         {
-            if (unit.Prefix != UnitPrefix.Micro)
+            if (unit.Prefix != UnitPrefix.u)
             {
                 MyGDIPlus.DrawString(grfx, titleString, Setting.FontScale, new SolidBrush(Setting.ColorScaleText), p, strfmt);
             }

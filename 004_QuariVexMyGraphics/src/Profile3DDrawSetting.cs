@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using QuariVex.MyMath;
-using QuariVex.MyData.ThreeDimensional;
+using QuariVex.Data3D;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
@@ -42,11 +42,11 @@ namespace QuariVex.MyGraphics
         /// <summary>
         /// 規定値。X, Y軸の単位。
         /// </summary>
-        public static readonly Unit DEFAULT_UNIT_XY = new Unit(UnitPrefix.micro, "m", 1.0);
+        public static readonly Unit DEFAULT_UNIT_XY = new Unit(UnitPrefix.u, "m", 1.0);
         /// <summary>
         /// 規定値。Z軸の単位。
         /// </summary>
-        public static readonly Unit DEFAULT_UNIT_Z = new Unit(UnitPrefix.micro, "m", 1.0);
+        public static readonly Unit DEFAULT_UNIT_Z = new Unit(UnitPrefix.u, "m", 1.0);
         /// <summary>
         /// 規定値。目盛りのフォント名。
         /// </summary>

@@ -64,8 +64,8 @@ namespace QuariVex.MyGraphics
 		{
 			// Both units start as micrometres with factor 1.0. They must be set before
 			// SetValuables, because the override reads UnitZ to size the Z title.
-			unitXY = new Unit(UnitPrefix.Micro, "m", 1.0);
-			unitZ = new Unit(UnitPrefix.Micro, "m", 1.0);
+			unitXY = new Unit(UnitPrefix.u, "m", 1.0);
+			unitZ = new Unit(UnitPrefix.u, "m", 1.0);
 
 			// false: no normal vectors are computed for a contour plot.
 			SetValuables(dc, data, contourSize, false);
@@ -114,7 +114,7 @@ namespace QuariVex.MyGraphics
 			
 			// With the micro prefix the title is drawn as text followed by a separately drawn
 			// unit, so its width is the text width plus CalcWidthOfUnit.
-			if(UnitZ.Prefix == UnitPrefix.Micro)
+			if(UnitZ.Prefix == UnitPrefix.u)
 			{
 				// Must be the same substring that DrawContourZScale draws, or the rectangle and
 				// the drawn title differ in width.
@@ -155,7 +155,7 @@ namespace QuariVex.MyGraphics
 
 			// Micro prefix: the number text and the unit are drawn separately and centred together
 			// as one block.
-			if(UnitXY.Prefix == UnitPrefix.Micro)
+			if(UnitXY.Prefix == UnitPrefix.u)
 			{
 				// The axis length is the span from the first to the last sample,
 				// (DataNumX-1)*PitchX. For example, 101 points at pitch 0.5 give 50 before
@@ -185,7 +185,7 @@ namespace QuariVex.MyGraphics
 			// In the rotated frame this rect runs along the contour height and is centred on the
 			// origin.
 			Rectangle yloc = new Rectangle(-ContourDrawRect.Height/2, -Setting.FontScale.Height/2, ContourDrawRect.Height, Setting.FontScale.Height);
-			if(UnitXY.Prefix == UnitPrefix.Micro)
+			if(UnitXY.Prefix == UnitPrefix.u)
 			{
 				double csfdy = CMyMath.Csfig(unitXY.ConvertFromNone((data.DataNumY-1)*data.PitchY),significantFigureXYScale);
 				string stry = string.Format("Y : {0} ",csfdy);
@@ -248,7 +248,7 @@ namespace QuariVex.MyGraphics
 
 			// Same text split as in SetValuables, so the drawn title matches the width computed
 			// there.
-			if(UnitZ.Prefix == UnitPrefix.Micro)
+			if(UnitZ.Prefix == UnitPrefix.u)
 			{
 				string str2 = GetFullUnitStringZ().Substring(0,GetFullUnitStringZ().Length-2);
 				int titleWidth = (int) dc.MeasureString(str2, Setting.FontScale).Width;
@@ -266,7 +266,7 @@ namespace QuariVex.MyGraphics
 			// GenericTypographic adds no padding, so the measured widths let the pieces abut.
 			StringFormat sf = StringFormat.GenericTypographic;
 
-			if(unit.Prefix == UnitPrefix.Micro)
+			if(unit.Prefix == UnitPrefix.u)
 			{
 				// The width of "m" in the Symbol font places the unit string directly after it.
 				int meterloc = (int) grfx.MeasureString("m", new System.Drawing.Font("Symbol", Setting.FontScale.SizeInPoints), point, sf).Width;
@@ -287,7 +287,7 @@ namespace QuariVex.MyGraphics
 			int width = 0;
 			StringFormat sf = StringFormat.GenericTypographic;
 
-			if(unit.Prefix == UnitPrefix.Micro)
+			if(unit.Prefix == UnitPrefix.u)
 			{
 				width += (int) grfx.MeasureString("m", new System.Drawing.Font("Symbol", Setting.FontScale.SizeInPoints), point, sf).Width;
 				width += (int) grfx.MeasureString(unit.UnitString, Setting.FontScale, new PointF(point.X+width, point.Y), sf).Width;

@@ -960,39 +960,39 @@ namespace ProAna3D
 			// MousePointingX keeps its last value when the pointer leaves the profile. Only a
 			// right click resets it to int.MaxValue.
 			switch(MousePointingRegion){
-				case MousePointRegion.Invalid:
+				case MousePointRegion.InsideNone:
 					statusBarPanelMessage.Text="Ready";
 					break;
-				case MousePointRegion.OutSideOfProfile:
+				case MousePointRegion.Outside:
 					statusBarPanelMessage.Text="Ready";
 					break;
-				case MousePointRegion.Profile2D:
+				case MousePointRegion.Profile:
 					MousePointingX=Profile2DHandle.GetCurrentPositionDataX(mousePoint, data);
 					PanelProfile2DOnMouseMoveSetStatusbarTextData();
 					break;
-				case MousePointRegion.Profile2DWithEdge:
+				case MousePointRegion.ProfileEdge:
 					MousePointingX=Profile2DHandle.GetCurrentPositionDataX(mousePoint, data);
 					PanelProfile2DOnMouseMoveSetStatusbarTextData();
 					break;
-				case MousePointRegion.Scale:
+				case MousePointRegion.ScaleZBar:
 					statusBarPanelMessage.Text="Z-Scale Bar";
 					break;
-				case MousePointRegion.ScaleMax:
+				case MousePointRegion.ScaleZStringMin:
 					statusBarPanelMessage.Text="Z-Scale Min";
 					break;
-				case MousePointRegion.ScaleMin:
+				case MousePointRegion.ScaleZStringMax:
 					statusBarPanelMessage.Text="Z-Scale Max";
 					break;
-				case MousePointRegion.ScaleWithText:
+				case MousePointRegion.ScaleXBar:
 					statusBarPanelMessage.Text="X-Scale Bar";
 					break;
-				case MousePointRegion.ScaleWithTextMax:
+				case MousePointRegion.ScaleXStringMin:
 					statusBarPanelMessage.Text="X-Scale Min";
 					break;
-				case MousePointRegion.ScaleWithTextMin:
+				case MousePointRegion.ScaleXStringMax:
 					statusBarPanelMessage.Text="X-Scale Max";
 					break;
-				case MousePointRegion.ROIs:
+				case MousePointRegion.ROITag:
 					MousePointingROI=Profile2DHandle.GetSelectedROINo(g,mousePoint,data,ROIs);
 					statusBarPanelMessage.Text=string.Format("ROI {0} (Press Delele-Key to Delete)",MousePointingROI+1);
 					break;
@@ -1051,7 +1051,7 @@ namespace ProAna3D
 			Cursor.Clip=new Rectangle();
 			this.Refresh();
 
-			if(MousePointingRegion==MousePointRegion.ROIs){
+			if(MousePointingRegion==MousePointRegion.ROITag){
 				ROIMousePointingChange();
 			}else{
 				
@@ -1059,7 +1059,7 @@ namespace ProAna3D
 				int StartPageNo=0;
 				// Opens page 1 (scale) when the profile was double-clicked, otherwise page 0
 				// (display).
-				if(MousePointingRegion==MousePointRegion.Profile2D || MousePointingRegion==MousePointRegion.Profile2DWithEdge){
+				if(MousePointingRegion==MousePointRegion.Profile || MousePointingRegion==MousePointRegion.ProfileEdge){
 					StartPageNo=1;
 				}
 				ShowSettingDialog(StartPageNo);
@@ -1072,7 +1072,7 @@ namespace ProAna3D
 				return;
 			}
 			if(e.Button==MouseButtons.Left){
-				if(MousePointingRegion==MousePointRegion.Profile2D || MousePointingRegion==MousePointRegion.Profile2DWithEdge){
+				if(MousePointingRegion==MousePointRegion.Profile || MousePointingRegion==MousePointRegion.ProfileEdge){
 					// int.MaxValue means no data index has been pointed at yet.
 					if(MousePointingX!=int.MaxValue){
 						ROISelecting=true;
@@ -1106,13 +1106,13 @@ namespace ProAna3D
 		{
 			// CONTEXTMENU を表示する
 			ContextMenu cm=new ContextMenu();
-			if(MousePointingRegion!=MousePointRegion.OutSideOfProfile){
+			if(MousePointingRegion!=MousePointRegion.Outside){
 				cm.MenuItems.Add("View Setting",new EventHandler(this.MenuItemViewSettingOnClick));
 				cm.MenuItems.Add("Copy to Clipboard",new EventHandler(this.MenuItemViewCopyToClipboardOnClick));
 			}
 			cm.MenuItems.Add("-");
 			cm.MenuItems.Add("Add ROI ...",new EventHandler(this.MenuItemROIAddOnClick));
-			if(MousePointingRegion==MousePointRegion.ROIs){
+			if(MousePointingRegion==MousePointRegion.ROITag){
 				cm.MenuItems.Add("This ROI ...",new EventHandler(PanelProfile2DOnMouseDownShowContextMenuROIChange));
 				cm.MenuItems.Add("Delete This ROI",new EventHandler(this.ROIDeleteMousePointing));
 				cm.MenuItems.Add("Create New Window",new EventHandler(this.PanelProfile2DOnMouseDownShowContextMenuROICreateNewWindow));
@@ -1130,8 +1130,8 @@ namespace ProAna3D
 			if(!IsProfileShown){
 				return;
 			}
-			if((MousePointingRegion==MousePointRegion.Profile2D || 
-				MousePointingRegion==MousePointRegion.Profile2DWithEdge) &&
+			if((MousePointingRegion==MousePointRegion.Profile || 
+				MousePointingRegion==MousePointRegion.ProfileEdge) &&
 				e.Button==MouseButtons.Left){
 				if(ROISelecting){
 					ROISelecting=false;
@@ -1183,7 +1183,7 @@ namespace ProAna3D
 		private void ROIDeleteMousePointing(Object sender,EventArgs e)
 		{
 			// ダイアログボックスを呼び出す
-			if(MousePointingRegion==MousePointRegion.ROIs){
+			if(MousePointingRegion==MousePointRegion.ROITag){
 				// MousePointingROI can name an ROI that has already been removed, so it is
 				// range-checked.
 				if(0<=MousePointingROI && MousePointingROI<ROIs.Count){

@@ -109,18 +109,18 @@ namespace ProAna3D
 		public static readonly int DEFAULT_SIGNIFICANT_FIGURE_Z					= 3;
 
 		public static readonly Color DEFAULT_COLOR_BACK_GROUND					= Color.Black;
-		public static readonly Profile3DDrawPlotStyle DEFAULT_PLOT_STYLE		= Profile3DDrawPlotStyle.LineFill;
-		public static readonly Profile3DDrawPlotColor DEFAULT_COLOR_KIND_OF_PLOT = Profile3DDrawPlotColor.HSB;
+		public static readonly Profile3DDrawPlotStyle DEFAULT_PLOT_STYLE		= Profile3DDrawPlotStyle.Fill;
+		public static readonly Profile3DDrawPlotColor DEFAULT_COLOR_KIND_OF_PLOT = Profile3DDrawPlotColor.Glow;
 		public static readonly Color DEFAULT_COLOR_PLOT_UNI						= Color.LightBlue;
 		public static readonly int DEFAULT_LINE_WIDTH_PLOT						= 1;
-		public static readonly Profile3DDrawDirection DEFAULT_LINE_DRAW_DIRECTION = Profile3DDrawDirection.XY;
+		public static readonly Profile3DDrawDirection DEFAULT_LINE_DRAW_DIRECTION = Profile3DDrawDirection.Both;
 		public static readonly int DEFAULT_PLOT_INTERVAL_X						= 1;
 		public static readonly int DEFAULT_PLOT_INTERVAL_Y						= 1;
 		public static readonly bool DEFAULT_DO_SHOW_PROGRESS					= true;
 		public static readonly double DEFAULT_PROJECTION_THX					= 35;
 		public static readonly double DEFAULT_PROJECTION_THY					= -20;
 		public static readonly double DEFAULT_PROJECTION_VPZ					= 30;
-		public static readonly ProjectionType DEFAULT_PROJECTION_TYPE			= ProjectionType.Parallel;
+		public static readonly ProjectionType DEFAULT_PROJECTION_TYPE			= ProjectionType.Paraline;
 		public static readonly bool DEFAULT_IS_PLOT_INTERVAL_AUTO				= true;
 
 		public static readonly bool DEFAULT_DO_USE_SHADER						= true;
@@ -473,9 +473,9 @@ namespace ProAna3D
 
 			// A height-based colour spectrum is built only for these three colour kinds. Any other
 			// kind leaves ColorSpectraPlot unchanged, which matters when switching back and forth.
-			if (Profile3DHandle.Setting.KindOfPlotColor == Profile3DDrawPlotColor.Spectra
-				|| Profile3DHandle.Setting.KindOfPlotColor == Profile3DDrawPlotColor.HSB
-				|| Profile3DHandle.Setting.KindOfPlotColor == Profile3DDrawPlotColor.Monochrome)
+			if (Profile3DHandle.Setting.KindOfPlotColor == Profile3DDrawPlotColor.Circulation
+				|| Profile3DHandle.Setting.KindOfPlotColor == Profile3DDrawPlotColor.Glow
+				|| Profile3DHandle.Setting.KindOfPlotColor == Profile3DDrawPlotColor.Gray)
 			{
 				double heightMin, heightMax;
 
@@ -498,18 +498,18 @@ namespace ProAna3D
 
 				// The initial value only satisfies definite assignment; the switch covers every
 				// kind admitted by the if above.
-				SpectraIdentifier spID = SpectraIdentifier.HSB;
+				SpectraIdentifier spID = SpectraIdentifier.Glow;
 
 				switch (Profile3DHandle.Setting.KindOfPlotColor)
 				{
-					case Profile3DDrawPlotColor.Spectra:
-						spID = SpectraIdentifier.Spectra;
+					case Profile3DDrawPlotColor.Circulation:
+						spID = SpectraIdentifier.Circulation;
 						break;
-					case Profile3DDrawPlotColor.HSB:
-						spID = SpectraIdentifier.HSB;
+					case Profile3DDrawPlotColor.Glow:
+						spID = SpectraIdentifier.Glow;
 						break;
-					case Profile3DDrawPlotColor.Monochrome:
-						spID = SpectraIdentifier.Monochrome;
+					case Profile3DDrawPlotColor.Gray:
+						spID = SpectraIdentifier.Gray;
 						break;
 				}
 

@@ -633,7 +633,7 @@ namespace ProAna3D
         public readonly static Font DEFAULT_FONT_SCALE = new Font("Arial",16, FontStyle.Regular);
 
         public readonly static bool DEFAULT_IS_COLOR_BAR_HEIGHT_AUTO = true;
-        public readonly static SpectraIdentifier DEFAULT_SPECTRA_IDENTIFIER = SpectraIdentifier.Normal;
+        public readonly static SpectraIdentifier DEFAULT_SPECTRA_IDENTIFIER = SpectraIdentifier.Glow;
 
         public readonly static Color DEFAULT_COLOR_SCALE_TEXT = Color.Black;
 

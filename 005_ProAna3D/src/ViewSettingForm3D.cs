@@ -1814,7 +1814,7 @@ namespace ProAna3D
 		        case Profile3DDrawDirection.Y:
 		            radioButtonLineDirectionY.Checked = true;
 		            break;
-		        case Profile3DDrawDirection.XY:
+		        case Profile3DDrawDirection.Both:
 		            radioButtonLineDirectionXY.Checked = true;
 		            break;
 		        default:
@@ -1832,7 +1832,7 @@ namespace ProAna3D
 			switch(pos){
 				// Indices match the designer item order Left, Right, Top, Bottom, Origin. Unknown
 				// positions select Left.
-				case Profile3DDrawZAxisPosition.LeftFront:
+				case Profile3DDrawZAxisPosition.Left:
 					comboBoxZAxisPosition.SelectedIndex = 0;
 					break;
 				case Profile3DDrawZAxisPosition.Right:
@@ -1844,7 +1844,7 @@ namespace ProAna3D
 				case Profile3DDrawZAxisPosition.Bottom:
 					comboBoxZAxisPosition.SelectedIndex = 3;
 					break;
-				case Profile3DDrawZAxisPosition.Origin:
+				case Profile3DDrawZAxisPosition.P00:
 					comboBoxZAxisPosition.SelectedIndex = 4;
 					break;
 				default:
@@ -2290,19 +2290,19 @@ namespace ProAna3D
 				int si = listBoxSpectraSelection.SelectedIndex;
 				if(si==1)	// Circulation
 				{
-					id = SpectraIdentifier.CIRCULATION;
+					id = SpectraIdentifier.Circulation;
 				}
 				else if(si==2)	// Glow
 				{
-					id = SpectraIdentifier.RED_GLOW;
+					id = SpectraIdentifier.Glow;
 				}
 				else if(si==3)	// Gray
 				{
-					id = SpectraIdentifier.GRAY;
+					id = SpectraIdentifier.Gray;
 				}
 				else
 				{
-					id = SpectraIdentifier.RED_GLOW;
+					id = SpectraIdentifier.Glow;
 				}
 				ColorSpectra cs = new ColorSpectra(id,newImage.Height,0.0);
 				// Row i is drawn at y = Height - i, so Z rises from the bottom. In an 80-pixel
@@ -2487,7 +2487,7 @@ namespace ProAna3D
 			switch(comboBoxZAxisPosition.SelectedIndex)
 			{
 				case 0:
-					regIntZAxisPos = (int)Profile3DDrawZAxisPosition.LeftFront;
+					regIntZAxisPos = (int)Profile3DDrawZAxisPosition.Left;
 					break;
 				case 1:
 					regIntZAxisPos = (int)Profile3DDrawZAxisPosition.Right;
@@ -2499,10 +2499,10 @@ namespace ProAna3D
 					regIntZAxisPos = (int)Profile3DDrawZAxisPosition.Bottom;
 					break;
 				case 4:
-					regIntZAxisPos = (int)Profile3DDrawZAxisPosition.Origin;
+					regIntZAxisPos = (int)Profile3DDrawZAxisPosition.P00;
 					break;
 				default:
-					regIntZAxisPos = (int)Profile3DDrawZAxisPosition.LeftFront;
+					regIntZAxisPos = (int)Profile3DDrawZAxisPosition.Left;
 					break;
 			}
 			rk.SetValue(Topo3DForm.STR_REG_KEY_Z_AXIS_POSITION,regIntZAxisPos);
@@ -2518,7 +2518,7 @@ namespace ProAna3D
             else if (radioButtonLineDirectionY.Checked)
                 regInt = (int)Profile3DDrawDirection.Y;
             else
-                regInt = (int)Profile3DDrawDirection.XY;
+                regInt = (int)Profile3DDrawDirection.Both;
             rk.SetValue(Topo3DForm.STR_REG_KEY_PLOT_LINE_DRAW_DIRECTION, regInt);
         }
         private void WriteRegistryKindOfPlotColor(RegistryKey rk)
