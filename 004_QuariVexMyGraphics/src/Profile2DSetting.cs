@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using QuariVex.MyMath;
-using Data3D;
+using QuariVex.Data3D;
 
 namespace QuariVex.MyGraphics
 {
