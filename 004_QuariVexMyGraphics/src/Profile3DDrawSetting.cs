@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using QuariVex.MyMath;
-using QuariVex.MyData.ThreeDimensional;
+using QuariVex.Data3D;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
