@@ -12,6 +12,11 @@ namespace QuariVex.MyGraphics
         Y = 1,
         Both = 2,
     }
+    public enum Profile3DDrawColorScheme
+    {
+        Unicolor = 0,
+        Spectra = 1,
+    }
     public enum Profile3DDrawPlotStyle
     {
         Line = 0,
