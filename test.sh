@@ -12,7 +12,8 @@ fi
 dotnet build tests/ProAna3D.Tests -nologo -v q || exit 1
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 export MONO_IOMAP=all
-out=$(xvfb-run -a mono "$runner" tests/ProAna3D.Tests/bin/Debug/net48/ProAna3D.Tests.dll 2>&1)
+# Windows Forms under Mono is not safe to use from tests running side by side.
+out=$(xvfb-run -a mono "$runner" tests/ProAna3D.Tests/bin/Debug/net48/ProAna3D.Tests.dll -parallel none 2>&1)
 echo "$out"
 summary=$(echo "$out" | grep -E 'Total: [0-9]+' | tail -n 1)
 total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')

@@ -143,13 +143,6 @@ namespace ProAna3D.Tests
         }
     }
 
-    /// <summary>
-    /// ACC shows a progress dialog; Windows Forms under Mono must not run beside other tests.
-    /// </summary>
-    [CollectionDefinition("MyMath progress dialog", DisableParallelization = true)]
-    public class MyMathProgressDialogCollection { }
-
-    [Collection("MyMath progress dialog")]
     public class MyMathACCTests
     {
         [Fact]
