@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
-using Data3D;
+using QuariVex.Data3D;
 
 namespace ProAna3D
 {

@@ -866,11 +866,11 @@ namespace ProAna3D
 			this.Profile2DHandle=new Profile2D(g,ProfileClientSize,FontOfScale,ColorBarScaleMax,ColorBarScaleMin,BarHeightX,BarWidthZ,this.data);
 			
 			// データによって色領域などが決まるので，データを設定する
-			Unit unitXY=new Unit((UnitPrefix)Convert.ToInt32(HandleStrRegKey.GetValue(STR_REG_KEY_UNIT_XY,DEFAULT_UNIT_XY)),"m");
+			Unit unitXY=new Unit((UnitPrefix)Convert.ToInt32(HandleStrRegKey.GetValue(STR_REG_KEY_UNIT_XY,DEFAULT_UNIT_XY)),"m",1.0);
 			Profile2DHandle.SetXYUnit(unitXY,g,this.data);
 			
 			// 数値データの大きさ
-			Unit unitZ=new Unit((UnitPrefix)Convert.ToInt32(HandleStrRegKey.GetValue(STR_REG_KEY_UNIT_Z,DEFAULT_UNIT_Z)),"m");
+			Unit unitZ=new Unit((UnitPrefix)Convert.ToInt32(HandleStrRegKey.GetValue(STR_REG_KEY_UNIT_Z,DEFAULT_UNIT_Z)),"m",1.0);
 			Profile2DHandle.SetZUnit(unitZ,g,this.data);
 			// フォームをちょうどいい大きさに設定しなおす
 			int dw,dh;
@@ -2116,7 +2116,7 @@ namespace ProAna3D
 		{
 			// 設定値を読み込む RegkeyはstrRegKey
 			RegistryKey HandleRegKey=Registry.CurrentUser.OpenSubKey(strRegKey);
-			Unit unitXY=new Unit((UnitPrefix)Convert.ToInt32(HandleRegKey.GetValue("UnitX",DEFAULT_UNIT_XY)),"m");
+			Unit unitXY=new Unit((UnitPrefix)Convert.ToInt32(HandleRegKey.GetValue("UnitX",DEFAULT_UNIT_XY)),"m",1.0);
 			HandleRegKey.Close();
 
 			// フォームを作成する
@@ -2131,8 +2131,8 @@ namespace ProAna3D
 			form2D.data=FilteredData;
 
 			// 表示内容を決める
-			Unit unitS=new Unit(UnitPrefix.u,"m");
-			Unit unitF=new Unit(UnitPrefix.m,"m");
+			Unit unitS=new Unit(UnitPrefix.u,"m",1.0);
+			Unit unitF=new Unit(UnitPrefix.m,"m",1.0);
 			string strSubTitle="-BPGF";
 			strSubTitle+=string.Format("[{0}{1}-{2}{3}]",unitS.ConvertFromNone(lambdaS),unitS.FullUnitString,unitF.ConvertFromNone(lambdaF),unitF.FullUnitString);
 			strSubTitle=strSubTitle.Replace('.','_');

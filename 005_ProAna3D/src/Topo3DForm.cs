@@ -10,7 +10,7 @@ using RegistryKey = Microsoft.Win32.RegistryKey;
 using QuariVex.Data3D;
 using QuariVex.MyGraphics;
 using QuariVex.MyMath;
-using QuariVex.MySurfFile;
+using QuariVex.SurfFile;
 using QuariVex.MyToolbox;
 
 namespace ProAna3D
