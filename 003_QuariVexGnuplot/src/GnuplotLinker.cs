@@ -60,14 +60,14 @@ namespace QuariVex.Gnuplot
         // プロセスが開いているかどうか調べる
         public bool IsOpened
         {
-            // Process.Threads throws when no process was started or after Close has released it,
-            // so any exception here is read as "not running".
+            // Process.HasExited throws when no process was started or after Close has released it
+            // (Process.Threads never throws under Mono), so an exception is read as "not running".
             get
             {
                 try
                 {
                     // プロセスが存在しないとき，例外が発生する
-                    int id = myProcess.Threads.Count;
+                    if (myProcess.HasExited) return false;
                 }
                 catch
                 {
