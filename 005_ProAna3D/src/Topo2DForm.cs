@@ -130,7 +130,7 @@ namespace ProAna3D
 		public static readonly string STR_REG_KEY_REGRESSION_POLYNOMIAL_DEGREE="Degree";
 		public static readonly int DEFAULT_REGRESSION_POLYNOMIAL_DEGREE=1;
 		public static readonly string STR_REG_KEY_REGRESSION_POLYNOMIAL_ROI="ROI";
-		public static readonly QuariVex.MyMath.ROIProcess DEFAULT_REGRESSION_SURFACE_ROI=QuariVex.MyMath.ROIProcess.InsideOnly;
+		public static readonly QuariVex.MyMath.ROIProcess DEFAULT_REGRESSION_SURFACE_ROI=QuariVex.MyMath.ROIProcess.Fit;
 		
 		public static readonly string STR_REG_KEY_INVALID_DATA_POLYNOMIAL_ORDER="InvalidDataPolynomialOrder";
 		public static readonly string STR_REG_KEY_INVALID_DATA_POLYNOMIAL_REFERENCE_DATA_NUMBER="InvalidDataPolynomialReferenceDataNumber";
@@ -175,11 +175,11 @@ namespace ProAna3D
 		public static readonly string STR_REG_KEY_CLIPPING_DELETE_ROIS="DeleteROIs";
 
 		public static readonly string STR_REG_KEY_DEFAULT_FILE_TYPE_SAVE_DATA="FileTypeSaveData";
-		public static readonly SurfFileSaveFormat DEFAULT_SURFFILE_SAVE_FORMAT=SurfFileSaveFormat.BinaryZip;
+		public static readonly SurfFileSaveFormat DEFAULT_SURFFILE_SAVE_FORMAT=SurfFileSaveFormat.UDFBinary;
 		public static readonly string STR_REG_KEY_UNIT_XY="UnitXY";
 		public static readonly string STR_REG_KEY_UNIT_Z="UnitZ";
-		public static readonly UnitPrefix DEFAULT_UNIT_XY=UnitPrefix.micro;
-		public static readonly UnitPrefix DEFAULT_UNIT_Z=UnitPrefix.micro;
+		public static readonly UnitPrefix DEFAULT_UNIT_XY=UnitPrefix.u;
+		public static readonly UnitPrefix DEFAULT_UNIT_Z=UnitPrefix.u;
 		public static readonly string STR_REG_KEY_COLOR_BACK_GROUND="ColorBackGround";
 		public static readonly Color DEFAULT_COLOR_BACKGROUND=Color.White;
 		public static readonly string STR_REG_KEY_FILE_TYPE_SAVE_IMAGE="FileTypeSaveImage";
@@ -866,11 +866,11 @@ namespace ProAna3D
 			this.Profile2DHandle=new Profile2D(g,ProfileClientSize,FontOfScale,ColorBarScaleMax,ColorBarScaleMin,BarHeightX,BarWidthZ,this.data);
 			
 			// データによって色領域などが決まるので，データを設定する
-			Unit unitXY=new Unit((UnitPrefix)Convert.ToInt32(HandleStrRegKey.GetValue(STR_REG_KEY_UNIT_XY,DEFAULT_UNIT_XY)),"m");
+			Unit unitXY=new Unit((UnitPrefix)Convert.ToInt32(HandleStrRegKey.GetValue(STR_REG_KEY_UNIT_XY,DEFAULT_UNIT_XY)),"m",1.0);
 			Profile2DHandle.SetXYUnit(unitXY,g,this.data);
 			
 			// 数値データの大きさ
-			Unit unitZ=new Unit((UnitPrefix)Convert.ToInt32(HandleStrRegKey.GetValue(STR_REG_KEY_UNIT_Z,DEFAULT_UNIT_Z)),"m");
+			Unit unitZ=new Unit((UnitPrefix)Convert.ToInt32(HandleStrRegKey.GetValue(STR_REG_KEY_UNIT_Z,DEFAULT_UNIT_Z)),"m",1.0);
 			Profile2DHandle.SetZUnit(unitZ,g,this.data);
 			// フォームをちょうどいい大きさに設定しなおす
 			int dw,dh;
@@ -960,39 +960,39 @@ namespace ProAna3D
 			// MousePointingX keeps its last value when the pointer leaves the profile. Only a
 			// right click resets it to int.MaxValue.
 			switch(MousePointingRegion){
-				case MousePointRegion.Invalid:
+				case MousePointRegion.InsideNone:
 					statusBarPanelMessage.Text="Ready";
 					break;
-				case MousePointRegion.OutSideOfProfile:
+				case MousePointRegion.Outside:
 					statusBarPanelMessage.Text="Ready";
 					break;
-				case MousePointRegion.Profile2D:
+				case MousePointRegion.Profile:
 					MousePointingX=Profile2DHandle.GetCurrentPositionDataX(mousePoint, data);
 					PanelProfile2DOnMouseMoveSetStatusbarTextData();
 					break;
-				case MousePointRegion.Profile2DWithEdge:
+				case MousePointRegion.ProfileEdge:
 					MousePointingX=Profile2DHandle.GetCurrentPositionDataX(mousePoint, data);
 					PanelProfile2DOnMouseMoveSetStatusbarTextData();
 					break;
-				case MousePointRegion.Scale:
+				case MousePointRegion.ScaleZBar:
 					statusBarPanelMessage.Text="Z-Scale Bar";
 					break;
-				case MousePointRegion.ScaleMax:
+				case MousePointRegion.ScaleZStringMin:
 					statusBarPanelMessage.Text="Z-Scale Min";
 					break;
-				case MousePointRegion.ScaleMin:
+				case MousePointRegion.ScaleZStringMax:
 					statusBarPanelMessage.Text="Z-Scale Max";
 					break;
-				case MousePointRegion.ScaleWithText:
+				case MousePointRegion.ScaleXBar:
 					statusBarPanelMessage.Text="X-Scale Bar";
 					break;
-				case MousePointRegion.ScaleWithTextMax:
+				case MousePointRegion.ScaleXStringMin:
 					statusBarPanelMessage.Text="X-Scale Min";
 					break;
-				case MousePointRegion.ScaleWithTextMin:
+				case MousePointRegion.ScaleXStringMax:
 					statusBarPanelMessage.Text="X-Scale Max";
 					break;
-				case MousePointRegion.ROIs:
+				case MousePointRegion.ROITag:
 					MousePointingROI=Profile2DHandle.GetSelectedROINo(g,mousePoint,data,ROIs);
 					statusBarPanelMessage.Text=string.Format("ROI {0} (Press Delele-Key to Delete)",MousePointingROI+1);
 					break;
@@ -1051,7 +1051,7 @@ namespace ProAna3D
 			Cursor.Clip=new Rectangle();
 			this.Refresh();
 
-			if(MousePointingRegion==MousePointRegion.ROIs){
+			if(MousePointingRegion==MousePointRegion.ROITag){
 				ROIMousePointingChange();
 			}else{
 				
@@ -1059,7 +1059,7 @@ namespace ProAna3D
 				int StartPageNo=0;
 				// Opens page 1 (scale) when the profile was double-clicked, otherwise page 0
 				// (display).
-				if(MousePointingRegion==MousePointRegion.Profile2D || MousePointingRegion==MousePointRegion.Profile2DWithEdge){
+				if(MousePointingRegion==MousePointRegion.Profile || MousePointingRegion==MousePointRegion.ProfileEdge){
 					StartPageNo=1;
 				}
 				ShowSettingDialog(StartPageNo);
@@ -1072,7 +1072,7 @@ namespace ProAna3D
 				return;
 			}
 			if(e.Button==MouseButtons.Left){
-				if(MousePointingRegion==MousePointRegion.Profile2D || MousePointingRegion==MousePointRegion.Profile2DWithEdge){
+				if(MousePointingRegion==MousePointRegion.Profile || MousePointingRegion==MousePointRegion.ProfileEdge){
 					// int.MaxValue means no data index has been pointed at yet.
 					if(MousePointingX!=int.MaxValue){
 						ROISelecting=true;
@@ -1106,13 +1106,13 @@ namespace ProAna3D
 		{
 			// CONTEXTMENU を表示する
 			ContextMenu cm=new ContextMenu();
-			if(MousePointingRegion!=MousePointRegion.OutSideOfProfile){
+			if(MousePointingRegion!=MousePointRegion.Outside){
 				cm.MenuItems.Add("View Setting",new EventHandler(this.MenuItemViewSettingOnClick));
 				cm.MenuItems.Add("Copy to Clipboard",new EventHandler(this.MenuItemViewCopyToClipboardOnClick));
 			}
 			cm.MenuItems.Add("-");
 			cm.MenuItems.Add("Add ROI ...",new EventHandler(this.MenuItemROIAddOnClick));
-			if(MousePointingRegion==MousePointRegion.ROIs){
+			if(MousePointingRegion==MousePointRegion.ROITag){
 				cm.MenuItems.Add("This ROI ...",new EventHandler(PanelProfile2DOnMouseDownShowContextMenuROIChange));
 				cm.MenuItems.Add("Delete This ROI",new EventHandler(this.ROIDeleteMousePointing));
 				cm.MenuItems.Add("Create New Window",new EventHandler(this.PanelProfile2DOnMouseDownShowContextMenuROICreateNewWindow));
@@ -1130,8 +1130,8 @@ namespace ProAna3D
 			if(!IsProfileShown){
 				return;
 			}
-			if((MousePointingRegion==MousePointRegion.Profile2D || 
-				MousePointingRegion==MousePointRegion.Profile2DWithEdge) &&
+			if((MousePointingRegion==MousePointRegion.Profile || 
+				MousePointingRegion==MousePointRegion.ProfileEdge) &&
 				e.Button==MouseButtons.Left){
 				if(ROISelecting){
 					ROISelecting=false;
@@ -1183,7 +1183,7 @@ namespace ProAna3D
 		private void ROIDeleteMousePointing(Object sender,EventArgs e)
 		{
 			// ダイアログボックスを呼び出す
-			if(MousePointingRegion==MousePointRegion.ROIs){
+			if(MousePointingRegion==MousePointRegion.ROITag){
 				// MousePointingROI can name an ROI that has already been removed, so it is
 				// range-checked.
 				if(0<=MousePointingROI && MousePointingROI<ROIs.Count){
@@ -1503,7 +1503,7 @@ namespace ProAna3D
 					roiAnalInfos[roiAnalInfos.Length-1].NomLengthArea=CMyMath.CalcAverage(values);
 
 					// Dimension
-					roiAnalInfos[roiAnalInfos.Length-1].Dimension=SurfDataDimension.Two;
+					roiAnalInfos[roiAnalInfos.Length-1].Dimension=SurfDataDimension.Line;
 				}
 			}
 
@@ -1907,9 +1907,9 @@ namespace ProAna3D
 			ROIProcess clippingRegion;
 			// Inside wins. The outside is clipped only when inside is unchecked.
 			if(clipDlg.ClippingRegionInsideOfROIs){
-				clippingRegion=ROIProcess.InsideOnly;
+				clippingRegion=ROIProcess.Fit;
 			}else{
-				clippingRegion=ROIProcess.OutsideOnly;
+				clippingRegion=ROIProcess.Mask;
 			}
 			// Uses this window's ROIs, so the clipping still applies when the new window's ROIs
 			// were just deleted.
@@ -2001,7 +2001,7 @@ namespace ProAna3D
 			// マスク領域以外であるかどうか
 			Data3DBool isInsideData=new Data3DBool(data.DataNumX,data.DataNumY);
 			// ROIの設定
-			ROIs.GenerateROIProcessMatrix(isInsideData,ROIProcess.InsideOnly);
+			ROIs.GenerateROIProcessMatrix(isInsideData,ROIProcess.Fit);
 			// 有効な点の数を調べる
 			long numPoint=0;
 			// Counts points that are both valid and inside an ROI. The count must reach the
@@ -2116,7 +2116,7 @@ namespace ProAna3D
 		{
 			// 設定値を読み込む RegkeyはstrRegKey
 			RegistryKey HandleRegKey=Registry.CurrentUser.OpenSubKey(strRegKey);
-			Unit unitXY=new Unit((UnitPrefix)Convert.ToInt32(HandleRegKey.GetValue("UnitX",DEFAULT_UNIT_XY)),"m");
+			Unit unitXY=new Unit((UnitPrefix)Convert.ToInt32(HandleRegKey.GetValue("UnitX",DEFAULT_UNIT_XY)),"m",1.0);
 			HandleRegKey.Close();
 
 			// フォームを作成する
@@ -2131,8 +2131,8 @@ namespace ProAna3D
 			form2D.data=FilteredData;
 
 			// 表示内容を決める
-			Unit unitS=new Unit(UnitPrefix.micro,"m");
-			Unit unitF=new Unit(UnitPrefix.milli,"m");
+			Unit unitS=new Unit(UnitPrefix.u,"m",1.0);
+			Unit unitF=new Unit(UnitPrefix.m,"m",1.0);
 			string strSubTitle="-BPGF";
 			strSubTitle+=string.Format("[{0}{1}-{2}{3}]",unitS.ConvertFromNone(lambdaS),unitS.FullUnitString,unitF.ConvertFromNone(lambdaF),unitF.FullUnitString);
 			strSubTitle=strSubTitle.Replace('.','_');
@@ -2171,7 +2171,7 @@ namespace ProAna3D
 
 				// 補完を行う
 				InvalidDataInterpolation idlp=new InvalidDataInterpolation(this.data);
-				if(!idlp.InterpolatePolynomial(invalidDlg.Order,invalidDlg.ReferenceDataNumber,InterpolateDirection.Both)){
+				if(!idlp.InterpolatePolynomial(invalidDlg.Order,invalidDlg.ReferenceDataNumber,InterpolateDirection.X)){
 					MessageBox.Show("Interpolation Error","ProAna3D",MessageBoxButtons.OK,MessageBoxIcon.Error);
 					return;
 				}
@@ -2243,7 +2243,7 @@ namespace ProAna3D
 			Data3DDouble dataPitchChanged=new Data3DDouble();
 			// Decrease uses linear interpolation, while Increase takes no interpolation type.
 			if(dlg.ChangeType==DataPitchChangeFormChangeType.Decrease){
-				dataPitchChanged=DataPitchChanger.Decrease(data,dlg.NumX,dlg.NumY,DataPitchChangerInterpolationType.Liner);
+				dataPitchChanged=DataPitchChanger.Decrease(data,dlg.NumX,dlg.NumY,DataPitchChangerInterpolationType.LinearInterpolation);
 			}else{
 				dataPitchChanged=DataPitchChanger.Increase(data,dlg.NumX,dlg.NumY);
 			}
@@ -2256,8 +2256,8 @@ namespace ProAna3D
 			newForm.data=dataPitchChanged;
 			// 値がおかしいから設定しなおす
 			newForm.data.Comment=((Data3D)data).Comment;
-			// The pitch changer returns data without this comment and file name, so they are
-			// copied back before the tags are added.
+			// The comment and file name are set again from this window's data before the tags
+			// are added.
 			newForm.data.FileName=((Data3D)data).FileName;
 
 			// ファイル名とコメントをとっとと貼っておく
