@@ -7,8 +7,8 @@ using Microsoft.Win32;
 namespace ProAna3D
 {
 	/// <summary>
-	/// Dialog that picks a thinning (Decrease) or densifying (Increase) factor per axis and keeps
-	/// the last choice under the user's registry key.
+	/// Dialog that picks a factor per axis that makes the data pitch finer (Decrease, pitch/N) or
+	/// coarser (Increase, pitch x N), and keeps the last choice under the user's registry key.
 	/// </summary>
 	public class DataPitchChangeForm : System.Windows.Forms.Form
 	{

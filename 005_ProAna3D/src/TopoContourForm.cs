@@ -2645,7 +2645,7 @@ namespace ProAna3D
                 QuariVex.Data3D.Data3DDouble pitchChanged = new QuariVex.Data3D.Data3DDouble();
                 this.data.CopyTo(pitchChanged);
 
-                if (dlg.ChangeType == DataPitchChangeFormChangeType.Increase)
+                if (dlg.ChangeType == DataPitchChangeFormChangeType.Decrease)
                 {
                     pitchChanged = QuariVex.MyMath.DataPitchChanger.Decrease(
                         data,
@@ -2660,9 +2660,9 @@ namespace ProAna3D
                 this.CopyTo(formPitchChanged);
                 formPitchChanged.data = pitchChanged;
                 string fileName = "-dxdyChanged";
-                // For DataPitchChangeFormChangeType.Increase the name gets "(div(NumX,NumY))" and the
+                // For DataPitchChangeFormChangeType.Decrease the name gets "(div(NumX,NumY))" and the
                 // comment "(dx/NumX, dy/NumY)". Example: 2 and 3 give "(div(2,3))".
-                if (dlg.ChangeType == DataPitchChangeFormChangeType.Increase)
+                if (dlg.ChangeType == DataPitchChangeFormChangeType.Decrease)
                 {
                     fileName += string.Format("(div({0},{1}))", dlg.NumX, dlg.NumY);
                 }
@@ -2672,7 +2672,7 @@ namespace ProAna3D
                 }
                 formPitchChanged.Text = formPitchChanged.data.AddFilenameString(fileName);
                 string comment = "Data Pitch Change";
-                if (dlg.ChangeType == DataPitchChangeFormChangeType.Increase)
+                if (dlg.ChangeType == DataPitchChangeFormChangeType.Decrease)
                 {
                     comment += string.Format(" (dx/{0}, dy/{1})", dlg.NumX, dlg.NumY);
                 }
