@@ -47,6 +47,14 @@ namespace QuariVex.MyMath
         }
 
         /// <summary>
+        /// Rounds a whole number to a number of significant figures
+        /// </summary>
+        public static double Csfig(int value, int significantFigure)
+        {
+            return Csfig((double)value, significantFigure);
+        }
+
+        /// <summary>
         /// True when the value is neither NaN nor infinite
         /// </summary>
         public static bool IsValidDouble(double value)
