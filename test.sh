@@ -17,8 +17,8 @@ for stub in gnuplot regedit; do dotnet build stubs/$stub -nologo -v q || exit 1;
 cp stubs/regedit/bin/regedit.exe /regedit.exe || echo "note: regedit.exe not placed at /regedit.exe"
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 export MONO_IOMAP=all
-# Windows Forms under Mono is not safe to use from tests running side by side.
-out=$(xvfb-run -a mono "$runner" tests/ProAna3D.Tests/bin/Debug/net48/ProAna3D.Tests.dll -parallel none 2>&1)
+# The main window opens the files named on its command line: the test assembly is the only one.
+out=$(xvfb-run -a mono "$runner" "$PWD/tests/ProAna3D.Tests/bin/Debug/net48/ProAna3D.Tests.dll" 2>&1)
 echo "$out"
 summary=$(echo "$out" | grep -E 'Total: [0-9]+' | tail -n 1)
 total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')

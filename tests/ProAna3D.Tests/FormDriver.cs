@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace ProAna3D.Tests
+{
+    /// <summary>
+    /// Drives the program's windows as a user would: starts the main window, opens files the way
+    /// the program does, clicks menu items and answers the modal dialogs and message boxes that
+    /// they open, through the dialogs' public members.
+    /// </summary>
+    internal static class FormDriver
+    {
+        /// <summary>Texts of the message boxes closed during the last Run</summary>
+        public static readonly List<string> Messages = new List<string>();
+
+        /// <summary>
+        /// An answer to a modal dialog of type T: fills it and gives the result it closes with
+        /// </summary>
+        public static Func<Form, DialogResult?> Answer<T>(Func<T, DialogResult> fill) where T : Form
+        {
+            return f => (f is T) ? fill((T)f) : (DialogResult?)null;
+        }
+
+        /// <summary>
+        /// Runs an action; each modal window opened meanwhile goes to the first answer that takes
+        /// it. Message boxes are closed with OK (their texts go to Messages); a dialog that no
+        /// answer takes is cancelled and named in Messages, so a test fails instead of hanging.
+        /// </summary>
+        public static void Run(Action action, params Func<Form, DialogResult?>[] answers)
+        {
+            Messages.Clear();
+            HashSet<Form> answered = new HashSet<Form>();
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Modal || !f.Visible || answered.Contains(f)) continue;
+                    answered.Add(f);
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    DialogResult? result = null;
+                    if (text != null)
+                    {
+                        Messages.Add((string)text.GetValue(f));
+                        result = answers.Select(a => a(f)).FirstOrDefault(r => r != null) ?? DialogResult.OK;
+                    }
+                    else
+                    {
+                        result = answers.Select(a => a(f)).FirstOrDefault(r => r != null);
+                        if (result == null)
+                        {
+                            Messages.Add("unanswered dialog: " + f.GetType().Name);
+                            result = DialogResult.Cancel;
+                        }
+                    }
+                    f.DialogResult = result.Value;
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+                Application.DoEvents();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Starts the main window as Main does (without its message loop)
+        /// </summary>
+        public static ProAna3DMainForm StartMainForm()
+        {
+            ProAna3DMainForm main = null;
+            // The command line of the test runner names its own files; their messages are closed.
+            Run(() => { main = new ProAna3DMainForm(); main.Show(); });
+            return main;
+        }
+
+        /// <summary>
+        /// Opens a file in the main window as File > Open does; returns the new child window, or
+        /// null when none opened
+        /// </summary>
+        public static Form Open(ProAna3DMainForm main, string fileName, params Func<Form, DialogResult?>[] answers)
+        {
+            return NewChild(main, () => typeof(ProAna3DMainForm)
+                .GetMethod("RoughnessFileOpen", BindingFlags.NonPublic | BindingFlags.Instance, null,
+                    new[] { typeof(string), typeof(int) }, null)
+                .Invoke(main, new object[] { fileName, 0 }), answers);
+        }
+
+        /// <summary>
+        /// Clicks a menu item of a window, given by its path of texts ("Processing/Manipulation/Inversion")
+        /// </summary>
+        public static void Click(Form form, string path, params Func<Form, DialogResult?>[] answers)
+        {
+            Menu menu = form.Menu;
+            foreach (string name in path.Split('/'))
+            {
+                menu = menu.MenuItems.Cast<MenuItem>().First(m => m.Text.Replace("&", "") == name);
+            }
+            Run(() => ((MenuItem)menu).PerformClick(), answers);
+        }
+
+        /// <summary>
+        /// Runs an action and returns the window it opened in the main window, or null
+        /// </summary>
+        public static Form NewChild(ProAna3DMainForm main, Action action, params Func<Form, DialogResult?>[] answers)
+        {
+            List<Form> before = main.MdiChildren.ToList();
+            Run(action, answers);
+            return main.MdiChildren.Except(before).LastOrDefault();
+        }
+    }
+}
