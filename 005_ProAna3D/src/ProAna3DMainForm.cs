@@ -160,6 +160,14 @@ namespace ProAna3D
             //
             InitializeComponent();
 
+            // Mono raises no MdiChildActivate when a child is activated by a click, only the
+            // child's Activated, so that event updates the toolbar and the info form too.
+            foreach (Control control in this.Controls)
+            {
+                if (control is MdiClient)
+                    control.ControlAdded += (sender, e) => ((Form)e.Control).Activated += this.OnMdiChildActivate;
+            }
+
             //set temp dir
             System.Diagnostics.Process crntproc = System.Diagnostics.Process.GetCurrentProcess();
             // The path depends only on the process name, so every instance of the program gets the
@@ -586,6 +594,7 @@ namespace ProAna3D
             this.Menu = this.mainMenu1;
             this.Name = "ProAna3DMainForm";
             this.Text = "ProAna3D";
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.OnClosing);
             this.Closed += new System.EventHandler(this.OnClosed);
             this.Load += new System.EventHandler(this.OnLoad);
             this.MdiChildActivate += new System.EventHandler(this.OnMdiChildActivate);
@@ -698,6 +707,18 @@ namespace ProAna3D
 
         }
 
+        /// <summary>
+        /// Mono closes and disposes the MDI children before the main form's Closed event, so the
+        /// info form's visibility is stored here, while the children are still open.
+        /// </summary>
+        private void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            RegistryKey rKey = Registry.CurrentUser.OpenSubKey(STR_REG_KEY_BASE, true);
+            // Read back at start-up to decide whether the info window opens automatically.
+            rKey.SetValue(STR_REG_KEY_DO_SHOW_INFO, infoForm.Visible);
+            rKey.Close();
+        }
+
         private void OnClosed(object sender, System.EventArgs e)
         {
             RegistryKey rKey = Registry.CurrentUser.OpenSubKey(STR_REG_KEY_BASE, true);  
@@ -717,9 +738,6 @@ namespace ProAna3D
             {
                 rKey.SetValue(STR_REG_KEY_MAIN_FORM_STATE, Convert.ToInt32(this.WindowState));
             }
-
-            // Read back at start-up to decide whether the info window opens automatically.
-            rKey.SetValue(STR_REG_KEY_DO_SHOW_INFO, infoForm.Visible);
 
             rKey.Close();
             DeleteTempDir();
@@ -816,6 +834,9 @@ namespace ProAna3D
         /// </summary>
         private void MenuItemExitOnClick(object sender, System.EventArgs e)
         {
+            // Mono's Application.Exit raises no Closed event, so the main form is closed first
+            // and OnClosed stores the settings.
+            this.Close();
             Application.Exit();
         }
 
@@ -992,6 +1013,7 @@ namespace ProAna3D
                 rKeyMain.SetValue(STR_REG_KEY_GNUPLOT_PLOTWINDOW_TOP, gnuplotLinker.PlotWindowPosition.Y);
                 rKeyMain.SetValue(STR_REG_KEY_GNUPLOT_FONT_GLOBAL_NAME, gnuplotLinker.FontGlobal.Name);
                 rKeyMain.SetValue(STR_REG_KEY_GNUPLOT_FONT_GLOBAL_SIZE, gnuplotLinker.FontGlobal.SizeInPoints);
+                rKeyMain.SetValue(STR_REG_KEY_GNUPLOT_USE_MOUSE, gnuplotLinker.UseMouse);
                 rKeyMain.Close();
             }
             RegistryKey rKey2D=  Registry.CurrentUser.OpenSubKey(STR_REG_KEY_BASE + "\\" + STR_REG_KEY_PROFILE_2D, true);
@@ -1096,8 +1118,12 @@ namespace ProAna3D
             try
             {
                 // The manual is looked for next to the executable and opened with its associated
-                // program.
-                System.Diagnostics.Process.Start(Application.StartupPath + "\\" + fileNameManual);
+                // program. Mono on Unix does not hand a document to that program: xdg-open does.
+                string manual = System.IO.Path.Combine(Application.StartupPath, fileNameManual);
+                if (Environment.OSVersion.Platform == PlatformID.Unix && System.IO.File.Exists(manual))
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + manual + "\"");
+                else
+                    System.Diagnostics.Process.Start(Application.StartupPath + "\\" + fileNameManual);
             }
             catch (System.ComponentModel.Win32Exception)
             {
