@@ -136,7 +136,7 @@ namespace ProAna3D
 			// dataGrid1
 			// 
 			this.dataGrid1.DataMember = "m_Name";
-			this.dataGrid1.DataSource = this.ds;
+			// Bound in ShowDataGrid once the table exists: Mono's DataGrid throws on a DataSource without it.
 			this.dataGrid1.Name = "dataGrid1";
 			this.dataGrid1.Size = new System.Drawing.Size(256, 184);
 			// 

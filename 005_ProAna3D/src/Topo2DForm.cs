@@ -1190,7 +1190,7 @@ namespace ProAna3D
 					// 再描画
 					ROIDelete(MousePointingROI);
 					this.Refresh();
-					statusBarPanelMessage.Text=string.Format("ROI {0} deleted.",MousePointingROI);
+					statusBarPanelMessage.Text=string.Format("ROI {0} deleted.",MousePointingROI+1);
 				}
 			}
 		}
@@ -2310,7 +2310,7 @@ namespace ProAna3D
 			form2D.data.InversionZ();
 			// Title
 			// 文字列の生成
-			string strChangedTagString=MyFileTools.AddFilename(form2D.Text,"-InversionZ");
+			string strChangedTagString="-InversionZ";
 			form2D.Text=form2D.data.AddFilenameString(strChangedTagString);
 			// コメントの付加
 			form2D.data.AddCommentNewLine("Inversion Z");
