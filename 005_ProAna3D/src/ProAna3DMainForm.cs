@@ -171,8 +171,9 @@ namespace ProAna3D
             //set temp dir
             System.Diagnostics.Process crntproc = System.Diagnostics.Process.GetCurrentProcess();
             // The path depends only on the process name, so every instance of the program gets the
-            // same directory. CreateDirectory does nothing if the directory already exists.
-            tempDir = System.IO.Path.GetTempPath() + @crntproc.ProcessName + "\\";
+            // same directory. CreateDirectory does nothing if the directory already exists. The
+            // separator is the system's, as gnuplot reads data files by this path.
+            tempDir = System.IO.Path.GetTempPath() + @crntproc.ProcessName + System.IO.Path.DirectorySeparatorChar;
             System.IO.Directory.CreateDirectory(tempDir);
             crntproc.Close();
             crntproc.Dispose();
@@ -322,7 +323,6 @@ namespace ProAna3D
             // 
             // menuItem2
             // 
-            this.menuItem2.Enabled = false;
             this.menuItem2.Index = 1;
             this.menuItem2.MergeOrder = 1;
             this.menuItem2.MergeType = System.Windows.Forms.MenuMerge.MergeItems;
