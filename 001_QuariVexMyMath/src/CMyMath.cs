@@ -91,6 +91,7 @@ namespace QuariVex.MyMath
             double[] sorted = (double[])values.Clone();
             Array.Sort(sorted);
             int n = sorted.Length;
+            if (n == 0) return double.NaN;
             return (n % 2 == 1) ? sorted[n / 2] : (sorted[n / 2 - 1] + sorted[n / 2]) / 2;
         }
 

@@ -267,8 +267,8 @@ namespace QuariVex.MyMath {
 
             // The output covers negative tauY as well, which is read through the symmetric
             // indexer.
-            s += string.Format("Row = Lag-x[{0}]\n", unitXY.FullUnitString);
-            s += string.Format("Column = Lag-y[{0}]\n", unitXY.FullUnitString);
+            s += string.Format("Row = Lag-y[{0}]\n", unitXY.FullUnitString);
+            s += string.Format("Column = Lag-x[{0}]\n", unitXY.FullUnitString);
             for (int tauX = -this.tauXMaxInDataNum; tauX <= tauXMaxInDataNum; tauX++) {
                 s += string.Format("\t{0}", unitXY.ConvertFromNone(tauX * this.pitchX));
             }

@@ -144,6 +144,9 @@ namespace ProAna3D
             obj.Close();
 
             this.ValueOK = true;
+            // Mono tries to close as soon as the button sets DialogResult, before this handler, and
+            // OnClosing refuses then; setting it again here closes the dialog.
+            this.DialogResult = DialogResult.OK;
            }
 
         private void OnClosing(object sender, FormClosingEventArgs e)

@@ -135,7 +135,6 @@ namespace ProAna3D
 			// 
 			// dataGrid1
 			// 
-			this.dataGrid1.DataMember = "m_Name";
 			this.dataGrid1.DataSource = this.ds;
 			this.dataGrid1.Name = "dataGrid1";
 			this.dataGrid1.Size = new System.Drawing.Size(256, 184);

@@ -71,9 +71,8 @@ namespace ProAna3D {
         // 指定領域の高さの下限値
         // 実際に使用する単位長さ単位変換済の値
         public double ThresholdHeight {
-            // The value is in the unit of unitZ, as shown on screen. Only the registry copy is
-            // converted to [none].
-            get { return (double)numericUpDownHeight.Value; }
+            // The box shows the unit of unitZ; the value is converted to [none], the unit of the data.
+            get { return unitZ.ConvertToNone((double)numericUpDownHeight.Value); }
         }
 
         // 指定領域のベアリングアリア割合の下限値

@@ -314,7 +314,6 @@ namespace ProAna3D
             // 
             // menuItem2
             // 
-            this.menuItem2.Enabled = false;
             this.menuItem2.Index = 1;
             this.menuItem2.MergeOrder = 1;
             this.menuItem2.MergeType = System.Windows.Forms.MenuMerge.MergeItems;

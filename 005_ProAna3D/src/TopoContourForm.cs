@@ -2678,7 +2678,7 @@ namespace ProAna3D
                 }
                 else
                 {
-                    comment += string.Format(" (dx*{0}, dy*{1}))", dlg.NumX, dlg.NumY);
+                    comment += string.Format(" (dx*{0}, dy*{1})", dlg.NumX, dlg.NumY);
                 }
                 formPitchChanged.data.AddCommentNewLine(comment);
                 formPitchChanged.Show();
