@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using QuariVex.MyMath;
 
 namespace ProAna3D
 {
@@ -10,7 +9,7 @@ namespace ProAna3D
     /// Settings of Regression > Surface: the surface fitted and removed, and how the ROIs take
     /// part in the fit. The caller reads and writes the registry; this form only holds the choice.
     /// </summary>
-    public class RegressionSurfaceForm : System.Windows.Forms.Form
+    public class RegressionSurfaceForm : RegressionROIForm
     {
         /// <summary>
         /// The surfaces offered; the caller stores the choice as its int value.
@@ -24,16 +23,10 @@ namespace ProAna3D
         private System.Windows.Forms.GroupBox groupBoxSurface;
         private System.Windows.Forms.RadioButton radioButtonPlane;
         private System.Windows.Forms.RadioButton radioButtonQuadratic;
-        private System.Windows.Forms.GroupBox groupBoxROI;
-        private System.Windows.Forms.RadioButton radioButtonROIFit;
-        private System.Windows.Forms.RadioButton radioButtonROIMask;
-        private System.Windows.Forms.RadioButton radioButtonROIIgnore;
         private System.Windows.Forms.Button buttonOK;
         private System.Windows.Forms.Button buttonCancel;
         private System.ComponentModel.Container components = null;
 
-        private bool isROIGroupValid = true;
-        private bool isROIFitOnly = false;
 
         public KindOfSurface FittingSurface
         {
@@ -50,51 +43,6 @@ namespace ProAna3D
                 radioButtonQuadratic.Checked = (value == KindOfSurface.Quadratic);
                 radioButtonPlane.Checked = !radioButtonQuadratic.Checked;
             }
-        }
-
-        /// <summary>
-        /// Fit: only the points inside the ROIs are fitted. Mask: the points inside the ROIs are
-        /// left out of the fit. Ignore: all points are fitted.
-        /// </summary>
-        public ROIProcess ROIProcessing
-        {
-            get
-            {
-                if (radioButtonROIFit.Checked)
-                {
-                    return ROIProcess.Fit;
-                }
-                if (radioButtonROIMask.Checked)
-                {
-                    return ROIProcess.Mask;
-                }
-                return ROIProcess.Ignore;
-            }
-            set
-            {
-                radioButtonROIFit.Checked = (value == ROIProcess.Fit);
-                radioButtonROIMask.Checked = (value == ROIProcess.Mask);
-                radioButtonROIIgnore.Checked = !(radioButtonROIFit.Checked || radioButtonROIMask.Checked);
-            }
-        }
-
-        /// <summary>
-        /// false when the data window has no ROI: the ROI choice is then disabled.
-        /// </summary>
-        public bool IsROIGroupValid
-        {
-            get { return isROIGroupValid; }
-            set { isROIGroupValid = value; }
-        }
-
-        /// <summary>
-        /// true when the ROIs hold too few valid points for a fit: fitting only inside the ROIs
-        /// is then disabled.
-        /// </summary>
-        public bool IsROIFitOnly
-        {
-            get { return isROIFitOnly; }
-            set { isROIFitOnly = value; }
         }
 
         public RegressionSurfaceForm()
@@ -120,14 +68,9 @@ namespace ProAna3D
             this.groupBoxSurface = new System.Windows.Forms.GroupBox();
             this.radioButtonPlane = new System.Windows.Forms.RadioButton();
             this.radioButtonQuadratic = new System.Windows.Forms.RadioButton();
-            this.groupBoxROI = new System.Windows.Forms.GroupBox();
-            this.radioButtonROIFit = new System.Windows.Forms.RadioButton();
-            this.radioButtonROIMask = new System.Windows.Forms.RadioButton();
-            this.radioButtonROIIgnore = new System.Windows.Forms.RadioButton();
             this.buttonOK = new System.Windows.Forms.Button();
             this.buttonCancel = new System.Windows.Forms.Button();
             this.groupBoxSurface.SuspendLayout();
-            this.groupBoxROI.SuspendLayout();
             this.SuspendLayout();
             // 
             // groupBoxSurface
@@ -161,41 +104,9 @@ namespace ProAna3D
             // 
             // groupBoxROI
             // 
-            this.groupBoxROI.Controls.Add(this.radioButtonROIFit);
-            this.groupBoxROI.Controls.Add(this.radioButtonROIMask);
-            this.groupBoxROI.Controls.Add(this.radioButtonROIIgnore);
             this.groupBoxROI.Location = new System.Drawing.Point(16, 88);
-            this.groupBoxROI.Name = "groupBoxROI";
             this.groupBoxROI.Size = new System.Drawing.Size(216, 96);
             this.groupBoxROI.TabIndex = 1;
-            this.groupBoxROI.TabStop = false;
-            this.groupBoxROI.Text = "ROI";
-            // 
-            // radioButtonROIFit
-            // 
-            this.radioButtonROIFit.Checked = true;
-            this.radioButtonROIFit.Location = new System.Drawing.Point(16, 16);
-            this.radioButtonROIFit.Name = "radioButtonROIFit";
-            this.radioButtonROIFit.Size = new System.Drawing.Size(184, 24);
-            this.radioButtonROIFit.TabIndex = 0;
-            this.radioButtonROIFit.TabStop = true;
-            this.radioButtonROIFit.Text = "&Fit inside ROIs";
-            // 
-            // radioButtonROIMask
-            // 
-            this.radioButtonROIMask.Location = new System.Drawing.Point(16, 40);
-            this.radioButtonROIMask.Name = "radioButtonROIMask";
-            this.radioButtonROIMask.Size = new System.Drawing.Size(184, 24);
-            this.radioButtonROIMask.TabIndex = 1;
-            this.radioButtonROIMask.Text = "&Mask ROIs";
-            // 
-            // radioButtonROIIgnore
-            // 
-            this.radioButtonROIIgnore.Location = new System.Drawing.Point(16, 64);
-            this.radioButtonROIIgnore.Name = "radioButtonROIIgnore";
-            this.radioButtonROIIgnore.Size = new System.Drawing.Size(184, 24);
-            this.radioButtonROIIgnore.TabIndex = 2;
-            this.radioButtonROIIgnore.Text = "&Ignore ROIs";
             // 
             // buttonOK
             // 
@@ -225,7 +136,6 @@ namespace ProAna3D
             this.ClientSize = new System.Drawing.Size(248, 240);
             this.Controls.Add(this.buttonCancel);
             this.Controls.Add(this.buttonOK);
-            this.Controls.Add(this.groupBoxROI);
             this.Controls.Add(this.groupBoxSurface);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
@@ -234,24 +144,10 @@ namespace ProAna3D
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Regression - Surface";
-            this.Load += new System.EventHandler(this.OnLoad);
             this.groupBoxSurface.ResumeLayout(false);
-            this.groupBoxROI.ResumeLayout(false);
             this.ResumeLayout(false);
         }
         #endregion
 
-        private void OnLoad(object sender, System.EventArgs e)
-        {
-            // IsROIGroupValid and IsROIFitOnly are read only here, so they must be set before the
-            // dialog is shown. Without ROIs every choice fits all points, so the choice stays as
-            // it is; a disabled Fit falls back to Ignore.
-            this.groupBoxROI.Enabled = this.isROIGroupValid;
-            this.radioButtonROIFit.Enabled = !this.isROIFitOnly;
-            if (this.isROIGroupValid && this.isROIFitOnly && this.radioButtonROIFit.Checked)
-            {
-                this.ROIProcessing = ROIProcess.Ignore;
-            }
-        }
     }
 }
