@@ -11,9 +11,8 @@ using Xunit;
 namespace ProAna3D.Tests
 {
     /// <summary>
-    /// The contour window's menu jobs, run from the main window on generated surfaces (41 x 31
-    /// points at 1 um unless said). The checks are made on the opened window's own data, so they
-    /// hold whatever trend removal and units the shared registry holds.
+    /// The contour window's menu jobs, run from the main window (no trend removal, micro-metre
+    /// units) on generated surfaces (41 x 31 points at 1 um unless said).
     /// </summary>
     public class ContourWindowTests
     {

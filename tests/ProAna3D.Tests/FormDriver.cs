@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Microsoft.Win32;
+using QuariVex.MyMath;
 
 namespace ProAna3D.Tests
 {
@@ -13,6 +16,18 @@ namespace ProAna3D.Tests
     /// </summary>
     internal static class FormDriver
     {
+        /// <summary>
+        /// The main window opens each argument of its command line, and one that names neither a
+        /// file nor a folder stops its start. The runner's own arguments (such as -method NAME)
+        /// become folders of an empty working folder, which the program refuses with a message.
+        /// </summary>
+        static FormDriver()
+        {
+            Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "FormDriver")).FullName);
+            foreach (string arg in Environment.GetCommandLineArgs().Skip(1))
+                if (!Path.IsPathRooted(arg) && !File.Exists(arg)) Directory.CreateDirectory(arg);
+        }
+
         /// <summary>Texts of the message boxes closed during the last Run</summary>
         public static readonly List<string> Messages = new List<string>();
 
@@ -74,10 +89,27 @@ namespace ProAna3D.Tests
         }
 
         /// <summary>
-        /// Starts the main window as Main does (without its message loop)
+        /// Starts the main window as Main does (without its message loop), on the settings of the
+        /// Settings menu that a test may not inherit: no trend removal, no reversed Y, micro-metre
+        /// units in the main key and in each view's key; then the given name/value pairs of the main key
         /// </summary>
-        public static ProAna3DMainForm StartMainForm()
+        public static ProAna3DMainForm StartMainForm(params object[] values)
         {
+            foreach (string view in new[] { "", "\\" + ProAna3DMainForm.STR_REG_KEY_PROFILE_2D, "\\" + ProAna3DMainForm.STR_REG_KEY_CONTOUR,
+                "\\" + ProAna3DMainForm.STR_REG_KEY_SLOPE_CONTOUR, "\\" + ProAna3DMainForm.STR_REG_KEY_TOPO3D })
+            {
+                using (RegistryKey k = Registry.CurrentUser.CreateSubKey(ProAna3DMainForm.STR_REG_KEY_BASE + view))
+                {
+                    k.SetValue(ProAna3DMainForm.STR_REG_KEY_UNIT_XY, (int)UnitPrefix.u);
+                    k.SetValue(ProAna3DMainForm.STR_REG_KEY_UNIT_Z, (int)UnitPrefix.u);
+                }
+            }
+            using (RegistryKey k = Registry.CurrentUser.CreateSubKey(ProAna3DMainForm.STR_REG_KEY_BASE))
+            {
+                object[] all = new object[] { ProAna3DMainForm.STR_REG_KEY_SHAPE_REMOVAL_PLANE, "False",
+                    ProAna3DMainForm.STR_REG_KEY_REVERSE_Y_DIR, "False" }.Concat(values).ToArray();
+                for (int i = 0; i < all.Length; i += 2) k.SetValue((string)all[i], all[i + 1]);
+            }
             ProAna3DMainForm main = null;
             // The command line of the test runner names its own files; their messages are closed.
             Run(() => { main = new ProAna3DMainForm(); main.Show(); });

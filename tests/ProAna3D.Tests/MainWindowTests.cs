@@ -21,21 +21,6 @@ namespace ProAna3D.Tests
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         static readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "MainWindowTests")).FullName;
 
-        /// <summary>
-        /// Starts the main window on known settings (no trend removal, micro-metre units) plus
-        /// the given name/value pairs
-        /// </summary>
-        static ProAna3DMainForm Start(params object[] values)
-        {
-            using (RegistryKey k = Registry.CurrentUser.CreateSubKey(ProAna3DMainForm.STR_REG_KEY_BASE))
-            {
-                object[] all = new object[] { "ShapeRemovalPlane", "False", "ReverseYDir", "False",
-                    "UnitXY", (int)UnitPrefix.u, "UnitZ", (int)UnitPrefix.u }.Concat(values).ToArray();
-                for (int i = 0; i < all.Length; i += 2) k.SetValue((string)all[i], all[i + 1]);
-            }
-            return FormDriver.StartMainForm();
-        }
-
         static string Value(string name)
         {
             using (RegistryKey k = Registry.CurrentUser.OpenSubKey(ProAna3DMainForm.STR_REG_KEY_BASE))
@@ -124,7 +109,7 @@ namespace ProAna3D.Tests
         [Fact]
         public void StartUpShowsTheInfoWindowAndReadsAndStoresTheSettings()
         {
-            ProAna3DMainForm main = Start("ReverseYDir", "True", "DoShowInfo", "True", "UnitXY", (int)UnitPrefix.m,
+            ProAna3DMainForm main = FormDriver.StartMainForm("ReverseYDir", "True", "DoShowInfo", "True", "UnitXY", (int)UnitPrefix.m,
                 "GnuplotProgramDir", "/opt/gnuplot", "MainFormWidth", "640");
             Assert.True(Item(main, "Settings/Reverse Y-Dir.").Checked);
             Assert.False(Item(main, "Settings/Auto Trend Removal").Checked);
@@ -140,7 +125,7 @@ namespace ProAna3D.Tests
         [Fact]
         public void OpenedSurfaceGetsAContourWindowAndADroppedLineAProfileWindow()
         {
-            ProAna3DMainForm main = Start();
+            ProAna3DMainForm main = FormDriver.StartMainForm();
             Assert.Equal(21, ((TopoContourForm)FormDriver.Open(main, Surface())).data.DataNumX);
             DataObject drop = new DataObject(DataFormats.FileDrop, new[] { Line() });
             Form profile = FormDriver.NewChild(main, () => typeof(ProAna3DMainForm).GetMethod("OnDragDrop", Private, null, new[] { typeof(object), typeof(DragEventArgs) }, null)
@@ -152,7 +137,7 @@ namespace ProAna3D.Tests
         [Fact]
         public void EmptyUnknownAndFlatFilesShowTheirErrorInsteadOfAWindow()
         {
-            ProAna3DMainForm main = Start();
+            ProAna3DMainForm main = FormDriver.StartMainForm();
             var cases = new[] {
                 Tuple.Create(Write("empty.sdf", ""), "is zero!"),
                 Tuple.Create(Write("unknown.xyz", "hello\r\nworld\r\n"), "could not be opened!"),
@@ -168,7 +153,7 @@ namespace ProAna3D.Tests
         [Fact]
         public void GenerateFormsOpenTheirWindowsFromTheirInputs()
         {
-            ProAna3DMainForm main = Start();
+            ProAna3DMainForm main = FormDriver.StartMainForm();
             var ep = (GenerateEllipticParaboloidArrayForm)FormDriver.NewChild(main, () => FormDriver.Click(main, "File/Generate/Elliptic Paraboloid"));
             ep.DataNumX = 21; ep.DataNumY = 11; ep.DataPitchX = ep.DataPitchY = 1e-6; ep.Rx = ep.Ry = -10e-6; ep.Zh = 2e-6;
             ep.X0 = ep.Y0 = 0; ep.Nx = ep.Ny = 1; ep.zOfBasePlane = 0; ep.IsBump = ep.IsCenterOrigin = true; ep.DoInvalidateBasePlane = false;
@@ -189,7 +174,7 @@ namespace ProAna3D.Tests
         [Fact]
         public void ToolbarButtonsFollowTheActiveChildAndItsROIs()
         {
-            ProAna3DMainForm main = Start();
+            ProAna3DMainForm main = FormDriver.StartMainForm();
             TopoContourForm contour = (TopoContourForm)FormDriver.Open(main, Surface());
             FormDriver.Open(main, Line());
             Assert.False(Button(main, "Draw 3D").Enabled);
@@ -208,7 +193,7 @@ namespace ProAna3D.Tests
         [Fact]
         public void AppSettingsSaveThenResetThenLoadBringASettingBack()
         {
-            ProAna3DMainForm main = Start("ReverseYDir", "True");
+            ProAna3DMainForm main = FormDriver.StartMainForm("ReverseYDir", "True");
             string reg = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".reg");
             FormDriver.Click(main, "Settings/App. Settings/Save", FileAnswer(reg));
             FormDriver.Click(main, "Settings/App. Settings/Reset");
@@ -221,7 +206,7 @@ namespace ProAna3D.Tests
         [Fact]
         public void OptionDialogValuesReachTheSettings()
         {
-            ProAna3DMainForm main = Start();
+            ProAna3DMainForm main = FormDriver.StartMainForm();
             string gnuplot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/gnuplot/bin"));
             Action<string, bool> option = (unit, mouse) => FormDriver.Click(main, "Settings/Option ...", FormDriver.Answer<OptionForm>(o =>
             {
@@ -248,7 +233,7 @@ namespace ProAna3D.Tests
         [Fact]
         public void TextFilesOpenWithTheScaleFactorsOfTheirDialogsWhichAreRemembered()
         {
-            ProAna3DMainForm main = Start();
+            ProAna3DMainForm main = FormDriver.StartMainForm();
             string p = Write("p.txt", "x z\r\n0 1\r\n2 2\r\n4 -1\r\n6 3\r\n");
             Topo2DForm profile = (Topo2DForm)OpenAs(main, p, 8, FormDriver.Answer<TextFileLoadForm2D>(d =>
             {

@@ -21,7 +21,6 @@ namespace ProAna3D.Tests
     {
         private const double Um = 1e-6;
         private ProAna3DMainForm main;
-        private bool trendRemovalWasOn;
 
         #region helpers
         /// <summary>A profile of n points on a 1 um pitch with heights z(i) in metres</summary>
@@ -39,23 +38,19 @@ namespace ProAna3D.Tests
 
         /// <summary>
         /// Saves the data (SUF: heights about their mean; UDF: invalid points kept) and opens it
-        /// from a new main window, with Auto Trend Removal off so no plane is taken away
+        /// from a new main window (no trend removal, micro-metre units)
         /// </summary>
         private Form Open(Data3DDouble data, string name = "profile.suf")
         {
             string file = Path.Combine(Path.GetTempPath(), name);
             new SurfFileHandler().Save(file, data);
             main = FormDriver.StartMainForm();
-            trendRemovalWasOn = main.DoApplyTrendRemovalAutomatically;
-            if (trendRemovalWasOn) FormDriver.Click(main, "Settings/Auto Trend Removal");
             return FormDriver.Open(main, file);
         }
 
         public void Dispose()
         {
-            if (main == null) return;
-            if (trendRemovalWasOn) FormDriver.Click(main, "Settings/Auto Trend Removal");
-            main.Close();
+            if (main != null) main.Close();
         }
 
         /// <summary>Clicks a menu item of a window and returns the windows it opened</summary>
