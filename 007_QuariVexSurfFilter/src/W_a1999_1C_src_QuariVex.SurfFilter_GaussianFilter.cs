@@ -469,23 +469,23 @@ namespace QuariVex.SurfFilter
 							iindex = i + iloci;
 							if (iindex < Original.LowerBoundX)
 							{	// 左端を超えた場合
-								// Wraps by UpperBound - 1, not by the point count. Only one wrap
-								// is applied, which covers offsets up to one data length because
-								// SizeErrorCheck caps the kernel size.
-								iindex += Original.UpperBoundX - 1;
+								// Wraps by the point count. Only one wrap is applied, which
+								// covers offsets up to one data length because SizeErrorCheck
+								// caps the kernel size.
+								iindex += DataNumX;
 							}
 							else if (iindex > Original.UpperBoundX)
 							{	// 右端を超えた場合
-								iindex -= (Original.UpperBoundX - 1);
+								iindex -= DataNumX;
 							}
 							jindex = j + jloci;
 							if (jindex < Original.LowerBoundY)
 							{	// 下端を超えた場合
-								jindex += Original.UpperBoundY - 1;
+								jindex += DataNumY;
 							}
 							else if (jindex > Original.UpperBoundY)
 							{	// 上端を超えた場合
-								jindex -= (Original.UpperBoundY - 1);
+								jindex -= DataNumY;
 							}
 							d = d + gm[iloci,jloci] * Original[iindex,jindex];
 						}

@@ -463,22 +463,33 @@ namespace ProAna3D.Tests
             });
         }
 
+        /// <summary>
+        /// Two periods of a 20 um wave along x and along y, Periodic Boundary: the long part is the
+        /// wave passed by exp(-pi (0.4697 Lc / L)^2) at every point, the edges too (ISO 16610-21)
+        /// </summary>
         [Fact]
         public void GaussianFilterSplitsTheSurfaceIntoLongAndShortWaves()
         {
-            With(Bumps(), c =>
+            Data3DDouble d0 = new Data3DDouble(40, 40, 1e-6, 1e-6);
+            Func<int, int, double> wave = (i, j) => 1e-6 * (Math.Sin(Math.PI * i / 10) + Math.Sin(Math.PI * j / 10));
+            for (int j = 0; j < 40; j++)
+                for (int i = 0; i < 40; i++)
+                    d0[i, j] = wave(i, j);
+            With(d0, c =>
             {
                 List<Form> opened = Click(c, "Processing>Filtering>Gaussian ...", Ok<FilterGaussianForm>(d =>
                 {
                     Set(d, "checkBoxPassLongWave", true);
                     Set(d, "checkBoxPassShortWave", true);
-                    Set(d, "textBoxLambda", c.ContourHandle.UnitXY.ConvertFromNone(8e-6));
+                    Set(d, "textBoxLambda", 8);
                     d.IsPeroidicBoundary = true;
                 }));
                 Assert.Contains("-GF(Long", opened[0].Text);
                 Assert.Contains("-GF(Short", opened[1].Text);
                 Data3DDouble l = DataOf(opened[0]), s = DataOf(opened[1]);
-                Assert.True(l.MaxZ < 0.8 * (c.data.MaxZ - c.data.MinZ) + l.MinZ); // the tops are smoothed
+                double pass = Math.Exp(-Math.PI * Math.Pow(0.4697 * 8 / 20, 2));
+                // the file puts the lowest point at 0, a shift that the filter passes whole
+                Assert.InRange(MaxDiff(l, (i, j) => c.data[i, j] - (1 - pass) * wave(i, j)), 0, 1e-10);
                 Assert.InRange(MaxDiff(c.data, (i, j) => l[i, j] + s[i, j]), 0, 1e-10);
             });
         }
