@@ -12,7 +12,7 @@ namespace QuariVex.SurfFile
     public class SurfFileKeyenceVK8550CSV
     {
         private double scaleZ = 1e-6;
-        private static System.Text.Encoding encoding = System.Text.Encoding.Default;
+        private static System.Text.Encoding encoding = System.Text.Encoding.GetEncoding("shift_jis");
 
         /// <summary>
         /// Detects the format by a marker within the first 20 lines. Lines are joined without

@@ -12,7 +12,7 @@ namespace QuariVex.SurfFile
     public class SurfFileKeyenceVK9500CSV
     {
         private double scaleZ = 1e-6;
-        private static System.Text.Encoding encoding = System.Text.Encoding.Default;
+        private static System.Text.Encoding encoding = System.Text.Encoding.GetEncoding("shift_jis");
 
         /// <summary>
         /// Detects the format by looking for either marker within the first 45 lines. An unreadable

@@ -145,11 +145,11 @@ namespace ProAna3D.Tests
         [Fact]
         public void KeyenceCsvFilesLoad()
         {
-            Encoding enc = Encoding.Default;
+            // both as the microscopes write them, in Shift-JIS
             // VK-9500: size line after the one starting with the width label, then two lines skipped
             string vk9500 = "\"VK9500-FILE\"\r\nXYキャリブレーション,\"0.5\",um/pixel\r\nZキャリブレーション,\"0.01\",um/digit\r\n\r\n"
                 + "幅,高さ,間引き\r\n3,2,2\r\nskip\r\nskip\r\n1,2,3\r\n\r\n4,5,6\r\n";
-            Data3DDouble d = Load(Write("vk9500.csv", text: vk9500, enc: enc), SurfFileFormat.KeyenceVK9500CSV);
+            Data3DDouble d = Load(Write("vk9500.csv", text: vk9500, enc: ShiftJis), SurfFileFormat.KeyenceVK9500CSV);
             AssertGrid(d, 3, 2, 1e-6, 1e-6);
             AssertHeights(d, 1e-15, new[] { 4e-8, 5e-8, 6e-8 }, new[] { 1e-8, 2e-8, 3e-8 });
 
@@ -157,7 +157,7 @@ namespace ProAna3D.Tests
             // calibration lines must not disturb them
             string vk8550 = "カラー生画デジタルズーム倍率,1.0\r\nXYキャリブレーション,0.5,um\r\nZキャリブレーション,0.01,um\r\n"
                 + "高さデータ\r\n\"0,0,2,1,2\r\nskip\r\n1,2,3\r\n4,5,6\r\n";
-            d = Load(Write("vk8550.csv", text: vk8550, enc: enc), SurfFileFormat.KeyenceVK8550CSV);
+            d = Load(Write("vk8550.csv", text: vk8550, enc: ShiftJis), SurfFileFormat.KeyenceVK8550CSV);
             AssertGrid(d, 3, 2, 1e-6, 1e-6);
             AssertHeights(d, 1e-15, new[] { 4e-8, 5e-8, 6e-8 }, new[] { 1e-8, 2e-8, 3e-8 });
         }
