@@ -329,9 +329,9 @@ namespace QuariVex.SurfFile
             br.BaseStream.Seek(startPos, SeekOrigin.Begin);
             chars = br.ReadBytes(length);
 
-            // The bytes are decoded as UTF-16LE. length - 1 drops the last byte so an odd length
-            // still decodes whole characters, for example 82 → 81 bytes → 40 chars.
-            string comment = System.Text.Encoding.Unicode.GetString(chars, 0, length - 1);
+            // The bytes are decoded as UTF-16LE, whole characters only: an odd length drops its
+            // last byte, for example 81 → 80 bytes → 40 chars.
+            string comment = System.Text.Encoding.Unicode.GetString(chars, 0, length - length % 2);
             comment = comment.Trim(trimChars);
 
             // Empty fields add nothing, so the comment has no bare title lines.

@@ -135,8 +135,10 @@ namespace ProAna3D.Tests
             Put(b, 218, BitConverter.GetBytes((short)1), true);     // 32768 counts per wave
             int[] counts = { 0, 32768, -32768, 65536, 0x7ffffff8, 100 };
             for (int i = 0; i < 6; i++) Put(b, 834 + 4 * i, BitConverter.GetBytes(counts[i]), true);
+            Put(b, 80, Encoding.Unicode.GetBytes("scan 1"));         // comment; part fields left empty
 
             Data3DDouble d = Load(Write("zygo.dat", b), SurfFileFormat.Zygo);
+            Assert.Equal("scan 1\n", d.Comment);
             AssertGrid(d, 3, 2, 1e-6, 1e-6);
             double q = 0.5 * (double)6.4e-7f / 32768;
             AssertHeights(d, 1e-18, new[] { 0, 32768 * q, -32768 * q }, new[] { 65536 * q, double.NaN, 100 * q });
