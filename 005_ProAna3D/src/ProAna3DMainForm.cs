@@ -877,7 +877,7 @@ namespace ProAna3D
             }
         }
 
-        private void MenuItemSaveSettings_Click(object sender, System.EventArgs e)
+        public void MenuItemSaveSettings_Click(object sender, System.EventArgs e)
         {
             SaveFileDialog dlg = new SaveFileDialog();
 

@@ -3525,7 +3525,7 @@ namespace ProAna3D
 
         private void MenuItemSaveSettings_Click(object sender, EventArgs e)
         {
-
+            ((ProAna3DMainForm)this.MdiParent).MenuItemSaveSettings_Click(sender, e);
         }
     }
 }

@@ -176,6 +176,21 @@ namespace ProAna3D.Tests
 
         #endregion
 
+        #region C1 View
+
+        [Fact]
+        public void SaveSettingsWritesTheAppSettingsFile()
+        {
+            string reg = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".reg");
+            With(Bumps(), c =>
+            {
+                Click(c, "View>Save Settings", FormDriver.FileAnswer(reg));
+                Assert.Contains("[HKEY_CURRENT_USER\\Software\\Tribo\\ProAna3D\\Contour]", File.ReadAllText(reg), StringComparison.OrdinalIgnoreCase);
+            });
+        }
+
+        #endregion
+
         #region C2 Analysis
 
         [Fact]

@@ -88,6 +88,18 @@ namespace ProAna3D.Tests
             }
         }
 
+        /// <summary>Answers Mono's file dialog as a user does: types the name and presses Open/Save</summary>
+        public static Func<Form, DialogResult?> FileAnswer(string path)
+        {
+            return f =>
+            {
+                if (f.GetType().Name != "DialogForm") return null;
+                f.Controls.OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = path;
+                f.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                return DialogResult.OK;
+            };
+        }
+
         /// <summary>
         /// Starts the main window as Main does (without its message loop), on the settings of the
         /// Settings menu that a test may not inherit: no trend removal, no reversed Y, micro-metre

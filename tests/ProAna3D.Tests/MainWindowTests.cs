@@ -89,18 +89,6 @@ namespace ProAna3D.Tests
                 new[] { typeof(string), typeof(int) }, null).Invoke(main, new object[] { file, filter }), answers);
         }
 
-        /// <summary>Answers Mono's file dialog as a user does: types the name and presses Open/Save</summary>
-        static Func<Form, DialogResult?> FileAnswer(string path)
-        {
-            return f =>
-            {
-                if (f.GetType().Name != "DialogForm") return null;
-                f.Controls.OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = path;
-                f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
-                return DialogResult.OK;
-            };
-        }
-
         static Form Generate(ProAna3DMainForm main, Form generator)
         {
             return FormDriver.NewChild(main, () => All(generator).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "&Generate").PerformClick());
@@ -195,10 +183,10 @@ namespace ProAna3D.Tests
         {
             ProAna3DMainForm main = FormDriver.StartMainForm("ReverseYDir", "True");
             string reg = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".reg");
-            FormDriver.Click(main, "Settings/App. Settings/Save", FileAnswer(reg));
+            FormDriver.Click(main, "Settings/App. Settings/Save", FormDriver.FileAnswer(reg));
             FormDriver.Click(main, "Settings/App. Settings/Reset");
             Assert.Equal("", Value("ReverseYDir"));
-            FormDriver.Click(main, "Settings/App. Settings/Load", FileAnswer(reg));
+            FormDriver.Click(main, "Settings/App. Settings/Load", FormDriver.FileAnswer(reg));
             Assert.Equal("True", Value("ReverseYDir"));
             main.Close();
         }
