@@ -1305,6 +1305,7 @@ namespace ProAna3D
 			}else{
 				menuItemAnalysisMeasureArea.Enabled=true;
 			}
+			MyDotNetFrameworkTools.CopyMenuEnabled(menuItemAnalysis,(MenuItem)sender);
 		}
 		/// <summary> "Basic Parameter"をクリックしたときのEventHandler </summary>
 		public void MenuItemAnalysisBasicParamOnClick(Object sender,EventArgs e)
@@ -1761,6 +1762,7 @@ namespace ProAna3D
 				menuItemProcessingInvalidData.Enabled=true;
 				menuItemProcessingFiltering.Enabled=false;
 			}
+			MyDotNetFrameworkTools.CopyMenuEnabled(menuItemProcessing,(MenuItem)sender);
 		}
 		private void MenuItemROIOnPopup(Object sender,EventArgs e)
 		{
@@ -1776,6 +1778,7 @@ namespace ProAna3D
 				menuItemROICreateNewWindow.Enabled=false;
 				menuItemClipping.Enabled=false;
 			}
+			MyDotNetFrameworkTools.CopyMenuEnabled(menuItemROI,(MenuItem)sender);
 		}
 		/// <summary> "Add"
 		/// </summary>

@@ -2100,6 +2100,7 @@ namespace ProAna3D
             {
                 this.menuItemSuperimposition.Enabled = true;
             }
+            QuariVex.MyToolbox.MyDotNetFrameworkTools.CopyMenuEnabled(this.menuItemProcessing, (MenuItem)sender);
         }
 
         /// <summary>
@@ -2121,6 +2122,7 @@ namespace ProAna3D
                 this.menuItemProcessingROICreateNewWindow.Enabled = false;
                 this.menuItemClipping.Enabled = false;
             }
+            QuariVex.MyToolbox.MyDotNetFrameworkTools.CopyMenuEnabled(this.menuItemProcessingROI, (MenuItem)sender);
         }
 
         /// <summary>

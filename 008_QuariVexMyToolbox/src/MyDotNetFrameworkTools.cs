@@ -18,5 +18,19 @@ namespace QuariVex.MyToolbox
                 numericUpDown.Select(0, numericUpDown.Text.Length);
             }
         }
+
+        /// <summary>
+        /// Gives the items of a shown menu the Enabled states of the menu it was copied from, level
+        /// by level. Mono shows an MDI child's menu as the main window's merged copy, which is the
+        /// sender of the Popup handlers that set the states of the child's own items.
+        /// </summary>
+        public static void CopyMenuEnabled(Menu source, Menu shown)
+        {
+            for (int i = 0; i < source.MenuItems.Count; i++)
+            {
+                shown.MenuItems[i].Enabled = source.MenuItems[i].Enabled;
+                CopyMenuEnabled(source.MenuItems[i], shown.MenuItems[i]);
+            }
+        }
     }
 }

@@ -26,6 +26,16 @@ namespace ProAna3D.Tests
             return d;
         }
 
+        /// <summary>The bumps with 3 x 3 invalid points at (19..21, 9..11)</summary>
+        private static Data3DDouble BumpsWithAHole()
+        {
+            Data3DDouble d = Bumps();
+            for (int j = 9; j <= 11; j++)
+                for (int i = 19; i <= 21; i++)
+                    d.ZValidInput(i, j, false);
+            return d;
+        }
+
         /// <summary>A 41 x 31 surface at 1 um pitch with z(i, j) in metres</summary>
         private static Data3DDouble Surface(Func<int, int, double> z)
         {
@@ -509,14 +519,27 @@ namespace ProAna3D.Tests
             });
         }
 
+        /// <summary>
+        /// The menu bar that the main window shows follows the window's rules: Filtering is greyed
+        /// on data with invalid points, the ROI items without an ROI
+        /// </summary>
+        [Fact]
+        public void MenuBarGreysFilteringOnInvalidDataAndTheRoiItemsWithoutRois()
+        {
+            With(BumpsWithAHole(), c => Assert.False(FormDriver.Shown(c.MdiParent, "Processing/Filtering").Enabled));
+            With(Bumps(), c =>
+            {
+                Assert.True(FormDriver.Shown(c.MdiParent, "Processing/Filtering").Enabled);
+                Assert.False(FormDriver.Shown(c.MdiParent, "Processing/ROI/Delete All").Enabled);
+                AddRoi(c, 0, 0, 4, 4);
+                Assert.True(FormDriver.Shown(c.MdiParent, "Processing/ROI/Delete All").Enabled);
+            });
+        }
+
         [Fact]
         public void InvalidDataPolynomialFillsAHoleAlongTheLines()
         {
-            Data3DDouble d0 = Bumps();
-            for (int j = 9; j <= 11; j++)
-                for (int i = 19; i <= 21; i++)
-                    d0.ZValidInput(i, j, false);
-            With(d0, c =>
+            With(BumpsWithAHole(), c =>
             {
                 Form r = Click(c, "Processing>Invalid Data>Polynomial ...", Ok<InvalidDataPolynominalForm>(d =>
                     { d.Order = 1; d.Direction = InterpolateDirection.X; d.ReferenceDataNumber = 1; })).Single();

@@ -154,6 +154,22 @@ namespace ProAna3D.Tests
         }
 
         /// <summary>
+        /// Opens the menus of the main window's menu bar along a path of texts as a user does (each
+        /// one's Popup runs) and returns the item at its end. Under Mono the bar shows a merged copy
+        /// of the main window's and the active child's menus.
+        /// </summary>
+        public static MenuItem Shown(Form main, string path)
+        {
+            Menu menu = (Menu)typeof(Form).GetProperty("ActiveMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+            foreach (string name in path.Split('/'))
+            {
+                menu = menu.MenuItems.Cast<MenuItem>().First(m => m.Text.Replace("&", "") == name);
+                typeof(MenuItem).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { EventArgs.Empty });
+            }
+            return (MenuItem)menu;
+        }
+
+        /// <summary>
         /// Runs an action and returns the window it opened in the main window, or null
         /// </summary>
         public static Form NewChild(ProAna3DMainForm main, Action action, params Func<Form, DialogResult?>[] answers)

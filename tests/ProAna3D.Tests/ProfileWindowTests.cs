@@ -323,6 +323,24 @@ namespace ProAna3D.Tests
                 Z(band), new Close(0.01 * Um));
         }
 
+        /// <summary>
+        /// The menu bar that the main window shows follows the window's rules: Filtering is greyed
+        /// on data with invalid points, Measure Area and the ROI items without an ROI
+        /// </summary>
+        [Fact]
+        public void MenuBarGreysFilteringOnInvalidDataAndTheRoiItemsWithoutRois()
+        {
+            Data3DDouble d = Profile(50, i => 0.01 * Um * i);
+            d.ZValidInput(20, 0, false);
+            Form p = Open(d, "gap.sdf");
+            Assert.False(FormDriver.Shown(main, "Processing/Filtering").Enabled);
+            Assert.False(FormDriver.Shown(main, "Analysis/Measure/Area (against z=0)").Enabled);
+            Assert.False(FormDriver.Shown(main, "Processing/ROI/Delete All").Enabled);
+            FormDriver.Click(p, "Processing/ROI/Add ...", Roi(0, 10));
+            Assert.True(FormDriver.Shown(main, "Analysis/Measure/Area (against z=0)").Enabled);
+            Assert.True(FormDriver.Shown(main, "Processing/ROI/Delete All").Enabled);
+        }
+
         [Fact]
         public void InvalidDataPolynomialFillsTheGapOfTheProfile()
         {
