@@ -101,9 +101,10 @@ namespace ProAna3D.Tests
         }
 
         /// <summary>
-        /// Starts the main window as Main does (without its message loop), on the settings of the
-        /// Settings menu that a test may not inherit: no trend removal, no reversed Y, micro-metre
-        /// units in the main key and in each view's key; then the given name/value pairs of the main key
+        /// Starts the main window as Main does (without its message loop) on known values of what
+        /// the Settings menu changes, so that no test inherits them from an earlier run: no trend
+        /// removal, no reversed Y, micro-metre units in the main key and in each view's key; then
+        /// the given name/value pairs of the main key
         /// </summary>
         public static ProAna3DMainForm StartMainForm(params object[] values)
         {
