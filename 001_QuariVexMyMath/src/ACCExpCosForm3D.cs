@@ -78,8 +78,8 @@ namespace QuariVex.MyMath {
             double right = 1.0;
             // The cosine factor is dropped (set to 1) only when both periods are zero.
             if (param.ThetaX != 0 || param.ThetaY != 0) {
-                double xPar2 = Math.Pow(2 * Math.PI * x / param.ThetaX, 2.0);
-                double yPar2 = Math.Pow(2 * Math.PI * y / param.ThetaY, 2.0);
+                double xPar2 = param.ThetaX != 0 ? Math.Pow(2 * Math.PI * x / param.ThetaX, 2.0) : 0.0;
+                double yPar2 = param.ThetaY != 0 ? Math.Pow(2 * Math.PI * y / param.ThetaY, 2.0) : 0.0;
 
                 // A radial phase. For x = ThetaX/2 and y = 0 the phase is pi, giving -1.
                 right = Math.Cos(Math.Sqrt(xPar2 + yPar2));
