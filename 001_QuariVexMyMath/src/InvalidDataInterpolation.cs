@@ -126,7 +126,7 @@ namespace QuariVex.MyMath
                     // closes it.
                     if (i == LineData.UpperBoundX && count < referenceDataNumber)
                     {
-                        for (int j = 1; j <= count; j++) // Note: j is the local variable
+                        for (int j = 0; j < count; j++) // Note: j is the local variable
                             LineData.ZValidInput(i - j, LineData.LowerBoundY, false);
                     }
                 }

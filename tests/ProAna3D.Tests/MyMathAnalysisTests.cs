@@ -88,12 +88,17 @@ namespace ProAna3D.Tests
             for (int y = 2; y <= 3; y++)
                 for (int x = 8; x <= 11; x++)
                     d.ZValidInput(x, y, false);
+            // a run shorter than the reference at the end of a line is noise, and is filled too
+            for (int x = 15; x <= 17; x++)
+                d.ZValidInput(x, 5, false);
+            d[18, 5] = d[19, 5] = 100.0;
             InvalidDataInterpolation idi = new InvalidDataInterpolation(d);
             Assert.True(idi.InterpolatePolynomial(1, 3, InterpolateDirection.X));
             Data3DDouble filled = new Data3DDouble();
             idi.CopyInterpolatedData(filled);
             Assert.Equal(0, filled.TotalInvalidNumber);
             Assert.Equal(0.5 * 9 + 2.0 * 2 + 1.0, filled[9, 2], 9);
+            Assert.Equal(0.5 * 19 + 2.0 * 5 + 1.0, filled[19, 5], 9);
         }
 
         [Fact]
