@@ -78,7 +78,7 @@ namespace QuariVex.MyMath
 					// The second test stops when both estimates fall below a threshold scaled from
 					// the mean absolute value of f, for integrals near zero where the relative
 					// test cannot succeed.
-					if(Math.Abs(ans4 - old) < endCon * Math.Abs(old) || (ans4 < endCon2X && old < endCon2X))	// 十分小さければ終了
+					if(Math.Abs(ans4 - old) < endCon * Math.Abs(old) || (Math.Abs(ans4) < endCon2X && Math.Abs(old) < endCon2X))	// 十分小さければ終了
 						return ans4;
 				}
 				old = ans4;
@@ -216,7 +216,7 @@ namespace QuariVex.MyMath
 				double ans4 = (4.0 * ans2 - ans) / 3.0;			//ans2とansの誤差項を消す
 				if(i > nMin)
 				{
-					if(Math.Abs(ans4 - old) < endCon * Math.Abs(old) || (ans4 < endCon2Y && old < endCon2Y))	// 十分小さければ終了
+					if(Math.Abs(ans4 - old) < endCon * Math.Abs(old) || (Math.Abs(ans4) < endCon2Y && Math.Abs(old) < endCon2Y))	// 十分小さければ終了
 						return ans4;
 				}
 				old = ans4;
@@ -293,7 +293,7 @@ namespace QuariVex.MyMath
 				double ans4 = (4.0 * ans2 - ans) / 3.0;	//ans2とansの誤差項を消す
 				if(i > nMin)
 				{
-					if(Math.Abs(ans4 - old) < endCon * Math.Abs(old) || (ans4 < endCon2X && old < endCon2X))	// 十分小さければ終了
+					if(Math.Abs(ans4 - old) < endCon * Math.Abs(old) || (Math.Abs(ans4) < endCon2X && Math.Abs(old) < endCon2X))	// 十分小さければ終了
 						return ans4;
 				}
 				old = ans4;
@@ -416,7 +416,7 @@ namespace QuariVex.MyMath
 				double ans4 = (4.0 * ans2 - ans) / 3.0;			//ans2とansの誤差項を消す
 				if(i > nMin)
 				{
-					if(Math.Abs(ans4 - old) < endCon * Math.Abs(old) || (ans4 < endCon2Y && old < endCon2Y))	// 十分小さければ終了
+					if(Math.Abs(ans4 - old) < endCon * Math.Abs(old) || (Math.Abs(ans4) < endCon2Y && Math.Abs(old) < endCon2Y))	// 十分小さければ終了
 						return ans4;
 				}
 				old = ans4;
