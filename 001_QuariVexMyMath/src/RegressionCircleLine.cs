@@ -116,7 +116,7 @@ namespace QuariVex.MyMath
                     rNew = r + deltaR;
                     eNew = calcE(rNew, x0, z0);
                     // The relative change divides by eOld, so an exact fit (eOld = 0) gives NaN;
-                    // NaN < tol is false and the loop never exits.
+                    // the loop therefore also stops once eOld is no longer positive.
                     double eChangeRatio = Math.Abs((eNew - eOld) / eOld);
 
                     if (eOld > eNew)
@@ -131,7 +131,7 @@ namespace QuariVex.MyMath
                         // tried.
                         deltaR *= -0.49;
                     }
-                    if (eChangeRatio < directSearchTolE)
+                    if (eChangeRatio < directSearchTolE || !(eOld > 0.0))
                     {
                         break;
                     }
@@ -156,7 +156,7 @@ namespace QuariVex.MyMath
                         deltax0 *= -0.49;
 
                     }
-                    if (eChangeRatio < directSearchTolE)
+                    if (eChangeRatio < directSearchTolE || !(eOld > 0.0))
                     {
                         break;
                     }
@@ -181,7 +181,7 @@ namespace QuariVex.MyMath
                         deltaz0 *= -0.49;
 
                     }
-                    if (eChangeRatio < directSearchTolE)
+                    if (eChangeRatio < directSearchTolE || !(eOld > 0.0))
                     {
                         break;
                     }
@@ -189,7 +189,7 @@ namespace QuariVex.MyMath
                 double eChangeRatioo = Math.Abs((calcE(r, x0, z0) - eOldall) / eOldall);
                 // At least 12 outer passes run before the relative change of a whole pass can stop
                 // the search; there is no upper limit on passes.
-                if (loopcount > 10 && eChangeRatioo < directSearchTolE)
+                if (!(eOldall > 0.0) || (loopcount > 10 && eChangeRatioo < directSearchTolE))
                 {
                     break;
                 }
