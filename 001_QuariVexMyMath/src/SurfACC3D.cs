@@ -184,10 +184,9 @@ namespace QuariVex.MyMath {
                 return false;
             }
 
-            // X is set through the field, so zero is accepted. Y is set through the property, so a
-            // value of zero or below keeps the previous Y maximum.
+            // X and Y are set through the fields, so zero is accepted.
             tauXMaxInDataNum = _tauXMaxInDataNum;
-            TauYMaxInDataNum = _tauYMaxInDataNum;
+            tauYMaxInDataNum = _tauYMaxInDataNum;
 
             return Calc(_data);
         }
