@@ -75,8 +75,7 @@ namespace QuariVex.MyGraphics
 		}
 
 		/// <summary>
-		/// A null operand throws inside the try and yields false, so a comparison involving null,
-		/// even null == null, is false.
+		/// A null operand throws inside the try; null == null is true, and null against a point is false.
 		/// </summary>
 		static public bool operator == ( MyPoint p1, MyPoint p2 ) 
 		{
@@ -86,13 +85,13 @@ namespace QuariVex.MyGraphics
 			}
 			catch
 			{
-				return false;
+				return ReferenceEquals(p1, p2);
 			}
 			return true ;
 		}
 		
 		/// <summary>
-		/// A null operand yields true.
+		/// A null operand yields true, unless both operands are null.
 		/// </summary>
 		static public bool operator != ( MyPoint p1, MyPoint p2 ) 
 		{
@@ -102,7 +101,7 @@ namespace QuariVex.MyGraphics
 			}
 			catch
 			{
-				return true;
+				return !ReferenceEquals(p1, p2);
 			}
 			return true;
 		}
