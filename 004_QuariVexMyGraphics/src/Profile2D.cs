@@ -560,6 +560,10 @@ namespace QuariVex.MyGraphics
             Size sizeProfile = new Size(
                 RectProfile.Width + DrawSizeX - Setting.RectWholeDraw.Width,
                 RectProfile.Height + DrawSizeY - Setting.RectWholeDraw.Height);
+            if (sizeProfile.Width <= 0 || sizeProfile.Height <= 0)
+            {
+                return;
+            }
             SetValuables(grfx, data, sizeProfile);
 
             DrawAll(grfx, data, rois, true);
