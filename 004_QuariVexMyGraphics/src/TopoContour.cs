@@ -98,6 +98,8 @@ namespace QuariVex.MyGraphics
 			copy.contourImg				= (Bitmap)contourImg.Clone();
 			copy.isContourImagePainted	= isContourImagePainted;
 			copy.significantFigureZScale = significantFigureZScale;
+			copy.unitXY					= unitXY;
+			copy.unitZ					= unitZ;
 		}
 		#endregion
 
