@@ -344,6 +344,7 @@ namespace ProAna3D
 				labelChangeSymbolX.Text = preStringNumX + stringIncrease;
 				labelChangeSymbolY.Text = preStringNumY + stringIncrease;
 			}
+			NumericUpDownNumXOnValueChanged(sender, e);
 		}
 
 		private void RadioButtonIncreaseOnCheckedChanged(object sender, System.EventArgs e)
