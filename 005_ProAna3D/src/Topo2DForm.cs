@@ -1225,6 +1225,7 @@ namespace ProAna3D
 			HandleRegKey.Close();
 			((Data3D)data).FileName=this.Text;
 
+			string commentBeforeSave=data.Comment;
 			if(ROIs.Count>=1){
 				// This is the writing side of SetROIsFromComments. The element name must match the
 				// tags searched there, or a reopened file loses its ROIs.
@@ -1234,7 +1235,9 @@ namespace ProAna3D
 
 			// False on cancel or failure, which leaves the stored format and the title as they
 			// were.
-			if(!SurfFileWindows.FileSaveAs(data,ref defSurfFileSaveFormat,Profile2DHandle.Setting.unitX.ConvertToNone(1.0),Profile2DHandle.Setting.unitZ.ConvertToNone(1.0))){
+			bool isSaved=SurfFileWindows.FileSaveAs(data,ref defSurfFileSaveFormat,Profile2DHandle.Setting.unitX.ConvertToNone(1.0),Profile2DHandle.Setting.unitZ.ConvertToNone(1.0));
+			data.Comment=commentBeforeSave;
+			if(!isSaved){
 				return;
 			}
 

@@ -504,6 +504,12 @@ namespace ProAna3D.Tests
             Assert.Equal(2, p.ROICount);
             Assert.Equal("measured", p.data.Comment);
             Assert.Equal(new[] { 10, 20 }, Click(p, "Processing/ROI/Create New Window").Select(f => ((Topo2DForm)f).data.DataNumX));
+            // Save as writes them back once, however often the window is saved
+            using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(p.RegKey, true))
+                k.SetValue(Topo2DForm.STR_REG_KEY_DEFAULT_FILE_TYPE_SAVE_DATA, (int)SurfFileSaveFormat.UDFASCII);
+            foreach (string name in new[] { "rois-1.sdf", "rois-2.sdf" })
+                FormDriver.Click(p, "File/Save as/Data file ...", FormDriver.FileAnswer(Path.Combine(Path.GetTempPath(), name)));
+            Assert.Equal(2, ((Topo2DForm)FormDriver.Open(main, Path.Combine(Path.GetTempPath(), "rois-2.sdf"))).ROICount);
         }
 
         /// <summary>"Fit inside of ROIs" fits the polynomial to the ROI alone</summary>
