@@ -1159,6 +1159,7 @@ namespace ProAna3D
 
             // The ROIs are written into the comment in the tag form that SetROIsFromComments
             // parses when the file is opened again. Nothing is added when there are no ROIs.
+            string commentOriginal = this.data.Comment;
             if (this.ROIs.Count >= 1)
             {
                 // XElement escapes characters such as '<' and '&' in the CSV text, and its string
@@ -1170,11 +1171,13 @@ namespace ProAna3D
 
             // The unit arguments give the size of one display unit in base units, so the file can
             // record values in the units shown.
-            if (QuariVex.SurfFile.SurfFileWindows.FileSaveAs(
+            bool isSaved = QuariVex.SurfFile.SurfFileWindows.FileSaveAs(
                     data, ref fileTypeData,
                     this.ContourHandle.UnitXY.ConvertToNone(1), 
                     this.ContourHandle.UnitZ.ConvertToNone(1)
-                    ) == false)
+                    );
+            this.data.Comment = commentOriginal;
+            if (isSaved == false)
             {
                 // When saving is cancelled or fails, the chosen format is not stored and the title
                 // stays unchanged.
@@ -2290,6 +2293,7 @@ namespace ProAna3D
                 if (this.RegressionSurface(dataRemoved, kindOfSurface, roiProcess) == false)
                 {
                     System.Windows.Forms.MessageBox.Show("Fitting Error", "Regression - Surface",MessageBoxButtons.OK,MessageBoxIcon.Hand);
+                    return;
                 }
                 // write settings into the registry
                 Microsoft.Win32.RegistryKey regKey;

@@ -432,6 +432,22 @@ namespace ProAna3D.Tests
             });
         }
 
+        /// <summary>Save as writes the ROIs into the file's comment once, however often it is saved</summary>
+        [Fact]
+        public void SaveAsWritesTheRoisIntoTheFileOnce()
+        {
+            With(Bumps(), c =>
+            {
+                AddRoi(c, 5, 15, 15, 25);
+                using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(c.RegKey, true))
+                    k.SetValue(TopoContourForm.STR_REG_KEY_FILE_TYPE_SAVE_DATA, (int)SurfFileSaveFormat.UDFASCII);
+                foreach (string name in new[] { "contour-rois-1.sdf", "contour-rois-2.sdf" })
+                    Click(c, "File>Save as>Data File ...", FormDriver.FileAnswer(Path.Combine(Path.GetTempPath(), name)));
+                Form saved = FormDriver.Open((ProAna3DMainForm)c.MdiParent, Path.Combine(Path.GetTempPath(), "contour-rois-2.sdf"));
+                Assert.Equal(1, ((TopoContourForm)saved).ROICount);
+            });
+        }
+
         [Fact]
         public void ClippingKeepsTheInsideOrTheOutsideOfTheRois()
         {
