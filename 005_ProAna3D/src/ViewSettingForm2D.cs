@@ -1021,6 +1021,7 @@ namespace ProAna3D
             // Setting Text on a DropDownList combo selects the item with that text. This fires
             // comboBoxUnitZ_SelectedIndexChanged, which does nothing yet because shown is false.
             this.comboBoxUnitZ.Text = unitZ.FullUnitString;
+            this.labelColorBarZUint.Text = this.comboBoxUnitZ.Text;
 
             this.checkBoxColorBarHeightAuto.Checked = profile2DForm.ColorBarHeightAuto;
             
