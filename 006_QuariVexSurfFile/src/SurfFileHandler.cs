@@ -60,8 +60,13 @@ namespace QuariVex.SurfFile {
 		/// <param name="data">データクラス．そこにファイルを読み込む．</param>
 		/// <returns>成功：ファイル形式タイプ，失敗：SurfFileFormat.ERROR</returns>
 		public SurfFileFormat Load(string filename, Data3DDouble data) {
-			// Empty files are refused before any format check; this is the only place that sets
-			// errorCode.
+			errorCode = SurfFileErrorCode.NoError;
+			if (!File.Exists(filename)) {
+				return SurfFileFormat.ERROR;
+			}
+
+			// Empty files are refused before any format check; this is the only failure that sets
+			// a specific errorCode.
 			if (IsSizeZeroFile(filename)) {
 				// サイズゼロファイル．
 				errorCode = SurfFileErrorCode.ZeroLengthFile;
