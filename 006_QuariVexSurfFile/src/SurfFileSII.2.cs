@@ -389,7 +389,7 @@ namespace QuariVex.SurfFile
 						a += " ";
 					j++;
 				}
-				while (h != CommentMaxLength);
+				while (h < CommentMaxLength);
 
 				// Skips the separator between comments.
 				j++;
