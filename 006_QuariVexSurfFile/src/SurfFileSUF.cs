@@ -358,7 +358,7 @@ namespace QuariVex.SurfFile
 			else if (fileType == SurfFileSUFFormat.IwateUniv)
 				title += System.Convert.ToString(System.Convert.ToInt32(Mag));
 			else if (fileType == SurfFileSUFFormat.KyungpookUniv)
-				title += System.Convert.ToString(Mag);
+				title += System.Convert.ToString(200000.0 / (Mag * 16384 * 3 * 1000000));	// Z resolution, as the loader reads it
 			
 
 
