@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Globalization;
 
 using Microsoft.VisualBasic.FileIO;
 
@@ -74,9 +75,9 @@ namespace QuariVex.SurfFile
                 } while (readLine[0] != "CX");
                 // The CX line has the fields CX, ?, count, unit, scale. The count may be written
                 // as a real, so it goes through double first.
-                NX = Convert.ToInt32(Convert.ToDouble(readLine[2]));
+                NX = Convert.ToInt32(Convert.ToDouble(readLine[2], CultureInfo.InvariantCulture));
 
-                scaleX = Convert.ToDouble(readLine[4]);
+                scaleX = Convert.ToDouble(readLine[4], CultureInfo.InvariantCulture);
                 if (readLine[3] == "MM")
                     scaleX *= 1.0E-3;
                 else
@@ -92,10 +93,10 @@ namespace QuariVex.SurfFile
                 } while (readLine[0] != "CZ");
 
                 // The Z record must have the same point count as X.
-                if (NX != Convert.ToInt32(Convert.ToDouble(readLine[2])))
+                if (NX != Convert.ToInt32(Convert.ToDouble(readLine[2], CultureInfo.InvariantCulture)))
                     return false; // should be same with CX
 
-                scaleZ = Convert.ToDouble(readLine[4]);
+                scaleZ = Convert.ToDouble(readLine[4], CultureInfo.InvariantCulture);
                 if (readLine[3] == "MM")
                     scaleZ *= 1.0E-3;
                 else
@@ -117,9 +118,9 @@ namespace QuariVex.SurfFile
                 {
                     readLine = p.ReadFields();
                     if (i == 0)
-                        firstValue = Convert.ToDouble(readLine[0]);
+                        firstValue = Convert.ToDouble(readLine[0], CultureInfo.InvariantCulture);
                     if (i == NX - 1)
-                        lastValue = Convert.ToDouble(readLine[0]);
+                        lastValue = Convert.ToDouble(readLine[0], CultureInfo.InvariantCulture);
                 }
 
                 // The spacing comes from the first and last X positions. For example, 0 to 4 over
@@ -155,7 +156,8 @@ namespace QuariVex.SurfFile
             for (int x = 0; x < NX; x++)
             {
                 double tempZ;
-                if (double.TryParse(p.ReadFields()[0], out tempZ) == false)
+                string[] fields = p.ReadFields();
+                if (fields == null || double.TryParse(fields[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tempZ) == false)
                     data.ZValidInput(x, y, false);
                 else
                 {

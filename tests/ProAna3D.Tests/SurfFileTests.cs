@@ -183,6 +183,9 @@ namespace ProAna3D.Tests
             Data3DDouble d = Load(Write("th.mod", text: mod, enc: ShiftJis), SurfFileFormat.TaylorHobsonMOD);
             AssertGrid(d, 5, 1, 5e-4, 0);
             AssertHeights(d, 1e-15, new[] { 1e-5, 2e-5, -5e-6, double.NaN, 0 });
+            // a data section cut short leaves the missing heights invalid
+            d = Load(Write("cut.mod", text: mod.Substring(0, mod.Length - 3), enc: ShiftJis), SurfFileFormat.TaylorHobsonMOD);
+            AssertHeights(d, 1e-15, new[] { 1e-5, 2e-5, -5e-6, double.NaN, double.NaN });
 
             // PRF: spacing record, integer heights
             string prf = "TAYLOR HOBSON\r\nPRF\r\nCX A 4 MM 0.001\r\nCZ A 4 MM 0.0001\r\nEOR\r\nSPACING CX 0.5\r\nEOR\r\n"
