@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Globalization;
 
 using Microsoft.VisualBasic.FileIO;
 
@@ -68,9 +69,9 @@ namespace QuariVex.SurfFile
                 {
                     readLine = p.ReadFields();
                 } while (readLine[0] != "CX");
-                NX = Convert.ToInt32(Convert.ToDouble(readLine[2]));
+                NX = Convert.ToInt32(Convert.ToDouble(readLine[2], CultureInfo.InvariantCulture));
 
-                scaleX = Convert.ToDouble(readLine[4]);
+                scaleX = Convert.ToDouble(readLine[4], CultureInfo.InvariantCulture);
                 if (readLine[3] == "MM")
                     scaleX *= 1.0E-3;
                 else
@@ -85,10 +86,10 @@ namespace QuariVex.SurfFile
                     readLine = p.ReadFields();
                 } while (readLine[0] != "CZ");
 
-                if (NX != Convert.ToInt32(Convert.ToDouble(readLine[2])))
+                if (NX != Convert.ToInt32(Convert.ToDouble(readLine[2], CultureInfo.InvariantCulture)))
                     return false; // should be same with CX
 
-                scaleZ = Convert.ToDouble(readLine[4]);
+                scaleZ = Convert.ToDouble(readLine[4], CultureInfo.InvariantCulture);
                 if (readLine[3] == "MM")
                     scaleZ *= 1.0E-3;
                 else
@@ -106,7 +107,7 @@ namespace QuariVex.SurfFile
                 } while (readLine[0] != "SPACING" || readLine[1] != "CX");
 
                 // The spacing in file units times scaleX gives the spacing in metres.
-                dX = scaleX * Convert.ToDouble(readLine[2]);
+                dX = scaleX * Convert.ToDouble(readLine[2], CultureInfo.InvariantCulture);
 
                 do
                 {
@@ -138,7 +139,9 @@ namespace QuariVex.SurfFile
                 int tempZ;
                 // Heights are parsed as integers here, so a decimal value becomes an invalid
                 // point.
-                if (int.TryParse(p.ReadFields()[0], out tempZ) == false)
+                string[] fields = p.ReadFields();
+                if (fields == null) return false;
+                if (int.TryParse(fields[0], out tempZ) == false)
                 {
                     data.ZValidInput(x, y, false);
                 }
