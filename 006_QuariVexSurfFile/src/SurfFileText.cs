@@ -81,7 +81,7 @@ namespace QuariVex.SurfFile {
 				}
 
 				// 数字にならない文字であればスキップ
-				if (LoadDataIsNotNumber(str[0])) {
+				if (LoadDataIsNotNumber(str[0]) || str[0] == 'e' || str[0] == 'E') {
 					continue;
 				}
 
@@ -173,6 +173,9 @@ namespace QuariVex.SurfFile {
 
 
 		private bool LoadSetData(List<double> x, List<double> z, double scaleFactorX, double scaleFactorZ, Data3DDouble data) {
+			if (z.Count != 0 && z.Count != x.Count) {
+				return false;
+			}
 			double pitch;
 			if (z.Count != 0) {
 				// The pitch comes from the X span over the intervals: X from 0 to 10 over 6 points
@@ -247,7 +250,7 @@ namespace QuariVex.SurfFile {
 				}
 
 				// 数字にならない文字であればスキップ
-				if (LoadDataIsNotNumber(str[0])) {
+				if (LoadDataIsNotNumber(str[0]) || str[0] == 'e' || str[0] == 'E') {
 					continue;
 				}
 
@@ -260,7 +263,7 @@ namespace QuariVex.SurfFile {
 
 				// 分割文字設定
 				char[] sc = new char[] { ' ', ',', ':', '\t' };
-				string[] strArray = str.Split(sc);
+				string[] strArray = str.Split(sc, StringSplitOptions.RemoveEmptyEntries);
 
 				// 変換できない文字列が入っていたらエラーで終了
 				if (strArray.Any(c => !double.TryParse(c, out temp))) {
@@ -289,6 +292,7 @@ namespace QuariVex.SurfFile {
 		private bool Load3DStoreData(StreamReader sr, Data3DDouble data, int dataNumX, int dataNumY, double scaleFactorX, double scaleFactorY, double scaleFactorZ) {
 			// ストリームを最初に戻す
 			sr.BaseStream.Seek(0, SeekOrigin.Begin);
+			sr.DiscardBufferedData();
 			// Dataクラスにデータを設定
 			if (!data.Create(dataNumX, dataNumY, scaleFactorX, scaleFactorY)) {
 				return false;
@@ -298,20 +302,21 @@ namespace QuariVex.SurfFile {
 			string str;
 			int j = 0;
 			while ((str = sr.ReadLine()) != null) {
+				str = str.TrimStart('\uFEFF');
 				// 空行はスキップ
 				if (str == "") {
 					continue;
 				}
 
 				// 数字にならない文字であればスキップ
-				if (LoadDataIsNotNumber(str[0])) {
+				if (LoadDataIsNotNumber(str[0]) || str[0] == 'e' || str[0] == 'E') {
 					continue;
 				}
 
 				char[] trimChar = { '\r', '\n', ',' };
 				str = str.TrimEnd(trimChar);
 				char[] sc = new char[] { ' ', ',', ':', '\t' };
-				string[] temps = str.Split(sc);
+				string[] temps = str.Split(sc, StringSplitOptions.RemoveEmptyEntries);
 
 				// データ数分実行
 				for (int i = 0; i < temps.Length; i++) {

@@ -290,8 +290,12 @@ namespace ProAna3D.Tests
             Assert.True(h.LoadText3DTable(Write("t.txt", text: "# table\r\n1,2,3\r\n4\t5\t6\r\n"), d, 1e-6, 2e-6, 1e-6));
             AssertGrid(d, 3, 2, 1e-6, 2e-6);
             AssertHeights(d, 1e-15, new[] { 1e-6, 2e-6, 3e-6 }, new[] { 4e-6, 5e-6, 6e-6 });
-            // rows of unequal length are refused
+            // a byte-order mark, runs of spaces, ", " and a closing word are no data
+            Assert.True(h.LoadText3DTable(Write("s.txt", text: "\uFEFF1  2  3 \r\n4, 5, 6\r\nend\r\n", enc: Encoding.UTF8), d, 1e-6, 2e-6, 1e-6));
+            AssertHeights(d, 1e-15, new[] { 1e-6, 2e-6, 3e-6 }, new[] { 4e-6, 5e-6, 6e-6 });
+            // rows of unequal length are refused, and so is a profile with a Z on some lines only
             Assert.False(h.LoadText3DTable(Write("bad.txt", text: "1,2,3\r\n4,5\r\n"), d, 1e-6, 1e-6, 1e-6));
+            Assert.False(h.LoadText2D(Write("xz.txt", text: "0 1.0\r\n2\r\n4 3.0\r\n"), d, 1e-3, 1e-6));
         }
 
         [Fact]
