@@ -1213,7 +1213,7 @@ namespace QuariVex.SurfFile
                 return true;
             if (dataType == (int)UDFDataType.LONGINT && (int)sum == (int)checkSum)
                 return true;
-            if (dataType == (int)UDFDataType.DOUBLE && sum == checkSum)
+            if (dataType == (int)UDFDataType.DOUBLE && Convert.ToDouble(String.Format(SaveASCIIDataAreaMakeDatumStringFormat(), sum)) == checkSum)
                 return true;
 
             if (checkSumErrorAction == UDFCheckSumErrorAction.InvalidateProfile)
@@ -1407,10 +1407,8 @@ namespace QuariVex.SurfFile
                         val = br.ReadSingle();
                         break;
                     case (int)UDFDataType.CHAR:
-                        // BinaryReader.ReadChar decodes a character with the reader's encoding
-                        // rather than a fixed byte count, while the writer uses
-                        // BinaryWriter.Write(char).
-                        val = br.ReadChar();
+                        // Read as a 16-bit signed integer, matching the writer.
+                        val = br.ReadInt16();
                         break;
                     case (int)UDFDataType.INTEGER:
                         val = br.ReadInt16();
@@ -1437,7 +1435,7 @@ namespace QuariVex.SurfFile
         private bool LoadBinaryDataAreaConvert(int x, int y, ref double val, Data3DDouble data)
         {
             // The sentinel is checked on the raw value before scaling, like the ASCII path.
-            if (val == TypeMax[dataType])
+            if (val == TypeMax[dataType] || (dataType == (int)UDFDataType.FLOAT && val == (float)TypeMax[dataType]))
             {
                 data.ZValidInput(x, y, false);
                 data.ZInput(x, y, InvalidDataZ);
@@ -2090,9 +2088,8 @@ namespace QuariVex.SurfFile
                         bw.Write((float)datum);
                         break;
                     case (int)UDFDataType.CHAR:
-                        // Write(char) writes an encoded character, not a fixed-width integer, and
-                        // it must match ReadChar on load.
-                        bw.Write((char)datum);
+                        // Written as a 16-bit signed integer, and it must match ReadInt16 on load.
+                        bw.Write((short)datum);
                         break;
                     case (int)UDFDataType.INTEGER:
                         bw.Write((short)datum);
@@ -2143,7 +2140,7 @@ namespace QuariVex.SurfFile
 
         private void MakeTrailer( Data3DDouble data, double zShift)
         {
-            Trailer = Trailer + data.Comment;
+            Trailer = DeleteXmlString(trailerZShiftXmlTagString, Trailer) + data.Comment;
             Trailer += '\n';
             System.Xml.Linq.XElement zShiftXml = 
                 new System.Xml.Linq.XElement(trailerZShiftXmlTagString, zShift.ToString());
