@@ -1,5 +1,5 @@
 // STAND-IN for gnuplot.exe, the Windows build of gnuplot (not part of ProAna3D).
-// GnuplotLinker (003_QuariVexGnuplot) starts "gnuplot.exe" in the directory set in
+// GnuplotLinker (QuariVex.Gnuplot) starts "gnuplot.exe" in the directory set in
 // Settings > Option and writes commands for the Windows terminal to its standard input.
 // This program only bridges the name and that terminal to Debian's real gnuplot: it starts
 // "gnuplot" from the PATH, forwards its standard input line by line, and replaces the terminal
