@@ -72,8 +72,8 @@ namespace QuariVex.MyMath {
             double x = tau * Pitch;
             // The envelope is the same as in the exponential form. The cosine reaches -1 at x =
             // Theta/2; for example, Theta 100 gives the first minimum at lag distance 50.
-            return (double)(Math.Exp(-1 * Math.Pow(Math.Pow(x / Beta, 2), Omega))
-                * Math.Cos(2 * Math.PI * x / theta));
+            return Math.Exp(-1 * Math.Pow(Math.Pow(x / Beta, 2), Omega))
+                * Math.Cos(2 * Math.PI * x / theta);
         }
     }
 }

@@ -62,7 +62,7 @@ namespace QuariVex.MyMath {
         private double CalcExpFunction(int tau) {
             // Equals exp(-|x/Beta|^(2*Omega)) with x = tau*Pitch. Omega 0.5 gives exp(-|x|/Beta).
             // With Pitch 1, Beta 1 and tau 1, this is e^-1, about 0.368.
-            return (double)Math.Exp(-1 * Math.Pow(Math.Pow(tau * Pitch / Beta, 2), Omega));
+            return Math.Exp(-1 * Math.Pow(Math.Pow(tau * Pitch / Beta, 2), Omega));
         }
     }
 }

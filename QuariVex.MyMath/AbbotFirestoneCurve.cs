@@ -539,27 +539,27 @@ namespace QuariVex.MyMath
         // Rvk
         private double CalcRvk()
         {
-            // Same as Rpk from the bottom: the area below z98 back to mr2 becomes a triangle with
+            // Same as Rpk from the bottom: the area below z100 back to mr2 becomes a triangle with
             // base 1 − mr2.
             int dataNum = data.Length;
 
             double sum2 = 0.0;
-            double z98 = equivalentLine.Z(1);
+            double z100 = equivalentLine.Z(1);
 
             for (int iData = dataNum - 2; iData >= 0; iData--)
             {
                 double z = data[iData];
 
-                if (z > z98)
+                if (z > z100)
                 {
                     double zTemp = (data[iData + 1] + CalcZAtCertainMaterialRatio(mr2)) / 2.0;
                     double mrTemp = (double)(iData) / (double)(dataNum - 1) - mr2;
 
-                    sum2 += (z98 - zTemp) * mrTemp;
+                    sum2 += (z100 - zTemp) * mrTemp;
                     break;
                 }
 
-                sum2 += (z98 - z) / (dataNum - 1);
+                sum2 += (z100 - z) / (dataNum - 1);
             }
 
             return 2.0 * sum2 / (1.0 - mr2);

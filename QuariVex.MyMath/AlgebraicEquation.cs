@@ -178,8 +178,8 @@ namespace QuariVex.MyMath {
                 // 三重解
                 if (type2 == AlgebraEquationSolutionType.RealDoubleRoot) {
                     type = AlgebraEquationSolutionType.RealTripleRoot;
-                    // A triple root satisfies 3*x0 = -a1, so line 1111 sets xr[2] to the same
-                    // value.
+                    // A triple root satisfies 3*x0 = -a1, so xr[2] = -2 * xr[0] - a1 below gives
+                    // xr[2] the same value.
                     xr[0] = xr[1] = xr_1;
                 }
                 // 1重解と2重解

@@ -36,7 +36,7 @@ namespace QuariVex.MyMath
             // Z values and only points outside are invalidated afterwards.
             dataOriginal.CopyTo(dataClipped);
             Data3D.Data3DBool isValidByROI =
-                new QuariVex.Data3D.Data3DBool((dataOriginal as Data3D.Data3D).DataNumX, (dataOriginal as Data3D.Data3D).DataNumY);
+                new QuariVex.Data3D.Data3DBool(dataOriginal.DataNumX, dataOriginal.DataNumY);
             // The mask is sized from the original data's point counts; ClippingMain indexes it
             // with the clipped data's bounds, so both must cover the same grid.
             roi.GenerateROIProcessMatrix(isValidByROI, roiProcess);
@@ -56,7 +56,7 @@ namespace QuariVex.MyMath
         {
             dataOriginal.CopyTo(dataClipped);
             Data3D.Data3DBool isValidByROI =
-                new QuariVex.Data3D.Data3DBool((dataOriginal as Data3D.Data3D).DataNumX, (dataOriginal as Data3D.Data3D).DataNumY);
+                new QuariVex.Data3D.Data3DBool(dataOriginal.DataNumX, dataOriginal.DataNumY);
             roi.GenerateROIProcessMatrix(isValidByROI, roiProcess);
             ClippingMain(dataClipped, isValidByROI);
             return true;
@@ -69,18 +69,18 @@ namespace QuariVex.MyMath
             QuariVex.Data3D.Data3DDouble dataClipped,
             QuariVex.Data3D.Data3DBool isValidByROI)
         {
-            int upper_x = (dataClipped as Data3D.Data3D).UpperBoundX;
-            int upper_y = (dataClipped as Data3D.Data3D).UpperBoundY;
-            int lower_y = (dataClipped as Data3D.Data3D).LowerBoundY;
+            int upper_x = dataClipped.UpperBoundX;
+            int upper_y = dataClipped.UpperBoundY;
+            int lower_y = dataClipped.LowerBoundY;
             // Bounds are inclusive, so a grid with lower bound 0 and upper bound 9 visits 10
             // points per axis.
             for (int y = lower_y; y <= upper_y; ++y)
             {
-                for (int x = (dataClipped as Data3D.Data3D).LowerBoundX; x <= upper_x; ++x)
+                for (int x = dataClipped.LowerBoundX; x <= upper_x; ++x)
                 {
                     if (!isValidByROI[x, y])
                     {
-                        (dataClipped as Data3D.Data3D).ZValidInput(x, y, false);
+                        dataClipped.ZValidInput(x, y, false);
                     }
                 }
             }

@@ -192,20 +192,20 @@ namespace QuariVex.MyMath
             else
             {
                 // NaN when b0/a0 exceeds 1, for example when a0 is zero for two flat surfaces.
-                double ght = Math.Acos(Math.Abs(b0 / a0));
-                if (Double.IsNaN(ght))
+                double theta = Math.Acos(Math.Abs(b0 / a0));
+                if (Double.IsNaN(theta))
                 {
                     Error = true;
                     return;
                 }
 
-                double tmp1 = Math.Pow(ght, 5);
-                double tmp2 = Math.Pow(ght, 4);
-                double tmp3 = Math.Pow(ght, 3);
-                double tmp4 = Math.Pow(ght, 2);
-                k0 = 0.51455785 * tmp1 - 2.6247941 * tmp2 + 5.2735717 * tmp3 - 5.7534173 * tmp4 + 4.1653177 * ght + 0.27462546;
-                m0 = -9.0397397 * tmp1 + 46.675093 * tmp2 - 94.044629 * tmp3 + 93.597877 * tmp4 - 48.262065 * ght + 12.629094;
-                n0 = -0.02655929 * tmp1 + 0.11013051 * tmp2 - 0.044658369 * tmp3 - 0.17058902 * tmp4 + 0.61082673 * ght + 0.21738685;
+                double tmp1 = Math.Pow(theta, 5);
+                double tmp2 = Math.Pow(theta, 4);
+                double tmp3 = Math.Pow(theta, 3);
+                double tmp4 = Math.Pow(theta, 2);
+                k0 = 0.51455785 * tmp1 - 2.6247941 * tmp2 + 5.2735717 * tmp3 - 5.7534173 * tmp4 + 4.1653177 * theta + 0.27462546;
+                m0 = -9.0397397 * tmp1 + 46.675093 * tmp2 - 94.044629 * tmp3 + 93.597877 * tmp4 - 48.262065 * theta + 12.629094;
+                n0 = -0.02655929 * tmp1 + 0.11013051 * tmp2 - 0.044658369 * tmp3 - 0.17058902 * tmp4 + 0.61082673 * theta + 0.21738685;
             }
         }
 

@@ -126,7 +126,7 @@ namespace QuariVex.MyMath
                     // closes it.
                     if (i == LineData.UpperBoundX && count < referenceDataNumber)
                     {
-                        for (int j = 0; j < count; j++) // Note: j is the local variable
+                        for (int j = 0; j < count; j++)
                             LineData.ZValidInput(i - j, LineData.LowerBoundY, false);
                     }
                 }
@@ -134,7 +134,7 @@ namespace QuariVex.MyMath
                 {
                     if (LineData.ZValidOutput(i - 1, LineData.LowerBoundY) == true && count < referenceDataNumber)
                     {
-                        for (int j = 1; j <= count; j++) // Note: j is the local variable
+                        for (int j = 1; j <= count; j++)
                             LineData.ZValidInput(i - j, LineData.LowerBoundY, false);
                     }
                     count = 0;
@@ -175,7 +175,7 @@ namespace QuariVex.MyMath
                 {
                     if (LineData.ZValidOutput(i - 1, LineData.LowerBoundY) == true && deleteEdgeDataWhenNotContinuous == true)
                     {
-                        for (int j = 1; j <= count; j++) // Note: j is the local variable
+                        for (int j = 1; j <= count; j++)
                             LineData.ZValidInput(i - j, LineData.LowerBoundY, false);
                     }
 
@@ -206,7 +206,7 @@ namespace QuariVex.MyMath
                 {
                     if (LineData.ZValidOutput(i + 1, LineData.LowerBoundY) == true && deleteEdgeDataWhenNotContinuous == true)
                     {
-                        for (int j = 1; j <= count; j++) // Note: j is the local variable
+                        for (int j = 1; j <= count; j++)
                             LineData.ZValidInput(i + j, LineData.LowerBoundY, false);
                     }
 

@@ -567,7 +567,7 @@ public class Johnsontrans
 
         for (i = 0; i < noise_num; i++)
         {
-            double jyo = ((double)noi1[i] - gan) / del;
+            double jyo = (noi1[i] - gan) / del;
             noi2[i] = ram * (kut + Math.Exp(jyo));
         }
     }
@@ -579,7 +579,7 @@ public class Johnsontrans
         int loop;
         for (loop = 0; loop < data_num; loop++)
         {
-            double z = ((double)noi1[loop] - gan) / del;
+            double z = (noi1[loop] - gan) / del;
             // Math.Pow(Math.Exp(1), z) is e^z, so amari is sinh(z).
             double ez = Math.Pow(Math.Exp(1), z);
             double emz = Math.Pow(Math.Exp(1), -z);
@@ -607,7 +607,7 @@ public class Johnsontrans
         int i;
         for (i = 0; i < noise_num; i++)
         {
-            noi2[i] = ((double)noi1[i] - gan) / del;
+            noi2[i] = (noi1[i] - gan) / del;
         }
     }
 
@@ -788,21 +788,21 @@ public class Johnsontrans
         for (count = 0; count < data_num; count++)
         {
             b2 += Math.Pow(
-                    ((double)original_data[count] - (double)oave), 2);
+                    (original_data[count] - oave), 2);
             b3 += Math.Pow(
-                    ((double)original_data[count] - (double)oave), 3);
+                    (original_data[count] - oave), 3);
             b4 += Math.Pow(
-                    ((double)original_data[count] - (double)oave), 4);
+                    (original_data[count] - oave), 4);
         }
 
-        osd = (double)Math.Sqrt(b2 / (double)data_num);
+        osd = Math.Sqrt(b2 / (double)data_num);
 
         // from http://en.wikipedia.org/wiki/Kurtosis
 
-        oskew = (double)(b3 / (double)data_num) /
-                (double)Math.Pow(osd, 3);
-        okurt = (double)(b4 / (double)data_num) /
-                (double)Math.Pow(osd, 4);
+        oskew = (b3 / (double)data_num) /
+                Math.Pow(osd, 3);
+        okurt = (b4 / (double)data_num) /
+                Math.Pow(osd, 4);
 
     }
 

@@ -184,12 +184,11 @@ namespace QuariVex.MyMath
 		/// </summary>
 		static double Calc2DX(double y)
 		{
-			Func_d _fx = 
+			fx =
 				delegate(double x)
 				{
 					return fxy(x, y);
 				};
-			fx = _fx;
 			return Calc1DMain();
 		}
 
@@ -386,12 +385,11 @@ namespace QuariVex.MyMath
 
 		double Calc2DX(double y)
 		{
-			Func_d _fx = 
+			fx =
 				delegate(double x)
 				{
 					return fxy(x, y);
 				};
-			fx = _fx;
 			return Calc1DMain();
 		}
 

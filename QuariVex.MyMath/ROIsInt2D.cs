@@ -39,8 +39,7 @@ namespace QuariVex.MyMath
 			x0=Math.Min(x0, XMax);
 			x1=Math.Min(x1, XMax);
 			
-			ROIInt2D local = new ROIInt2D(x0,x1, isSelected);
-			ROIs.Add(local);
+			ROIs.Add(new ROIInt2D(x0,x1, isSelected));
 			return ROIs.Count;
 		}
 

@@ -44,8 +44,7 @@ namespace QuariVex.MyMath
 			y0=Math.Min(y0, yMax);
 			y1=Math.Min(y1, yMax);
 			
-			ROIInt3D local = new ROIInt3D(x0,y0,x1,y1, isSelected);
-			ROIs.Add(local);
+			ROIs.Add(new ROIInt3D(x0,y0,x1,y1, isSelected));
 			return ROIs.Count;
 		}
 		public int AddROI(ROIInt3D roi)

@@ -41,8 +41,7 @@ namespace QuariVex.MyMath
                                             int degreeOfPolynomial, 
                                             ROIsInt2D roi, ROIProcess roiProcess)
         {
-            PolynomialLSF polyNomialLSF = new PolynomialLSF(degreeOfPolynomial);
-            return RemoveRegression(dataOriginal, dataRemoved, dataFitPolynomial, polyNomialLSF, roi, roiProcess);
+            return RemoveRegression(dataOriginal, dataRemoved, dataFitPolynomial, new PolynomialLSF(degreeOfPolynomial), roi, roiProcess);
         }
 
         public static bool RemoveRegression(Data3DDouble dataOriginal,

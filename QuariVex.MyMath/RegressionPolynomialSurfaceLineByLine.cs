@@ -24,11 +24,9 @@ namespace QuariVex.MyMath
             }
             else if (direction == RegressionPolynomialSurfaceLineByLineDirection.XY)
             {
-                Data3DDouble dataTemp = new Data3DDouble();
-
                 // The X pass writes into a clone, so points it skips keep their original values
                 // before the Y pass reads them.
-                dataTemp = dataOriginal.Clone(); 
+                Data3DDouble dataTemp = dataOriginal.Clone(); 
                 if (!RemoveRegressionLine(dataOriginal, dataTemp, degreeOfPolynomial, roi, roiProcess, RegressionPolynomialSurfaceLineByLineDirection.X))
                     return false;
                 // The Y pass fits the X-flattened data, so XY removes a per-row polynomial first,

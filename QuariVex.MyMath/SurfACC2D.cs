@@ -226,8 +226,7 @@ namespace QuariVex.MyMath {
             }
 
             // The lag column is the lag count times the pitch, converted to the output unit.
-            string s = GetResultString(unitX);
-            writer.Write(s);
+            writer.Write(GetResultString(unitX));
 
             writer.Close();
 
