@@ -326,9 +326,9 @@ namespace QuariVex.Data3D
             // Characters that are invalid in file names become '_', and the text is inserted
             // between the stem and the extension. For example, "a.csv" with "_rm" gives
             // "a_rm.csv".
-            foreach (char badName in Path.GetInvalidFileNameChars())
+            foreach (char invalidChar in Path.GetInvalidFileNameChars())
             {
-                addString = addString.Replace(badName, '_');
+                addString = addString.Replace(invalidChar, '_');
             }
             fileName = Path.GetFileNameWithoutExtension(fileName) + addString + Path.GetExtension(fileName);
             return fileName;

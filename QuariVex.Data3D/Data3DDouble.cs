@@ -19,7 +19,7 @@ namespace QuariVex.Data3D
         /// <summary>
         /// エラー値
         /// </summary>
-        public const double errorValDouble = 1.7976931348623157E+308;  //double型の最大値
+        public const double errorValDouble = double.MaxValue;  //double型の最大値
         public static double ErrorVal { get { return errorValDouble; } }
 
         /// <summary>
@@ -459,8 +459,8 @@ namespace QuariVex.Data3D
 
             // These are the closed-form least-squares slope and intercept. For example, z = 1, 3,
             // 5 at x = 0, 1, 2 gives a slope of 2 and an intercept of 1.
-            double scrA = (dataCount * sumXZ - sumX * sumZ) / (dataCount * sumX2 - sumX * sumX);
-            double scrB = (sumZ * sumX2 - sumX * sumXZ) / (dataCount * sumX2 - sumX * sumX);
+            double slope = (dataCount * sumXZ - sumX * sumZ) / (dataCount * sumX2 - sumX * sumX);
+            double intercept = (sumZ * sumX2 - sumX * sumXZ) / (dataCount * sumX2 - sumX * sumX);
 
             x = LowerBoundX;
             y = LowerBoundY;
@@ -468,7 +468,7 @@ namespace QuariVex.Data3D
             {
                 if (ZValidOutput(x, y))
                 {
-                    this[x, y] -= (scrA * x + scrB);
+                    this[x, y] -= (slope * x + intercept);
                 }
                 if (DataNumY == 1)
                 {
@@ -1074,8 +1074,7 @@ namespace QuariVex.Data3D
                     }
                     else
                     {
-                        double dz = Math.Sqrt(dz2);
-                        z[i, j] = dz;
+                        z[i, j] = Math.Sqrt(dz2);
                     }
                 }
             }
@@ -1175,11 +1174,10 @@ namespace QuariVex.Data3D
         /// <returns>特定の座標でのZ値</returns>
         private double CalcParaboloid(double rX, double rY, double dx, double dy, double xi, double yj, double zH)
         {
-            // These names are swapped: dy2 holds the X term and dx2 the Y term. The formula is
-            // (x-xi)²/(2rX) + (y-yj)²/(2rY) + zH, and rX and rY must be non-zero.
-            double dy2 = (dx - xi) * (dx - xi);
-            double dx2 = (dy - yj) * (dy - yj);
-            return dy2 / (2 * rX) + dx2 / (2 * rY) + zH;
+            // (x-xi)²/(2rX) + (y-yj)²/(2rY) + zH; rX and rY must be non-zero.
+            double dx2 = (dx - xi) * (dx - xi);
+            double dy2 = (dy - yj) * (dy - yj);
+            return dx2 / (2 * rX) + dy2 / (2 * rY) + zH;
         }
 
         /// <summary>

@@ -211,7 +211,7 @@ namespace QuariVex.MyGraphics
 		{
 			for(int i=0;i<totalColorNumber;i++)
 			{
-				color[i] = System.Drawing.Color.FromArgb((int)i,(int)i,(int)i);
+				color[i] = System.Drawing.Color.FromArgb(i,i,i);
 			}
 		}
 

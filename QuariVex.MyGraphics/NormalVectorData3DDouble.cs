@@ -117,7 +117,7 @@ namespace QuariVex.MyGraphics
 
 					// The mean of the unit normals is renormalized. For example, (0,0,1) and
 					// (1,0,0) average to (0.5,0,0.5), which becomes (0.707,0,0.707).
-					MyPointD3D nnv = Normalize((double)nv.X/num, (double)nv.Y/num, (double)nv.Z/num);
+					MyPointD3D nnv = Normalize(nv.X/num, nv.Y/num, nv.Z/num);
 
 					vx[i,j] = nnv.X;
 					vy[i,j] = nnv.Y;

@@ -81,7 +81,7 @@ namespace QuariVex.MyGraphics
             RectScaleZBar.X = (int)Setting.MarginLeft;
             RectScaleZBar.Y = (int)(Setting.MarginTop + Setting.FontScaleText.Height + Setting.MarginHScaleZBarToScaleZString);
             RectScaleZBar.Width = (int)Setting.SizeScaleZBarWidth;
-            RectScaleZBar.Height = (int)profileSize.Height;
+            RectScaleZBar.Height = profileSize.Height;
 
             // ScaleZStringMax
             RectScaleZStringMax.X = (int)Setting.MarginLeft;
@@ -91,7 +91,7 @@ namespace QuariVex.MyGraphics
             // The +2 leaves slack for the truncation of the measured float width.
             RectScaleZStringMax.Width = (int)(grfx.MeasureString(tempString, Setting.FontScaleText).Width) + 2;
             RectScaleZStringMax.Width += CalcWidthOfUnit(grfx, Setting.unitZ, RectScaleZStringMax.Location);
-            RectScaleZStringMax.Height = (int)Setting.FontScaleText.Height;
+            RectScaleZStringMax.Height = Setting.FontScaleText.Height;
 
             // ScaleZStringMin
             RectScaleZStringMin.X = (int)Setting.MarginLeft;
@@ -100,7 +100,7 @@ namespace QuariVex.MyGraphics
             tempString = string.Format("{0}", sigNumZ);
             RectScaleZStringMin.Width = (int)(grfx.MeasureString(tempString, Setting.FontScaleText).Width) + 2;
             RectScaleZStringMin.Width += CalcWidthOfUnit(grfx, Setting.unitZ, RectScaleZStringMin.Location);
-            RectScaleZStringMin.Height = (int)Setting.FontScaleText.Height;
+            RectScaleZStringMin.Height = Setting.FontScaleText.Height;
 
 
             // ScaleXBar
@@ -116,7 +116,7 @@ namespace QuariVex.MyGraphics
             // The label is centered on the left end of the X bar and may extend left of it.
             RectScaleXStringMin.X = RectScaleXBar.X - RectScaleXStringMin.Width / 2;
             RectScaleXStringMin.Y = (int)(RectScaleXBar.Bottom + Setting.MarginHScaleXBarToScaleXString);
-            RectScaleXStringMin.Height = (int)Setting.FontScaleText.Height;
+            RectScaleXStringMin.Height = Setting.FontScaleText.Height;
 
             // ScaleXStringMax
             double max = (data.SizeX == 0 ? data.SizeY : data.SizeX);
@@ -128,7 +128,7 @@ namespace QuariVex.MyGraphics
             // width below.
             RectScaleXStringMax.X = RectScaleXBar.Right - RectScaleXStringMax.Width / 2;
             RectScaleXStringMax.Y = (int)(RectScaleXBar.Bottom + Setting.MarginHScaleXBarToScaleXString);
-            RectScaleXStringMax.Height = (int)Setting.FontScaleText.Height;
+            RectScaleXStringMax.Height = Setting.FontScaleText.Height;
 
             // RectWholeDraw
             Setting.RectWholeDraw.Width = (int)(RectScaleXStringMax.Right + Setting.MarginRight);
@@ -266,7 +266,7 @@ namespace QuariVex.MyGraphics
             int allDataNum = data.DataNumX * data.DataNumY;
             double dPixelXeachData = CalcDPitchX(data);
             double dPixelZeachData = CalcDPitchZ();
-            double cofofY = dPixelZeachData * Setting.zMax;
+            double zMaxOffsetY = dPixelZeachData * Setting.zMax;
 
             // Calculate Positions of the Profile
             MyGraphicsPath path = new MyGraphicsPath();
@@ -293,7 +293,7 @@ namespace QuariVex.MyGraphics
                     // Screen Y grows downward, so z is negated and shifted by zMax*pitch; zMax
                     // maps to 0 and zMin to the bottom, e.g. height 100, z range -1..1 gives pitch
                     // 50, z=0 at y=50.
-                    pointCurrent = new MyPoint((int)(dPixelXeachData * allDataNo), (int)(-dPixelZeachData * data[i, j] + cofofY));
+                    pointCurrent = new MyPoint((int)(dPixelXeachData * allDataNo), (int)(-dPixelZeachData * data[i, j] + zMaxOffsetY));
                     if (!bReset)
                     {
                         path.AddLine(pointBefore, pointCurrent);
@@ -366,13 +366,13 @@ namespace QuariVex.MyGraphics
             if (Setting.DoDrawScaleValueX)
             {
                 // min, maxの値を描画
-                double sigNumZ = CMyMath.Csfig(Setting.unitX.ConvertFromNone(0), Setting.SignificantFigureXScale);
-                string tempString = string.Format("{0}", sigNumZ);
+                double sigNumX = CMyMath.Csfig(Setting.unitX.ConvertFromNone(0), Setting.SignificantFigureXScale);
+                string tempString = string.Format("{0}", sigNumX);
                 MyGDIPlus.DrawString(grfx, tempString, Setting.FontScaleText, brush, RectScaleXStringMin);
 
                 double max = (data.DataNumY == 1 ? data.SizeX : data.SizeY);
-                sigNumZ = CMyMath.Csfig(Setting.unitX.ConvertFromNone(max), Setting.SignificantFigureXScale);
-                tempString = string.Format("{0}", sigNumZ);
+                sigNumX = CMyMath.Csfig(Setting.unitX.ConvertFromNone(max), Setting.SignificantFigureXScale);
+                tempString = string.Format("{0}", sigNumX);
                 MyGDIPlus.DrawString(grfx, tempString, Setting.FontScaleText, brush, RectScaleXStringMax.Location);
 
                 // 単位は改めて描画
@@ -475,8 +475,7 @@ namespace QuariVex.MyGraphics
 
             for (int i = 0; i < rois.Count; ++i)
             {
-                ROIInt2D roi = rois[i];
-                DrawROI(grfx, data, roi, i + 1);
+                DrawROI(grfx, data, rois[i], i + 1);
             }
         }
 

@@ -101,17 +101,14 @@ namespace QuariVex.MyGraphics
         {
             double temp;
             // The title shows the data extent converted from base units and rounded to the
-            // configured significant figures. The str values are computed but not used.
+            // configured significant figures.
             temp = CMyMath.Csfig(Setting.UnitXY.ConvertFromNone(data.SizeX), Setting.SignificantFigureXYTitle);
-            string str = string.Format("{0}", temp);
             this.Setting.TitleX = "X : " + temp + " " + Setting.UnitXY.FullUnitString;
 
             temp = CMyMath.Csfig(Setting.UnitXY.ConvertFromNone(data.SizeY), Setting.SignificantFigureXYTitle);
-            str = string.Format("{0}", temp);
             this.Setting.TitleY = "Y : " + temp + " " + Setting.UnitXY.FullUnitString;
 
             temp = CMyMath.Csfig(Setting.UnitZ.ConvertFromNone(this.Setting.LengthZAxis), Setting.SignificantFigureZTitle);
-            str = string.Format("{0}", temp);
             this.Setting.TitleZ = "" + temp + " " + Setting.UnitZ.FullUnitString;
         }
         /// <summary>
@@ -710,14 +707,10 @@ namespace QuariVex.MyGraphics
                 return false;
             }
 
-            MyPoint p00 = new MyPoint(0, 0);
-            MyPoint p_0 = new MyPoint(0, 0);
-            MyPoint p0_ = new MyPoint(0, 0);
-            MyPoint p__ = new MyPoint(0, 0);
-            p00 = GetProjPointWithShiftZ(x0 * data.PitchX, y0 * data.PitchY, data.ZOutput(x0, y0));
-            p_0 = GetProjPointWithShiftZ(x0 * data.PitchX, y * data.PitchY, data.ZOutput(x0, y));
-            p0_ = GetProjPointWithShiftZ(x * data.PitchX, y0 * data.PitchY, data.ZOutput(x, y0));
-            p__ = GetProjPointWithShiftZ(x * data.PitchX, y * data.PitchY, data.ZOutput(x, y));
+            MyPoint p00 = GetProjPointWithShiftZ(x0 * data.PitchX, y0 * data.PitchY, data.ZOutput(x0, y0));
+            MyPoint p_0 = GetProjPointWithShiftZ(x0 * data.PitchX, y * data.PitchY, data.ZOutput(x0, y));
+            MyPoint p0_ = GetProjPointWithShiftZ(x * data.PitchX, y0 * data.PitchY, data.ZOutput(x, y0));
+            MyPoint p__ = GetProjPointWithShiftZ(x * data.PitchX, y * data.PitchY, data.ZOutput(x, y));
             // The cell is skipped only if every corner is off-image. A cell partly on screen is
             // still filled.
             if (p00.X < 0 || p00.X > profileImg.Size.Width || p00.Y < 0 || p00.Y > profileImg.Size.Height)
@@ -797,14 +790,10 @@ namespace QuariVex.MyGraphics
                 return;
             }
 
-            MyPoint p00 = new MyPoint(0, 0);
-            MyPoint p_0 = new MyPoint(0, 0);
-            MyPoint p0_ = new MyPoint(0, 0);
-            MyPoint p__ = new MyPoint(0, 0);
-            p00 = GetProjPointWithShiftZ(x0 * data.PitchX, y0 * data.PitchY, data.ZOutput(x0, y0));
-            p_0 = GetProjPointWithShiftZ(x0 * data.PitchX, y * data.PitchY, data.ZOutput(x0, y));
-            p0_ = GetProjPointWithShiftZ(x * data.PitchX, y0 * data.PitchY, data.ZOutput(x, y0));
-            p__ = GetProjPointWithShiftZ(x * data.PitchX, y * data.PitchY, data.ZOutput(x, y));
+            MyPoint p00 = GetProjPointWithShiftZ(x0 * data.PitchX, y0 * data.PitchY, data.ZOutput(x0, y0));
+            MyPoint p_0 = GetProjPointWithShiftZ(x0 * data.PitchX, y * data.PitchY, data.ZOutput(x0, y));
+            MyPoint p0_ = GetProjPointWithShiftZ(x * data.PitchX, y0 * data.PitchY, data.ZOutput(x, y0));
+            MyPoint p__ = GetProjPointWithShiftZ(x * data.PitchX, y * data.PitchY, data.ZOutput(x, y));
 
             this.DrawProfileDrawLine(p00, p_0, new MyPointD(x0, y0), new MyPointD(x0, y), syMin, syMax, data);
             this.DrawProfileDrawLine(p00, p0_, new MyPointD(x0, y0), new MyPointD(x, y0), syMin, syMax, data);

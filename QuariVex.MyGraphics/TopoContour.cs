@@ -165,10 +165,10 @@ namespace QuariVex.MyGraphics
 				double csfdx = CMyMath.Csfig(unitXY.ConvertFromNone((data.DataNumX-1)*data.PitchX), significantFigureXYScale);
 				string strx = string.Format("X : {0} ",csfdx);
 				int width = (int)dc.MeasureString(strx, Setting.FontScale).Width;
-				int badunitwidth = width + CalcWidthOfUnit(dc, unitXY, new Point(0,0));
+				int widthWithUnit = width + CalcWidthOfUnit(dc, unitXY, new Point(0,0));
 				// Centres the combined width. For example, a rect at X=100 with Width=200 and a
 				// total of 60 gives x=170.
-				int x = XScaleDrawRect.X + XScaleDrawRect.Width/2 - badunitwidth/2;
+				int x = XScaleDrawRect.X + XScaleDrawRect.Width/2 - widthWithUnit/2;
 				dc.DrawString(strx, Setting.FontScale, brush, x, XScaleDrawRect.Top);
 				DrawScaleUnit(dc, brush, unitXY, new Point(x+width, XScaleDrawRect.Y));
 			}
@@ -192,8 +192,8 @@ namespace QuariVex.MyGraphics
 				double csfdy = CMyMath.Csfig(unitXY.ConvertFromNone((data.DataNumY-1)*data.PitchY),significantFigureXYScale);
 				string stry = string.Format("Y : {0} ",csfdy);
 				int width = (int)dc.MeasureString(stry, Setting.FontScale).Width;
-				int badunitwidth = width + CalcWidthOfUnit(dc, unitXY, new Point(0,0));
-				int x = yloc.X + yloc.Width/2 - badunitwidth/2;
+				int widthWithUnit = width + CalcWidthOfUnit(dc, unitXY, new Point(0,0));
+				int x = yloc.X + yloc.Width/2 - widthWithUnit/2;
 				dc.DrawString(stry, Setting.FontScale, brush, x, yloc.Y);
 				DrawScaleUnit(dc, brush, unitXY, new Point(x+width, yloc.Y));
 			}
@@ -211,7 +211,7 @@ namespace QuariVex.MyGraphics
 		protected override void DrawContourZScale(Graphics dc)
 		{
 			//　カラーバーのグラデーション部分の描画
-			double interval = (double)(this.ColorSpectra.ZMax - this.ColorSpectra.ZMin)/ZScaleBarDrawRect.Height;
+			double interval = (this.ColorSpectra.ZMax - this.ColorSpectra.ZMin)/ZScaleBarDrawRect.Height;
 			// One line per pixel row, upward from Bottom. y runs to Height inclusive, so both ZMin
 			// and ZMax get a line. For example, Height 200 with Z from 0 to 10 gives z=5 at row
 			// 100.

@@ -139,11 +139,9 @@ namespace QuariVex.SurfFilter
 				{
 					for (int i = -this.sizeX;i <= this.sizeX;i++)
 					{
-						int tmpi = i;
-						int tmpj = j;
 						// Dividing by the total makes the weights sum to 1, so a flat surface
 						// passes through the long-wave output unchanged.
-						this[tmpi,tmpj] /= weight;
+						this[i, j] /= weight;
 					}
 				}
 			}
@@ -331,10 +329,10 @@ namespace QuariVex.SurfFilter
 			}
 			else
 			{
-				double str = (Data.DataNumX / 2 - 1) * Data.PitchX;
-				double sty = (Data.DataNumY / 2 - 1) * Data.PitchY;
+				double limitX = (Data.DataNumX / 2 - 1) * Data.PitchX;
+				double limitY = (Data.DataNumY / 2 - 1) * Data.PitchY;
 				// In 2D the smaller axis limit bounds the usable cutoff.
-				ret = (str <= sty) ? str : sty;
+				ret = (limitX <= limitY) ? limitX : limitY;
 			}
 			return ret;
 		}
