@@ -316,13 +316,13 @@ namespace QuariVex.SurfFile
 			
 			short temporaryShort;
 			int temporaryInt;
-			for(int j=0; j<((Data3D.Data3D)data).DataNumY; j++)
+			for(int j=0; j<data.DataNumY; j++)
 			{
-				for(int i=0; i<((Data3D.Data3D)data).DataNumX; i++)
+				for(int i=0; i<data.DataNumX; i++)
 				{
 					// Each sample is two bytes, row-major. The byte at +1 is passed as the high
 					// byte, so the data are little-endian.
-					temporaryInt=((j*((Data3D.Data3D)data).DataNumX)+i)*2;
+					temporaryInt=((j*data.DataNumX)+i)*2;
 					temporaryShort=QuariVex.MyMath.CMyMath.ConvertTwoBytesToShort(rawByteData[temporaryInt+1], rawByteData[temporaryInt]);
 					data[i,j]=temporaryShort*scaleZ;
 				}

@@ -122,8 +122,8 @@ namespace QuariVex.SurfFile {
 				sff = SurfFileFormat.KeyenceVK9500CSV;
 			}
 			else if (SurfFileKeyenceVK8550CSV.IsSurfFileKeyenceCSV(filename)) {
-				SurfFileKeyenceVK8550CSV keyencevk9500 = new SurfFileKeyenceVK8550CSV();
-				if (!keyencevk9500.Load(filename, data)) {
+				SurfFileKeyenceVK8550CSV keyencevk8550 = new SurfFileKeyenceVK8550CSV();
+				if (!keyencevk8550.Load(filename, data)) {
 					if (ShowErrorMessage) MessageBox.Show("File could not be opened (SUT)", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return SurfFileFormat.ERROR;
 				}

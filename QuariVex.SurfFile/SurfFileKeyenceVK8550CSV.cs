@@ -149,8 +149,8 @@ namespace QuariVex.SurfFile
 
         private bool LoadData(StreamReader sr, Data3DDouble data)
         {
-            int dataNumX = ((Data3D.Data3D)data).DataNumX;
-            int dataNumY = ((Data3D.Data3D)data).DataNumY;
+            int dataNumX = data.DataNumX;
+            int dataNumY = data.DataNumY;
 
             for (int i = 0; i < dataNumY; i++)
             {
@@ -164,8 +164,7 @@ namespace QuariVex.SurfFile
 
                 for (int j = 0; j < dataNumX; j++)
                 {
-                    double val = vrkey.GetNextDouble();
-                    data[j, dataNumY - i - 1] = val * this.scaleZ;
+                    data[j, dataNumY - i - 1] = vrkey.GetNextDouble() * this.scaleZ;
                     //[1]でのKeyenceのコードでは2が足されているが，加えるといびつになる
                     if ((j != dataNumX - 1) && (vrkey.IsLastReached)) return false;
                 }

@@ -141,8 +141,8 @@ namespace QuariVex.SurfFile
 
         private bool LoadData(StreamReader sr, Data3DDouble data)
         {
-            int dataNumX = ((Data3D.Data3D)data).DataNumX;
-            int dataNumY = ((Data3D.Data3D)data).DataNumY;
+            int dataNumX = data.DataNumX;
+            int dataNumY = data.DataNumY;
 
             for (int i = 0; i < dataNumY; i++)
             {

@@ -45,10 +45,10 @@ namespace QuariVex.SurfFile
 		private GLB_IMAGEHEADER headerImage = new GLB_IMAGEHEADER();
 		private GLB_SCAN_TBL headerScanTBL = new GLB_SCAN_TBL();
 		private GLB_SCANNER_TBL headerScannerTBL = new GLB_SCANNER_TBL();
-		private byte[] headerSampleInfo = new byte[128];
-		private byte[] headerGraphicsInfo = new byte[256];
-		private byte[] headerLeverInfo = new byte[128];
-		private byte[] headerMFQInfo = new byte[128];
+		private byte[] headerSampleInfo = new byte[HeaderLengthSample];
+		private byte[] headerGraphicsInfo = new byte[HeaderLengthGraphics];
+		private byte[] headerLeverInfo = new byte[HeaderLengthLever];
+		private byte[] headerMFQInfo = new byte[HeaderLengthMFQ];
 
 		#endregion
 
@@ -366,14 +366,14 @@ namespace QuariVex.SurfFile
 			System.Text.Decoder dec = System.Text.Encoding.Default.GetDecoder();
 			char[] cchar = new char[dec.GetCharCount(headerSampleInfo, 0, HeaderLengthSample)];
 			dec.GetChars(this.headerSampleInfo, 0, this.headerSampleInfo.Length, cchar, 0);
-			string a = "";
+			string commentText = "";
 
 			int j = 0;
 			// Three comments of 21 units each, with one separator byte after each, fill 66 of the
 			// 128 sample bytes.
 			for (int i = 1; i <= 3; i++)
 			{
-				a += $"Comment {i}: ";
+				commentText += $"Comment {i}: ";
 				int h = 0;	// Load counter
 				do
 				{
@@ -384,18 +384,18 @@ namespace QuariVex.SurfFile
 					else
 						h += 2;
 					if (cchar[j] != '\0')
-						a += cchar[j].ToString();
+						commentText += cchar[j].ToString();
 					else
-						a += " ";
+						commentText += " ";
 					j++;
 				}
 				while (h < CommentMaxLength);
 
 				// Skips the separator between comments.
 				j++;
-				a += "\r\n";
+				commentText += "\r\n";
 			}
-			return a;
+			return commentText;
 		}
 		// Function to read the entire header
 		/// <summary>

@@ -250,8 +250,8 @@ namespace QuariVex.SurfFile
 
                 // X and Z data
                 string tmpStr;
-                double tmpX = 0.0;
-                double pitchX = 0.0;
+                double firstX = 0.0;
+                double secondX = 0.0;
                 for (int i = data.LowerBoundX; i <= data.UpperBoundX; i++)
                 {
                     // String to double
@@ -265,12 +265,12 @@ namespace QuariVex.SurfFile
                         // scaleX 0.001 the pitch is 0.002.
                         if (i == data.LowerBoundY)
                         {
-                            tmpX = Convert.ToDouble(tmpStr.Substring(0, tmpStr.IndexOf(separatorData)));
+                            firstX = Convert.ToDouble(tmpStr.Substring(0, tmpStr.IndexOf(separatorData)));
                         }
                         else if (i == data.LowerBoundY + 1)
                         {
-                            pitchX = Convert.ToDouble(tmpStr.Substring(0, tmpStr.IndexOf(separatorData)));
-                            data.PitchX = Math.Abs(pitchX - tmpX) * scaleX;
+                            secondX = Convert.ToDouble(tmpStr.Substring(0, tmpStr.IndexOf(separatorData)));
+                            data.PitchX = Math.Abs(secondX - firstX) * scaleX;
                         }
                         tmpStr = tmpStr.Substring(tmpStr.IndexOf(separatorData) + 1);
                     }
@@ -316,9 +316,9 @@ namespace QuariVex.SurfFile
             str = str.Substring(str.IndexOf(separatorData) + 1);
             // Only the first two Y coordinates are read; the pitch is their absolute difference
             // times scaleY, and the rest of the coordinate row is ignored.
-            double tmp = Convert.ToDouble(str.Substring(0, str.IndexOf(separatorData)));
+            double firstY = Convert.ToDouble(str.Substring(0, str.IndexOf(separatorData)));
             str = str.Substring(str.IndexOf(separatorData) + 1);
-            return Math.Abs(Convert.ToDouble(str.Substring(0, str.IndexOf(separatorData))) - tmp)*scaleY;
+            return Math.Abs(Convert.ToDouble(str.Substring(0, str.IndexOf(separatorData))) - firstY)*scaleY;
         }
     }
 }

@@ -335,7 +335,7 @@ namespace QuariVex.SurfFile
             if ((fileType = LoadGetFileType(fileName)) < 0)
                 return false;
 
-            if (fileType == 0)
+            if (fileType == (int)UDFFileType.ASCII)
                 result = LoadASCII(fileName, data);
             else
                 result = LoadBinary(fileName, data);
@@ -382,7 +382,7 @@ namespace QuariVex.SurfFile
             if (SaveSetConditions(dataReplica) == false)
                 return false;
 
-            if (fileType == 0)
+            if (fileType == (char)UDFFileType.ASCII)
                 res = SaveASCII(fileName, dataReplica, zShift);
             else
                 res = SaveBinary(fileName, dataReplica, zShift);
@@ -402,7 +402,6 @@ namespace QuariVex.SurfFile
 
         public bool Save(string fileName, Data3DDouble data)
         {
-            ROIsInt3D roiMask = new ROIsInt3D();
             return Save(fileName, data, (UDFFileType)this.fileType, (UDFDataType)this.dataType, (UDFCheckType)this.checkType, this.versionNumber, true, true, this.Trailer, this.ZScale, this.ZResolution);
         }
 
@@ -455,8 +454,7 @@ namespace QuariVex.SurfFile
 
         public void SetCreateDateNow()
         {
-            System.DateTime now=new DateTime();
-            now = System.DateTime.Now;
+            System.DateTime now = System.DateTime.Now;
             createDate = SetDate(now.Day, now.Month, now.Year, now.Hour, now.Minute);
         }
 
@@ -467,8 +465,7 @@ namespace QuariVex.SurfFile
 
         public void SetModDateNow()
         {
-            System.DateTime now = new DateTime();
-            now = System.DateTime.Now;
+            System.DateTime now = System.DateTime.Now;
             modDate = SetDate(now.Day, now.Month, now.Year, now.Hour, now.Minute);
         }
 
@@ -538,9 +535,9 @@ namespace QuariVex.SurfFile
             c = fs.ReadByte();
             fs.Close();
             if (c == 'A' || c == 'a')
-                fileType = 0;
+                fileType = (int)UDFFileType.ASCII;
             else if (c == 'B' || c == 'b')
-                fileType = 1;
+                fileType = (int)UDFFileType.Binary;
             else
                 return -2;
 
@@ -635,28 +632,28 @@ namespace QuariVex.SurfFile
                 // and TypeMin.
                 switch ((int)dataType)
                 {
-                    case 0:
+                    case (int)UDFDataType.UCHAR:
                         rz = (byte)CMyMath.Fint(temp);
                         break;
-                    case 1:
+                    case (int)UDFDataType.UINTEGER:
                         rz = (ushort)CMyMath.Fint(temp);
                         break;
-                    case 2:
+                    case (int)UDFDataType.ULONGINT:
                         rz = Convert.ToUInt64(CMyMath.Fuint(temp));
                         break;
-                    case 3:
+                    case (int)UDFDataType.FLOAT:
                         rz = (float)temp;
                         break;
-                    case 4:
+                    case (int)UDFDataType.CHAR:
                         rz = Convert.ToInt16(temp);
                         break;
-                    case 5:
+                    case (int)UDFDataType.INTEGER:
                         rz = (short)temp;
                         break;
-                    case 6:
+                    case (int)UDFDataType.LONGINT:
                         rz = (int)temp;
                         break;
-                    case 7:
+                    case (int)UDFDataType.DOUBLE:
                         rz = temp;
                         break;
                     default:
@@ -906,7 +903,7 @@ namespace QuariVex.SurfFile
             else if (ret_string == "N")
             {
                 // UDFCompression.Noneのとき
-                ret = Convert.ToChar(0);
+                ret = (char)UDFCompression.None;
             }
             else if (ret_string == "R")
             {
@@ -956,15 +953,15 @@ namespace QuariVex.SurfFile
                 // would throw on index 1 here.
                 if (ret_string[1] == 'C')
                 {
-                    ret = Convert.ToChar(0);
+                    ret = (char)UDFDataType.UCHAR;
                 }
                 else if (ret_string[1] == 'I')
                 {
-                    ret = Convert.ToChar(1);
+                    ret = (char)UDFDataType.UINTEGER;
                 }
                 else if (ret_string[1] == 'L')
                 {
-                    ret = Convert.ToChar(2);
+                    ret = (char)UDFDataType.ULONGINT;
                 }
                 else
                 {
@@ -974,23 +971,23 @@ namespace QuariVex.SurfFile
             }
             else if (ret_string[0] == 'F')
             {
-                ret = Convert.ToChar(3);
+                ret = (char)UDFDataType.FLOAT;
             }
             else if (ret_string[0] == 'C')
             {
-                ret = Convert.ToChar(4);
+                ret = (char)UDFDataType.CHAR;
             }
             else if (ret_string[0] == 'I')
             {
-                ret = Convert.ToChar(5);
+                ret = (char)UDFDataType.INTEGER;
             }
             else if (ret_string[0] == 'L')
             {
-                ret = Convert.ToChar(6);
+                ret = (char)UDFDataType.LONGINT;
             }
             else if (ret_string[0] == 'D')
             {
-                ret = Convert.ToChar(7);
+                ret = (char)UDFDataType.DOUBLE;
             }
             else
             {
@@ -1023,11 +1020,11 @@ namespace QuariVex.SurfFile
             }
             else if (ret_string[0] == 'N')
             {
-                ret = Convert.ToChar(0);
+                ret = (char)UDFCheckType.None;
             }
             else if (ret_string[0] == 'U' || ret_string[0] == 'I')
             {
-                ret = Convert.ToChar(1);
+                ret = (char)UDFCheckType.IntegerTrace;
             }
             else
             {
@@ -1355,7 +1352,7 @@ namespace QuariVex.SurfFile
             try
             {
                 br.BaseStream.Seek(0, SeekOrigin.Begin);
-                byte[] bytes = new byte[12];
+                byte[] bytes = new byte[HeaderLengthMax];
                 bytes = br.ReadBytes(HeaderLengthVersionNumber);
                 versionNumber = System.Text.Encoding.ASCII.GetString( bytes, 0, HeaderLengthVersionNumber);
                 // Drops the leading 'b' or 'B' marker, leaving seven characters of version text
@@ -1825,7 +1822,7 @@ namespace QuariVex.SurfFile
                     ret = String.Format(format, (int)checkSum);
                     break;
                 case (int)UDFDataType.DOUBLE:
-                    ret = String.Format(format, (double)checkSum);
+                    ret = String.Format(format, checkSum);
                     break;
             }
 
@@ -2034,7 +2031,6 @@ namespace QuariVex.SurfFile
         private bool SaveBinaryHeader(ref BinaryWriter bw)
         {
             string str=null;
-            byte[] buf = new byte[12];
             try
             {
                 str = SaveBinaryHeaderFileTypeIdentifier().ToString() + versionNumber;

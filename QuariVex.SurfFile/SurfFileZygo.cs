@@ -44,11 +44,9 @@ namespace QuariVex.SurfFile
         {
             SByte a;
             int b;
-            int c;
-            a = (SByte)br.ReadSByte();
-            b = (int)((byte)br.ReadByte());
-            c = a * 256 + b;
-            return c;
+            a = br.ReadSByte();
+            b = br.ReadByte();
+            return a * 256 + b;
         }
 
         /// <summary>
@@ -87,8 +85,7 @@ namespace QuariVex.SurfFile
             for (int i = 0; i <4; i++)
                 b2[i] = b1[3 - i];
 
-            Double v = BitConverter.ToSingle(b2, 0);
-            return v;
+            return BitConverter.ToSingle(b2, 0);
         }
 
         /// <summary>
