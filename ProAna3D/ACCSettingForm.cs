@@ -128,20 +128,20 @@ namespace ProAna3D
                 return;
             }
 
-            var obj = Registry.CurrentUser.OpenSubKey(this.strRegKey, true);
-            if (obj == null)
+            var rKey = Registry.CurrentUser.OpenSubKey(this.strRegKey, true);
+            if (rKey == null)
             {
-                obj = Registry.CurrentUser.CreateSubKey(this.strRegKey);
+                rKey = Registry.CurrentUser.CreateSubKey(this.strRegKey);
             }
 
-            obj.SetValue(strRegKeyLagMaxX, this.numericUpDownLagMaxX.Value);
+            rKey.SetValue(strRegKeyLagMaxX, this.numericUpDownLagMaxX.Value);
             // A disabled Y is not written, so the Y value stored earlier stays as it was.
             if (this.numericUpDownLagMaxY.Enabled)
             {
-                obj.SetValue(strRegKeyLagMaxY, this.numericUpDownLagMaxY.Value);
+                rKey.SetValue(strRegKeyLagMaxY, this.numericUpDownLagMaxY.Value);
             }
 
-            obj.Close();
+            rKey.Close();
 
             this.ValueOK = true;
             // Mono tries to close as soon as the button sets DialogResult, before this handler, and
@@ -164,17 +164,17 @@ namespace ProAna3D
         }
         private void OnLoad(object sender, EventArgs e)
         {
-            var obj = Registry.CurrentUser.OpenSubKey(this.strRegKey);
-            if (obj == null)
+            var rKey = Registry.CurrentUser.OpenSubKey(this.strRegKey);
+            if (rKey == null)
             {
-                obj = Registry.CurrentUser.CreateSubKey(this.strRegKey);
+                rKey = Registry.CurrentUser.CreateSubKey(this.strRegKey);
             }
             // A missing entry keeps the control's current value. The decimal is stored as a
             // string, hence the conversion back.
-            this.numericUpDownLagMaxX.Value = Convert.ToDecimal(obj.GetValue(strRegKeyLagMaxX, this.numericUpDownLagMaxX.Value));
-            this.numericUpDownLagMaxY.Value = Convert.ToDecimal(obj.GetValue(strRegKeyLagMaxY, this.numericUpDownLagMaxY.Value));
+            this.numericUpDownLagMaxX.Value = Convert.ToDecimal(rKey.GetValue(strRegKeyLagMaxX, this.numericUpDownLagMaxX.Value));
+            this.numericUpDownLagMaxY.Value = Convert.ToDecimal(rKey.GetValue(strRegKeyLagMaxY, this.numericUpDownLagMaxY.Value));
 
-            obj.Close();
+            rKey.Close();
 
             // A value saved for larger data can exceed this data's limit, so it is clamped down
             // here after loading.

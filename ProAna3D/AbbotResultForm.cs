@@ -169,7 +169,7 @@ namespace ProAna3D
 
 		
 		/*
-		 * MenuItemView_CopyToClipboard は、
+		 * MenuItemViewCopyToClipboardOnClick は、
 		 * ResultTableFormで実装されたのを呼んでもいいのかもしれないが、
 		 * 条件をRMS, Abbotで微妙に変えた。
 		 */

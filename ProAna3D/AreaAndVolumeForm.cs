@@ -475,7 +475,7 @@ public class AreaAndVolumeForm : System.Windows.Forms.Form, IProAna3DForms
 	private void BtnOutputClipboardOnClick(object sender, System.EventArgs e)
 	{
 	    // Passing true keeps the text on the clipboard after the application exits.
-	    Clipboard.SetDataObject((object)(this.MakeOutputString()), true);
+	    Clipboard.SetDataObject(this.MakeOutputString(), true);
 	}
 	/// <summary>
 	/// クリップボードにコピーするための文字列を生成する

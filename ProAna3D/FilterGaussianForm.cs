@@ -132,11 +132,11 @@ namespace ProAna3D
 			{
 				if(obj is Topo2DForm)
 				{
-					this.unitXY = new Unit((UnitPrefix)(Convert.ToInt32(rKey.GetValue(Topo2DForm.STR_REG_KEY_UNIT_XY, (object)(-6)))), "m", 1);
+					this.unitXY = new Unit((UnitPrefix)(Convert.ToInt32(rKey.GetValue(Topo2DForm.STR_REG_KEY_UNIT_XY, (int)Topo2DForm.DEFAULT_UNIT_XY))), "m", 1);
 				}
 				else if(obj is TopoContourForm)
 				{
-					this.unitXY = new Unit((UnitPrefix)(Convert.ToInt32(rKey.GetValue(TopoContourForm.STR_REG_KEY_UNIT_XY, (object)(-6)))), "m", 1);
+					this.unitXY = new Unit((UnitPrefix)(Convert.ToInt32(rKey.GetValue(TopoContourForm.STR_REG_KEY_UNIT_XY, (int)TopoContourForm.DEFAULT_UNIT_PREFIX_XY))), "m", 1);
 				}
 				else
 				{
@@ -192,8 +192,7 @@ namespace ProAna3D
 			{
 				// In the Symbol font, "m" draws as μ. labelCutOffUnit2 supplies the metre "m".
 				this.labelCutOffUnit1.Text = "m";
-				Font symbol = new Font("Symbol", 11);
-				this.labelCutOffUnit1.Font = symbol;
+				this.labelCutOffUnit1.Font = new Font("Symbol", 11);
 			}
 			else
 			{

@@ -52,7 +52,7 @@ namespace ProAna3D {
             }
             set {
                 if(value > 0)
-                    numericUpDownDataNumX.Value = (Decimal)value;
+                    numericUpDownDataNumX.Value = value;
             }
         }
 
@@ -62,7 +62,7 @@ namespace ProAna3D {
             }
             set {
                 if (value > 0)
-                    numericUpDownDataNumY.Value = (Decimal)value;
+                    numericUpDownDataNumY.Value = value;
             }
         }
 
@@ -160,7 +160,7 @@ namespace ProAna3D {
             }
             set {
                 if (value > 0)
-                    numericUpDownNx.Value = (Decimal)value;
+                    numericUpDownNx.Value = value;
             }
         }
 
@@ -170,7 +170,7 @@ namespace ProAna3D {
             }
             set {
                 if (value > 0)
-                    numericUpDownNy.Value = (Decimal)value;
+                    numericUpDownNy.Value = value;
             }
         }
 

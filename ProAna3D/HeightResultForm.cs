@@ -110,7 +110,7 @@ namespace ProAna3D
 			DataTable dt,
 			int[]	  maxColumnWidth)
 		{
-			Graphics g = (Graphics)this.CreateGraphics();
+			Graphics g = this.CreateGraphics();
 
 			string[] sl = new string[this.nColumn];
 			int i;
@@ -161,19 +161,19 @@ namespace ProAna3D
 
 			// The unit row for the whole table comes from the first region only, so every region
 			// is assumed to share its dimension; an empty array throws here.
-			SurfDataDimension dimension = (SurfDataDimension)(this.h[0].Dimension);
+			SurfDataDimension dimension = this.h[0].Dimension;
 
 			// Any other dimension leaves the label empty and the unit exponent as copied from
 			// unitXY.
 			switch (dimension) {
-				case SurfDataDimension.Line:	// Surf2DSectをあつかっているとき
+				case SurfDataDimension.Line:	// Lineをあつかっているとき
 					// A section profile gives a length, so the XY unit is raised to the first
 					// power; a 3D surface gives an area, so it is squared (for example mm becomes
 					// mm^2).
 					unit.PowerIndex = (double)2/2;
 					string_NomLengthArea = nomLengthString;
 					break;
-				case SurfDataDimension.Area:		// Surf2Dをあつかっているとき
+				case SurfDataDimension.Area:		// Areaをあつかっているとき
 					unit.PowerIndex = (double)4/2;
 					string_NomLengthArea = nomAreaString;
 					break;

@@ -25,10 +25,8 @@ namespace ProAna3D
 			}
 			get
 			{
-				double heightShiftValue;
-				heightShiftValue = Convert.ToDouble(numericUpDownShiftValue.Value);
 				// Converted back, so callers always get the value out of the display unit.
-				return unitZ.ConvertToNone(heightShiftValue);
+				return unitZ.ConvertToNone(Convert.ToDouble(numericUpDownShiftValue.Value));
 			}
 		}
 

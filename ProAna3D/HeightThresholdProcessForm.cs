@@ -373,22 +373,22 @@ namespace ProAna3D
 				registry = Registry.CurrentUser.CreateSubKey(regKey);
 			}
 
-			HeightThresholdProcessFormKindOfThreshold key1;
+			HeightThresholdProcessFormKindOfThreshold storedThresholdKind;
 			try
 			{
 				// The selection is stored as a DWORD, so GetValue returns a boxed int, which
 				// unboxes straight to this int-based enum. A value of any other type makes the
 				// cast throw, and the catch falls back to Height.
-				key1 = (HeightThresholdProcessFormKindOfThreshold)registry.GetValue(
+				storedThresholdKind = (HeightThresholdProcessFormKindOfThreshold)registry.GetValue(
 					HeightThresholdProcessForm.strRegKeyThresholdSelected, 
 					(Object)HeightThresholdProcessForm.DefaultThreshold);
 			}
 			catch
 			{
-				key1 = HeightThresholdProcessFormKindOfThreshold.Height;
+				storedThresholdKind = HeightThresholdProcessFormKindOfThreshold.Height;
 			}
 
-			switch(key1)
+			switch(storedThresholdKind)
 			{
 				case HeightThresholdProcessFormKindOfThreshold.Height:
 					this.radioButtonThresholdHeight.Checked = true;
@@ -423,21 +423,21 @@ namespace ProAna3D
 				HeightThresholdProcessForm.strRegKeyAssessmentRegionLowerSelected,
 				(Object)HeightThresholdProcessForm.DefaultAssessmentRegionLowerSelected));
 
-			HeightThresholdInvalidDataTreatment key2;
+			HeightThresholdInvalidDataTreatment storedOutOfThresholdTreatment;
 			try
 			{
-				key2 = (HeightThresholdInvalidDataTreatment)registry.GetValue(
+				storedOutOfThresholdTreatment = (HeightThresholdInvalidDataTreatment)registry.GetValue(
 					HeightThresholdProcessForm.strRegKeyOutOfRangeValueSelected,
 					(Object)HeightThresholdProcessForm.DefaultOutOfThresholdValueSelected);
 			}
 			catch
 			{
-				key2 = HeightThresholdInvalidDataTreatment.Invalidate;
+				storedOutOfThresholdTreatment = HeightThresholdInvalidDataTreatment.Invalidate;
 			}
 
 			// There is no default case. An unknown stored value leaves no button checked, and
 			// OutOfThresoldTreatment then returns Invalidate.
-			switch( key2 )
+			switch( storedOutOfThresholdTreatment )
 			{
 				case HeightThresholdInvalidDataTreatment.Invalidate:
 					radioButtonOutOfThresholdValueInvalidte.Checked = true;

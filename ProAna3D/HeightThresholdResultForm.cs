@@ -68,7 +68,7 @@ namespace ProAna3D
             this.dgv1.Rows.Add("Threshold Height [" + this.unitZ.FullUnitString + "]", this.GetValueString(this.unitZ, this.ape.ThresholdHeight));
             // The ratio is scaled to percent with no unit conversion, so 0.375 shows as "3.75E1".
             this.dgv1.Rows.Add("Bearing Area Ratio [%]", this.GetValueString(null, this.ape.BearingAreaRatio * 100));
-            // Any condition other than asperity_is_high is labelled "Pit".
+            // Any condition other than ThresholdHigher is labelled "Pit".
             string s = ape.BinarizationCondition == AsperityPitEvaluatorExBinarizationCondition.ThresholdHigher
                 ? "Asperity"
                 : "Pit";

@@ -1351,8 +1351,7 @@ namespace ProAna3D
             // Guards against activation events that arrive before the info form has been created.
             if (this.infoForm != null)
             {
-                string infoText = InfoFormDetermineText(form);
-                infoForm.InfoText = infoText;
+                infoForm.InfoText = InfoFormDetermineText(form);
                 infoForm.Text = this.GetInfoFromTitle(form);
             }
         }

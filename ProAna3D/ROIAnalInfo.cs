@@ -215,7 +215,7 @@ namespace ProAna3D
         public double EvaluateWidthArea(Data3DDouble data)
         {
             double widthArea = 0.0;
-            // A single point, or none, has no extent and is reported as ZOnly.
+            // A single point, or none, has no extent and is reported as Point.
             if (data.DataNumX <= 1 && data.DataNumY <= 1)
             {
                 widthArea = 0.0;

@@ -357,26 +357,23 @@ namespace ProAna3D
             this.dataGrid1.TableStyles.Add(ts1);
 
             // 列スタイルを作成する
-            DataGridColumnStyle boolCol = new DataGridTextBoxColumn();
-            DataGridColumnStyle TextCol = new DataGridTextBoxColumn();
-            DataGridColumnStyle TextCol2 = new DataGridTextBoxColumn();
+            DataGridColumnStyle paramColumn = new DataGridTextBoxColumn();
+            DataGridColumnStyle valueColumn = new DataGridTextBoxColumn();
+            DataGridColumnStyle unitColumn = new DataGridTextBoxColumn();
 
             // 列スタイルをセットする
-            boolCol = new DataGridTextBoxColumn();
-            boolCol.MappingName = "Param";
-            boolCol.Width = maxWidthParam;
-            ts1.GridColumnStyles.Add(boolCol);
+            paramColumn.MappingName = "Param";
+            paramColumn.Width = maxWidthParam;
+            ts1.GridColumnStyles.Add(paramColumn);
 
-            TextCol = new DataGridTextBoxColumn();
-            TextCol.MappingName = "Value";
-            TextCol.Width = maxWidthValue;
-            TextCol.Alignment = HorizontalAlignment.Center;
-            ts1.GridColumnStyles.Add(TextCol);
+            valueColumn.MappingName = "Value";
+            valueColumn.Width = maxWidthValue;
+            valueColumn.Alignment = HorizontalAlignment.Center;
+            ts1.GridColumnStyles.Add(valueColumn);
 
-            TextCol2 = new DataGridTextBoxColumn();
-            TextCol2.MappingName="Unit";
-            TextCol2.Width = maxWidthUnit;
-            ts1.GridColumnStyles.Add(TextCol2);
+            unitColumn.MappingName="Unit";
+            unitColumn.Width = maxWidthUnit;
+            ts1.GridColumnStyles.Add(unitColumn);
         }
 
         protected virtual void ShowDataGrid()
@@ -413,7 +410,7 @@ namespace ProAna3D
             // Value, Unit. With no rows, only the title and its separator are returned.
             string s = "";
             BindingManagerBase BMBase;
-            BMBase =(BindingManagerBase)this.dataGrid1.BindingContext[ds, tableName];
+            BMBase =this.dataGrid1.BindingContext[ds, tableName];
 
             if(this.checkBoxOutputFilename.Checked){
                 s = s + this.Text;
