@@ -217,7 +217,7 @@ namespace ProAna3D
 		#region プロパティ
 		public string ProAna3DMainFormInformation{
 			// Concatenating with "" turns a null comment into an empty string.
-			get{ return ""+((Data3D)data).Comment;}
+			get{ return ""+data.Comment;}
 		}
 		#endregion
 
@@ -1223,7 +1223,7 @@ namespace ProAna3D
 			// the boxed enum default.
 			SurfFileSaveFormat defSurfFileSaveFormat=(SurfFileSaveFormat)HandleRegKey.GetValue(STR_REG_KEY_DEFAULT_FILE_TYPE_SAVE_DATA,DEFAULT_SURFFILE_SAVE_FORMAT);	// レジストリからデフォルト値を読み込む
 			HandleRegKey.Close();
-			((Data3D)data).FileName=this.Text;
+			data.FileName=this.Text;
 
 			string commentBeforeSave=data.Comment;
 			if(ROIs.Count>=1){
@@ -1248,7 +1248,7 @@ namespace ProAna3D
 			HandleStrRegKey.Close();
 
 			// The title follows the data's file name as it stands after saving.
-			this.Text=((Data3D)data).FileName;
+			this.Text=data.FileName;
 		}
 		private void MenuItemSaveAsImageFileOnClick(Object sender,EventArgs e)
 		{
@@ -1385,13 +1385,13 @@ namespace ProAna3D
 			// Opens one dialog per ROI. The title carries the ROI number only when there is more
 			// than one ROI.
 			for(int i=0;i<ROIs.Count;i++){
-				double minusArea, plusArea;
-				ROIs[i].EvaluateAreaInside(data,0.0,out minusArea, out plusArea);
+				double plusArea, minusArea;
+				ROIs[i].EvaluateAreaInside(data,0.0,out plusArea, out minusArea);
 				Unit unit=Profile2DHandle.Setting.unitX.Clone();
 				// The result is an area, so the X unit is squared for display.
 				unit.PowerIndex=2.0;
 				AreaAndVolumeForm hDlg=new AreaAndVolumeForm(unit);
-				MenuItemAnalysisMeasureAreaOnClickPrepareDialog(hDlg,i,plusArea,minusArea,unit,doAddROINo);
+				MenuItemAnalysisMeasureAreaOnClickPrepareDialog(hDlg,i,minusArea,plusArea,unit,doAddROINo);
 				hDlg.Show();
 			}
 		}
@@ -2261,10 +2261,10 @@ namespace ProAna3D
 			// こちらの固有情報
 			newForm.data=dataPitchChanged;
 			// 値がおかしいから設定しなおす
-			newForm.data.Comment=((Data3D)data).Comment;
+			newForm.data.Comment=data.Comment;
 			// The comment and file name are set again from this window's data before the tags
 			// are added.
-			newForm.data.FileName=((Data3D)data).FileName;
+			newForm.data.FileName=data.FileName;
 
 			// ファイル名とコメントをとっとと貼っておく
 			string fileNameString="";

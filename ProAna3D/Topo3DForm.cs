@@ -415,7 +415,7 @@ namespace ProAna3D
 				DEFAULT_UNIT_Z)), "m", 1.0);
 
 			// Z Axis Length
-			double zAxisLength = 1.0e-6;
+			double zAxisLength = DEFAULT_Z_AXIS_LENGTH;
 			IsZAxisLengthAuto = Convert.ToBoolean(regKey.GetValue(STR_REG_KEY_IS_Z_AXIS_LENGTH_AUTO,
 				DEFAULT_Z_AXIS_LENGTH_AUTO));
 			// The auto length is the full data range. For example, MinZ -0.2e-6 and MaxZ 0.8e-6
@@ -638,8 +638,7 @@ namespace ProAna3D
 		{
 			// A repaint re-renders the profile only when no profile image has been painted yet.
 			// Otherwise the existing image is reused.
-			bool flag = !Profile3DHandle.IsProfileImagePainted;
-			Profile3DHandle.DrawProfile(pea.Graphics, data, flag);
+			Profile3DHandle.DrawProfile(pea.Graphics, data, !Profile3DHandle.IsProfileImagePainted);
 		}
 		private void PanelProfile3DOnDoubleClick(object sender, EventArgs e)
 		{

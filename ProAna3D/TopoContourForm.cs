@@ -273,7 +273,7 @@ namespace ProAna3D
             this.menuItemAnalysisAsperityPit.Text = "A&sperity/Pit";
             this.menuItemAnalysisDiscreteAreaAnalysis.Index = 0;
             this.menuItemAnalysisDiscreteAreaAnalysis.Text = "&DiscreteAreaAnalysis";
-            this.menuItemAnalysisDiscreteAreaAnalysis.Click += new System.EventHandler(this.MenuItemnalysisAsperityPitAnalysismenuItemAnalysisDiscreteAreaAnalysisOnClick);
+            this.menuItemAnalysisDiscreteAreaAnalysis.Click += new System.EventHandler(this.MenuItemAnalysisDiscreteAreaAnalysisOnClick);
             this.menuItemAnalysisAsperityPitNayaksTheory.Index = 1;
             this.menuItemAnalysisAsperityPitNayaksTheory.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
                 this.menuItemAnalysisAsperityPitNayaksTheoryDiffrential});
@@ -1315,9 +1315,9 @@ namespace ProAna3D
         /// </summary>
         void MenuItemAnalysisBasicParamOnClickReadResigtry(BasicParamResultForm3D form)
         {
-            string regKeyEvaluateForROIGroup = this.MenuItemAnalysisBasicParamOnClickMakeBaseResigtryKey();
+            string regKeyBasicParam = this.MenuItemAnalysisBasicParamOnClickMakeBaseResigtryKey();
             Microsoft.Win32.RegistryKey reg;
-            reg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(regKeyEvaluateForROIGroup, true);
+            reg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(regKeyBasicParam, true);
             if (reg != null)
             {
                 // The states are stored as "True"/"False" strings, which Convert.ToBoolean reads
@@ -1331,7 +1331,7 @@ namespace ProAna3D
             }
             else
             {
-                reg = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(regKeyEvaluateForROIGroup);
+                reg = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(regKeyBasicParam);
             }
             reg.Close();
         }
@@ -1347,12 +1347,12 @@ namespace ProAna3D
             {
                 return;
             }
-            string regKeyEvaluateForROIGroup = this.MenuItemAnalysisBasicParamOnClickMakeBaseResigtryKey();
+            string regKeyBasicParam = this.MenuItemAnalysisBasicParamOnClickMakeBaseResigtryKey();
             Microsoft.Win32.RegistryKey reg;
-            reg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(regKeyEvaluateForROIGroup, true);
+            reg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(regKeyBasicParam, true);
             if (reg == null)
             {
-                reg = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(regKeyEvaluateForROIGroup);
+                reg = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(regKeyBasicParam);
             }
             if (reg != null)
             {
@@ -1426,9 +1426,9 @@ namespace ProAna3D
 
             dlg.BtnCloseClick += new System.EventHandler(this.AreaAndVolumeFormOnBtnCloseClick);
 
-            string keyMeasureHeight = this.MakeRegKeyMenuItemAnalysisMeasureAreaOnClick();
+            string keyMeasureVolume = this.MakeRegKeyMenuItemAnalysisMeasureAreaOnClick();
             Microsoft.Win32.RegistryKey regKey;
-            regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyMeasureHeight, true);
+            regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyMeasureVolume, true);
             if (regKey != null)
             {
                 dlg.IsOutputLegend = System.Convert.ToBoolean(
@@ -1440,7 +1440,7 @@ namespace ProAna3D
             }
             else
             {
-                regKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(keyMeasureHeight);
+                regKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(keyMeasureVolume);
             }
             regKey.Close();
         }
@@ -1451,12 +1451,12 @@ namespace ProAna3D
         private void AreaAndVolumeFormOnBtnCloseClick(object obj, System.EventArgs e)
         {
             AreaAndVolumeForm dlg = (AreaAndVolumeForm)obj;
-            string keyMeasureHeight = this.MakeRegKeyMenuItemAnalysisMeasureAreaOnClick();
+            string keyMeasureVolume = this.MakeRegKeyMenuItemAnalysisMeasureAreaOnClick();
             Microsoft.Win32.RegistryKey regKey;
-            regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyMeasureHeight, true);
+            regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(keyMeasureVolume, true);
             if (regKey == null)
             {
-                regKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(keyMeasureHeight);
+                regKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(keyMeasureVolume);
             }
             regKey.SetValue(TopoContourForm.STR_REG_KEY_ANALYSIS_VOLUME_OUTPUT_LEGEND, dlg.IsOutputLegend);
             regKey.SetValue(TopoContourForm.STR_REG_KEY_ANALYSIS_VOLUME_OUTPUT_FILENAME, dlg.IsOutputFilename);
@@ -1825,7 +1825,7 @@ namespace ProAna3D
         }
        
         //! Asperity/Pit Analysis Discrete Area Analysis)
-        private void MenuItemnalysisAsperityPitAnalysismenuItemAnalysisDiscreteAreaAnalysisOnClick(object sender, System.EventArgs e)
+        private void MenuItemAnalysisDiscreteAreaAnalysisOnClick(object sender, System.EventArgs e)
         {
             AsperityPitAnalysisConditionForm dlg;
             QuariVex.MyMath.AsperityPitEvaluator evalu;
@@ -2368,27 +2368,27 @@ namespace ProAna3D
             using (RegressionPolynomialLineByLineForm dlg = new RegressionPolynomialLineByLineForm())
             {
                 // load settings from registry
-                string strRegKeyRegressionSurface = this.strRegKey + @"\" + STR_REG_KEY_REGRESSION_LINE_BY_LINE;
-                Microsoft.Win32.RegistryKey rkey_surfreg;
-                rkey_surfreg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(strRegKeyRegressionSurface, true);
-                if (rkey_surfreg != null)
+                string strRegKeyRegressionLineByLine = this.strRegKey + @"\" + STR_REG_KEY_REGRESSION_LINE_BY_LINE;
+                Microsoft.Win32.RegistryKey rkey_lineByLineReg;
+                rkey_lineByLineReg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(strRegKeyRegressionLineByLine, true);
+                if (rkey_lineByLineReg != null)
                 {
                     dlg.Degree = System.Convert.ToInt32(
-                        rkey_surfreg.GetValue(STR_REG_KEY_REGRESSION_LINE_BY_LINE_DEGREE, 
+                        rkey_lineByLineReg.GetValue(STR_REG_KEY_REGRESSION_LINE_BY_LINE_DEGREE, 
                             DEFAULT_REGRESSION_LINE_BY_LINE_DEGREE));
                     dlg.Direction = (QuariVex.MyMath.RegressionPolynomialSurfaceLineByLineDirection)
-                        rkey_surfreg.GetValue(STR_REG_KEY_REGRESSION_LINE_BY_LINE_DIRECTION, 
+                        rkey_lineByLineReg.GetValue(STR_REG_KEY_REGRESSION_LINE_BY_LINE_DIRECTION, 
                             (int)DEFAULT_REGRESSION_LINE_DIRECTION);
                     dlg.ROIProcessing = 
-                        (ROIProcess)rkey_surfreg.GetValue(
+                        (ROIProcess)rkey_lineByLineReg.GetValue(
                             STR_REG_KEY_REGRESSION_LINE_BY_LINE_ROI, 
                             (int)DEFAULT_REGRESSION_LINE_BY_LINE_ROI);
                 }
                 else
                 {
-                    rkey_surfreg = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strRegKeyRegressionSurface);
+                    rkey_lineByLineReg = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(strRegKeyRegressionLineByLine);
                 }
-                rkey_surfreg.Close();
+                rkey_lineByLineReg.Close();
 
                 dlg.IsROIGroupValid = (this.ROIs.Count >= 1);
                 dlg.IsROIFitOnly = !(this.IsMaskValid());
@@ -2407,7 +2407,7 @@ namespace ProAna3D
                 {
                     // write settings into the registry
                     Microsoft.Win32.RegistryKey regKey;
-                    regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(strRegKeyRegressionSurface, true);
+                    regKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(strRegKeyRegressionLineByLine, true);
                     regKey.SetValue(STR_REG_KEY_REGRESSION_LINE_BY_LINE_DEGREE, dlg.Degree);
                     regKey.SetValue(STR_REG_KEY_REGRESSION_LINE_BY_LINE_DIRECTION, (int)dlg.Direction);
                     regKey.SetValue(STR_REG_KEY_REGRESSION_LINE_BY_LINE_ROI, (int)dlg.ROIProcessing);
@@ -3157,8 +3157,7 @@ namespace ProAna3D
                     System.IO.Path.GetFileNameWithoutExtension(this.Text)
                     + string.Format("-ROI-{0}", (roiNo + 1))
                     + System.IO.Path.GetExtension(this.Text);
-                string fileName2;
-                form.data.FileName = form.Text = fileName2 = fileName;
+                form.data.FileName = form.Text = fileName;
                 form.Show();
             }
             else
@@ -3175,8 +3174,7 @@ namespace ProAna3D
                     System.IO.Path.GetFileNameWithoutExtension(this.Text)
                     + string.Format("-ROI-{0}", (roiNo + 1))
                     + System.IO.Path.GetExtension(this.Text);
-                string fileName2;
-                form.data.FileName = form.Text = fileName2 = fileName;
+                form.data.FileName = form.Text = fileName;
                 form.Show();
             }
         }

@@ -1027,20 +1027,20 @@ namespace ProAna3D
             
             this.numericUpDownLineWidthScale.Value = (decimal)profile2DForm.Profile2DHandle.Setting.LineWidthScale;
             this.numericUpDownLineWidthProfile.Value = (decimal)profile2DForm.Profile2DHandle.Setting.LineWidthProfile;
-            this.pictureBoxProfileColor.BackColor = (Color)profile2DForm.Profile2DHandle.Setting.ColorProfile;
-            this.pictureBoxColorScale.BackColor = (Color)profile2DForm.Profile2DHandle.Setting.ColorScale;
-            this.pictureBoxColorBackground.BackColor = (Color)profile2DForm.Profile2DHandle.Setting.ColorBackGround;
+            this.pictureBoxProfileColor.BackColor = profile2DForm.Profile2DHandle.Setting.ColorProfile;
+            this.pictureBoxColorScale.BackColor = profile2DForm.Profile2DHandle.Setting.ColorScale;
+            this.pictureBoxColorBackground.BackColor = profile2DForm.Profile2DHandle.Setting.ColorBackGround;
             this.numericUpDownProfileRegionWidth.Value = (decimal)profile2DForm.Profile2DHandle.RectangleOfProfile.Width;
             this.numericUpDownProfileRegionHeight.Value = (decimal)profile2DForm.Profile2DHandle.RectangleOfProfile.Height;
             this.numericUpDownScaleWidthX.Value = (decimal)profile2DForm.Profile2DHandle.Setting.SizeScaleXBarHeight;
             this.numericUpDownScaleWidthZ.Value = (decimal)profile2DForm.Profile2DHandle.Setting.SizeScaleZBarWidth;
             
-            this.pictureBoxColorROILineAndText.BackColor = (Color)profile2DForm.Profile2DHandle.Setting.ColorROILineAndText;
-            this.pictureBoxColorROITag.BackColor = (Color)profile2DForm.Profile2DHandle.Setting.ColorROITag;
+            this.pictureBoxColorROILineAndText.BackColor = profile2DForm.Profile2DHandle.Setting.ColorROILineAndText;
+            this.pictureBoxColorROITag.BackColor = profile2DForm.Profile2DHandle.Setting.ColorROITag;
             this.numericUpDownLineWidthROI.Value = (decimal)profile2DForm.Profile2DHandle.Setting.LineWidthROI;
 
             this.checkBoxZZeroDoDraw.Checked = profile2DForm.Profile2DHandle.Setting.DoDrawZZero;
-            this.pictureBoxColorZZero.BackColor = (Color)profile2DForm.Profile2DHandle.Setting.ColorZZero;
+            this.pictureBoxColorZZero.BackColor = profile2DForm.Profile2DHandle.Setting.ColorZZero;
 
             this.textBoxColorBarHeightMax.Text = Convert.ToString(this.unitZ.ConvertFromNone(profile2DForm.ZMax));
             this.textBoxColorBarHeightMin.Text = Convert.ToString(this.unitZ.ConvertFromNone(profile2DForm.ZMin));

@@ -1485,7 +1485,7 @@ namespace ProAna3D
 			// value change can clear Auto, and this line puts it back.
 			copy.checkBoxMagnificationAuto.Checked = checkBoxMagnificationAuto.Checked;
 			copy.comboBoxPlotStyle.SelectedIndex = comboBoxPlotStyle.SelectedIndex;
-			// 845 ②　線の向き
+			// 線の向き
 			copy.radioButtonLineDirectionX.Checked  = radioButtonLineDirectionX.Checked; 
 			copy.radioButtonLineDirectionY.Checked  = radioButtonLineDirectionY.Checked;
 			copy.radioButtonLineDirectionXY.Checked = radioButtonLineDirectionXY.Checked;
@@ -1575,7 +1575,7 @@ namespace ProAna3D
 				return false;
 		    if(vsf1.checkBoxMagnificationAuto.Checked != vsf2.checkBoxMagnificationAuto.Checked)
 				return false;
-					// 845 ②　線の向き
+					// 線の向き
 		    if(vsf1.radioButtonLineDirectionX.Checked != vsf2.radioButtonLineDirectionX.Checked)
 				return false;
 		    if(vsf1.radioButtonLineDirectionY.Checked != vsf2.radioButtonLineDirectionY.Checked)
@@ -1666,7 +1666,7 @@ namespace ProAna3D
 		    if(vsf1.checkBoxMagnificationAuto.Checked != vsf2.checkBoxMagnificationAuto.Checked)
 				return true;
 		                                       		
-				// 845 ②　線の向き
+				// 線の向き
 		    if(vsf1.radioButtonLineDirectionX.Checked != vsf2.radioButtonLineDirectionX.Checked)
 				return true;
 		    if(vsf1.radioButtonLineDirectionY.Checked != vsf2.radioButtonLineDirectionY.Checked)
@@ -1742,8 +1742,7 @@ namespace ProAna3D
 			//描画領域サイズ（表示画面内に全体描画をする場合は表示画面のサイズを適用、そうでなければ設定ファイルの情報を適用する）
 			if(profile3DForm.IsFixedDrawSize)
 			{
-				decimal dw = (decimal)(profile3DForm.RectWholeDrawInitial.Width);
-				numericUpDownWindowSizeWidth.Value = dw;	//描画領域幅
+				numericUpDownWindowSizeWidth.Value = (decimal)(profile3DForm.RectWholeDrawInitial.Width);	//描画領域幅
 				numericUpDownWindowSizeHeight.Value = (decimal)(profile3DForm.RectWholeDrawInitial.Height);	//表示領域高さ
 			}
 			else
@@ -1769,7 +1768,7 @@ namespace ProAna3D
 			checkBoxMagnificationAuto.Checked = profile3DForm.IsZMagAuto;	//Z軸の倍率自動フラグ
 
 			// An unknown direction selects X.
-			SetLineDirection(draw.PlotLineDrawDirections); // ②　線の向き
+			SetLineDirection(draw.PlotLineDrawDirections); // 線の向き
 
 			numericUpDownPlotIntervalX.Value = (decimal)(draw.PlotIntervalX);	//X軸方向の線表示の間隔
 			numericUpDownPlotIntervalY.Value = (decimal)(draw.PlotIntervalY);	//Y軸方向の線表示の間隔
@@ -1828,7 +1827,6 @@ namespace ProAna3D
 		/// <param name="pos">適用するZ軸の位置</param>
 		private void SetComboBoxZAxisPositionValue(Profile3DDrawZAxisPosition pos)
 		{
-			string strLeft = comboBoxZAxisPosition.Items[0].ToString();
 			switch(pos){
 				// Indices match the designer item order Left, Right, Top, Bottom, Origin. Unknown
 				// positions select Left.
@@ -1970,7 +1968,7 @@ namespace ProAna3D
 			rk.SetValue(regKeyStyle, fontDlg.Style.ToString());
 			// The size is stored as Single through the object overload of SetValue, which writes
 			// REG_SZ text.
-			rk.SetValue(regKeySize,(Single)(fontDlg.SizeInPoints));
+			rk.SetValue(regKeySize,fontDlg.SizeInPoints);
 			rk.Close();
 			fontTarget = fontDlg;
 			
@@ -1995,7 +1993,7 @@ namespace ProAna3D
 				RegistryKey rk = Registry.CurrentUser.OpenSubKey(strRegKey,true);
 				rk.SetValue(regKeyFamilyName,fd.Font.Name);
 				rk.SetValue(regKeyStyle,fd.Font.Style.ToString());
-				rk.SetValue(regKeySize,(Single)(fd.Font.SizeInPoints));
+				rk.SetValue(regKeySize,fd.Font.SizeInPoints);
 				rk.Close();
 				font = fd.Font;
 			}
@@ -2106,7 +2104,7 @@ namespace ProAna3D
 		private void ComboBoxUnitZOnSelectedIndexChanged(object sender, EventArgs e)
 		{
 			//単位系変更前のZ軸の長さ
-			double outsideDiameterOld = unitZ.ConvertToNone((double)(numericUpDownZAxisLength.Value));
+			double zAxisLengthOld = unitZ.ConvertToNone((double)(numericUpDownZAxisLength.Value));
 			//単位系変更前のカラーバーの下限、上限
 			double colorBarMinOld = unitZ.ConvertToNone(Convert.ToDouble(textBoxColorBarHeightMin.Text));
 			double colorBarMaxOld = unitZ.ConvertToNone(Convert.ToDouble(textBoxColorBarHeightMax.Text));
@@ -2124,10 +2122,10 @@ namespace ProAna3D
 			int significantFigureZTitle=profile3DForm.Profile3DHandle.Setting.SignificantFigureZTitle;
 
 			//Z軸の長さ（表記に使われている有効桁数に合わせる）
-			numericUpDownZAxisLength.Value = CMyMath.Csfig((decimal)(unitZ.ConvertFromNone(outsideDiameterOld)),significantFigureZTitle);
+			numericUpDownZAxisLength.Value = CMyMath.Csfig((decimal)(unitZ.ConvertFromNone(zAxisLengthOld)),significantFigureZTitle);
 			//カラーバーの下限上限（表記に使われている有効桁数に合わせる）
-			double valmin=CMyMath.Csfig(System.Convert.ToDouble(unitZ.ConvertFromNone(colorBarMinOld)),significantFigureZTitle);
-			double valmax=CMyMath.Csfig(System.Convert.ToDouble(unitZ.ConvertFromNone(colorBarMaxOld)),significantFigureZTitle);
+			double valmin=CMyMath.Csfig(unitZ.ConvertFromNone(colorBarMinOld),significantFigureZTitle);
+			double valmax=CMyMath.Csfig(unitZ.ConvertFromNone(colorBarMaxOld),significantFigureZTitle);
 			
 			textBoxColorBarHeightMin.Text = string.Format("{0}",valmin);
 			textBoxColorBarHeightMax.Text = string.Format("{0}",valmax);
@@ -2222,8 +2220,8 @@ namespace ProAna3D
 			int significantFigureZTitle=profile3DForm.Profile3DHandle.Setting.SignificantFigureZTitle;
 			if(checkBoxColorBarHeightAuto.Checked)	//オートの場合
 			{
-				textBoxColorBarHeightMax.Text = string.Format("{0}",CMyMath.Csfig(System.Convert.ToDouble(unitZ.ConvertFromNone(profile3DForm.data.MaxZ)),significantFigureZTitle));
-				textBoxColorBarHeightMin.Text = string.Format("{0}",CMyMath.Csfig(System.Convert.ToDouble(unitZ.ConvertFromNone(profile3DForm.data.MinZ)),significantFigureZTitle));
+				textBoxColorBarHeightMax.Text = string.Format("{0}",CMyMath.Csfig(unitZ.ConvertFromNone(profile3DForm.data.MaxZ),significantFigureZTitle));
+				textBoxColorBarHeightMin.Text = string.Format("{0}",CMyMath.Csfig(unitZ.ConvertFromNone(profile3DForm.data.MinZ),significantFigureZTitle));
 			}
 			else	//オートでない場合
 			{
@@ -2406,7 +2404,7 @@ namespace ProAna3D
 			reg.SetValue(Topo3DForm.STR_REG_KEY_SIZE_WHOLE_DRAW_RECTANGLE_HEIGHT,(Int32)numericUpDownWindowSizeHeight.Value);
 			
 			//Z軸の長さの値
-			reg.SetValue(Topo3DForm.STR_REG_KEY_Z_AXIS_LENGTH,(Double)unitZ.ConvertToNone((double)(numericUpDownZAxisLength.Value)));
+			reg.SetValue(Topo3DForm.STR_REG_KEY_Z_AXIS_LENGTH,unitZ.ConvertToNone((double)(numericUpDownZAxisLength.Value)));
 			
 			//自動チェック
 			reg.SetValue(Topo3DForm.STR_REG_KEY_IS_Z_AXIS_LENGTH_AUTO, checkBoxZAxisLengthAuto.Checked);
@@ -2434,7 +2432,7 @@ namespace ProAna3D
 			reg.SetValue(Topo3DForm.STR_REG_KEY_IS_Z_AXIS_MAG_AUTO,checkBoxMagnificationAuto.Checked);	//Z軸の倍率自動フラグ
 			
 			//線の向き
-			WriteRegistryLineDrawDirection(reg); // ②　線の向き
+			WriteRegistryLineDrawDirection(reg);
 
 			//プロットの間隔
 			reg.SetValue(Topo3DForm.STR_REG_KEY_PLOT_INTERVAL_X,numericUpDownPlotIntervalX.Value);	//X軸方向の線表示の間隔
@@ -2473,7 +2471,7 @@ namespace ProAna3D
 			reg.SetValue(Topo3DForm.STR_REG_KEY_SHADER_COLOR_SPECULAR, pictureBoxLightColor.BackColor.ToArgb());
 			//環境光係数
 			reg.SetValue(Topo3DForm.STR_REG_KEY_SHADER_COEF_AMBIENT, numericUpDownLightAmbient.Value);
-			// 845 ④　画像のフチの余白
+			// 画像のフチの余白
 			reg.SetValue(Topo3DForm.STR_REG_KEY_TRIM_IMAGE_EDGE_FOR_COPY, checkBoxTrimImageEdgesForCopy.Checked);
 			
 			reg.Close();
@@ -2510,7 +2508,7 @@ namespace ProAna3D
 		
         private void WriteRegistryLineDrawDirection(RegistryKey rk)
         {
-            // 845 ②　線の向き
+            // 線の向き
             int regInt = 0;
             // When neither X nor Y is checked, XY is written.
             if (radioButtonLineDirectionX.Checked)
@@ -2567,10 +2565,10 @@ namespace ProAna3D
         {
 			// Both limits are stored in base units. Either text failing to parse throws to
 			// BtnApplyOnClick.
-			double colorBarHeightOld = unitZ.ConvertToNone(Convert.ToDouble(textBoxColorBarHeightMax.Text));
-			rk.SetValue(Topo3DForm.STR_REG_KEY_COLOR_BAR_HEIGHT_MAX, colorBarHeightOld);
-			colorBarHeightOld = unitZ.ConvertToNone(Convert.ToDouble(textBoxColorBarHeightMin.Text));
-			rk.SetValue(Topo3DForm.STR_REG_KEY_COLOR_BAR_HEIGHT_MIN, colorBarHeightOld);
+			double colorBarHeight = unitZ.ConvertToNone(Convert.ToDouble(textBoxColorBarHeightMax.Text));
+			rk.SetValue(Topo3DForm.STR_REG_KEY_COLOR_BAR_HEIGHT_MAX, colorBarHeight);
+			colorBarHeight = unitZ.ConvertToNone(Convert.ToDouble(textBoxColorBarHeightMin.Text));
+			rk.SetValue(Topo3DForm.STR_REG_KEY_COLOR_BAR_HEIGHT_MIN, colorBarHeight);
         }
 
         private void WriteRegistryPlotUniColor(RegistryKey rk)

@@ -1116,11 +1116,11 @@ namespace ProAna3D
 
 			// Must follow the reassignment above, so the colour-bar range is expressed in the Z
 			// unit rather than the X,Y unit.
-			textBoxColorBarHeightMax.Text = Convert.ToString(unitConvert.ConvertFromNone(((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).ColorSpectra.ZMax));
-			textBoxColorBarHeightMin.Text = Convert.ToString(unitConvert.ConvertFromNone(((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).ColorSpectra.ZMin));
+			textBoxColorBarHeightMax.Text = Convert.ToString(unitConvert.ConvertFromNone(contourForm.ContourHandle.ColorSpectra.ZMax));
+			textBoxColorBarHeightMin.Text = Convert.ToString(unitConvert.ConvertFromNone(contourForm.ContourHandle.ColorSpectra.ZMin));
 			checkBoxColorBarHeightAuto.Checked = contourForm.IsColorBarHeightAuto;
 			
-			spectraID = ((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).ColorSpectra.KindOfSpectra;
+			spectraID = contourForm.ContourHandle.ColorSpectra.KindOfSpectra;
 			// The list index is the SpectraIdentifier value, so the item order Circulation, Glow,
 			// Gray must match the enum order.
 			listBoxSpectraSelection.SelectedIndex = Convert.ToInt32(spectraID);
@@ -1134,32 +1134,32 @@ namespace ProAna3D
 			}
 			else
 			{
-				numericUpDownProfileRegionWidth.Value = ((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).RectangleOfContour.Width;
-				numericUpDownProfileRegionHeight.Value = ((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).RectangleOfContour.Height;
+				numericUpDownProfileRegionWidth.Value = contourForm.ContourHandle.RectangleOfContour.Width;
+				numericUpDownProfileRegionHeight.Value = contourForm.ContourHandle.RectangleOfContour.Height;
 			}
 
 			// The label keeps the last Z unit chosen. The unit-change handler reads its first
 			// character as the old prefix before overwriting it.
 			labelColorBarZUint.Text = contourForm.ContourHandle.UnitZ.FullUnitString;
 
-			numericUpDownScaleLineWidth.Value = (decimal)((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.LineWidthPlotEdge;
-			pictureBoxColorScaleLine.BackColor = ((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.ColorPlotEdge;
-			pictureBoxColorScaleText.BackColor = ((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.ColorText;
-			pictureBoxColorBackGround.BackColor = ((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.ColorBackGround;
+			numericUpDownScaleLineWidth.Value = (decimal)contourForm.ContourHandle.Setting.LineWidthPlotEdge;
+			pictureBoxColorScaleLine.BackColor = contourForm.ContourHandle.Setting.ColorPlotEdge;
+			pictureBoxColorScaleText.BackColor = contourForm.ContourHandle.Setting.ColorText;
+			pictureBoxColorBackGround.BackColor = contourForm.ContourHandle.Setting.ColorBackGround;
 
-			numericUpDownLineWidthROI.Value = (decimal)((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.LineWidthROI;
-			pictureBoxColorROILineAndText.BackColor = ((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.ColorROILineAndText;
+			numericUpDownLineWidthROI.Value = (decimal)contourForm.ContourHandle.Setting.LineWidthROI;
+			pictureBoxColorROILineAndText.BackColor = contourForm.ContourHandle.Setting.ColorROILineAndText;
 			
 			fontScale = contourForm.FontScale;
 			fontROI = contourForm.FontROI;
 			
-			checkBoxApplyLighting.Checked = ((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.DoUseShader;
-			numericUpDownLightPower.Value = (decimal)((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.ShaderLightPower;
-			pictureBoxLightColor.BackColor = ((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.ShaderColorSpecular;
-			numericUpDownLightDiffuse.Value = (decimal)((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.ShaderCoefDiffuse;
-			numericUpDownLightSpecularPower.Value = (decimal)((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.ShaderSpecularPower;
-			numericUpDownLightSpecularCoef.Value = (decimal)((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.ShaderCoefSpecular;
-			numericUpDownLightAmbient.Value = (decimal)((QuariVex.MyGraphics.Contour)contourForm.ContourHandle).Setting.ShaderCoefAmbient;
+			checkBoxApplyLighting.Checked = contourForm.ContourHandle.Setting.DoUseShader;
+			numericUpDownLightPower.Value = (decimal)contourForm.ContourHandle.Setting.ShaderLightPower;
+			pictureBoxLightColor.BackColor = contourForm.ContourHandle.Setting.ShaderColorSpecular;
+			numericUpDownLightDiffuse.Value = (decimal)contourForm.ContourHandle.Setting.ShaderCoefDiffuse;
+			numericUpDownLightSpecularPower.Value = (decimal)contourForm.ContourHandle.Setting.ShaderSpecularPower;
+			numericUpDownLightSpecularCoef.Value = (decimal)contourForm.ContourHandle.Setting.ShaderCoefSpecular;
+			numericUpDownLightAmbient.Value = (decimal)contourForm.ContourHandle.Setting.ShaderCoefAmbient;
 			// Called directly because the checkbox handler is inert while shown is false.
 			ChangeLightValidOnApplyLightingCheckedChanged();
 		}
