@@ -11,7 +11,7 @@ using Xunit;
 namespace ProAna3D.Tests
 {
     /// <summary>
-    /// The contour window's menu jobs, run from the main window (no trend removal, micro-metre
+    /// The contour window's menu commands, run from the main window (no trend removal, micro-metre
     /// units) on generated surfaces (41 x 31 points at 1 um unless said).
     /// </summary>
     public class ContourWindowTests
@@ -186,7 +186,7 @@ namespace ProAna3D.Tests
 
         #endregion
 
-        #region C1 View
+        #region View
 
         [Fact]
         public void SaveSettingsWritesTheAppSettingsFile()
@@ -201,7 +201,7 @@ namespace ProAna3D.Tests
 
         #endregion
 
-        #region C2 Analysis
+        #region Analysis
 
         [Fact]
         public void BasicParametersTabulateSzAndSq()
@@ -343,7 +343,7 @@ namespace ProAna3D.Tests
 
         #endregion
 
-        #region C3 Asperity/Pit
+        #region Asperity/Pit
 
         [Fact]
         public void DiscreteAreaAnalysisCountsPeaksOrPeaksAndPitsBySign()
@@ -409,7 +409,7 @@ namespace ProAna3D.Tests
 
         #endregion
 
-        #region C4 Processing
+        #region Processing
 
         [Fact]
         public void RoiMenuAddsAndDeletesRoisAndOpensTheirData()
@@ -567,7 +567,7 @@ namespace ProAna3D.Tests
 
         #endregion
 
-        #region C5 Manipulation
+        #region Manipulation
 
         [Fact]
         public void DataPitchIncreaseThinsAndDecreaseInterpolates()

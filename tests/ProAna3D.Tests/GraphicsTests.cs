@@ -8,7 +8,7 @@ using Xunit;
 namespace ProAna3D.Tests
 {
     /// <summary>
-    /// The contour, profile and 3D views (jobs C1, P1, T1) drawn into a bitmap the way the windows
+    /// The contour, profile and 3D views drawn into a bitmap the way the windows
     /// draw them, checked for what the user sees.
     /// </summary>
     public class GraphicsTests

@@ -13,7 +13,7 @@ using Xunit;
 namespace ProAna3D.Tests
 {
     /// <summary>
-    /// The main window's jobs from the program's start: settings, opening files, Generate,
+    /// The main window's commands from the program's start: settings, opening files, Generate,
     /// toolbar, Settings menu.
     /// </summary>
     public class MainWindowTests

@@ -14,7 +14,7 @@ using Xunit;
 namespace ProAna3D.Tests
 {
     /// <summary>
-    /// The profile window's menu jobs (and the 3D window's drawing), run from the main window on
+    /// The profile window's menu commands (and the 3D window's drawing), run from the main window on
     /// small generated profiles: click the menu, answer the dialog, check what the user sees.
     /// </summary>
     public class ProfileWindowTests : IDisposable
@@ -131,7 +131,7 @@ namespace ProAna3D.Tests
         }
         #endregion
 
-        #region P2 Analysis
+        #region Analysis
         /// <summary>A sine of 1 um amplitude and 50 um wavelength, four whole periods</summary>
         private static readonly Func<int, double> Wave = Sine(Um, 50 * Um);
 
@@ -236,7 +236,7 @@ namespace ProAna3D.Tests
         }
         #endregion
 
-        #region P3 Processing
+        #region Processing
         [Fact]
         public void ROIsAreAddedCutIntoNewWindowsAndDeleted()
         {
@@ -427,7 +427,7 @@ namespace ProAna3D.Tests
         }
         #endregion
 
-        #region T1 3D window
+        #region 3D window
         /// <summary>
         /// View > Draw 3D of a surface: the 3D window shows the shaded surface (its own Copy to
         /// Clipboard puts a bitmap there, which Mono's clipboard does not hold, so the window's
@@ -453,7 +453,7 @@ namespace ProAna3D.Tests
         }
         #endregion
 
-        #region rules the jobs rest on
+        #region rules the commands rest on
         /// <summary>
         /// A mouse event on the profile panel over a data point, at mid height or at the top edge
         /// where the ROI tags are drawn
