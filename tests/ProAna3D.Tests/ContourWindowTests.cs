@@ -441,10 +441,11 @@ namespace ProAna3D.Tests
                 AddRoi(c, 5, 15, 15, 25);
                 using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(c.RegKey, true))
                     k.SetValue(TopoContourForm.STR_REG_KEY_FILE_TYPE_SAVE_DATA, (int)SurfFileSaveFormat.UDFASCII);
-                foreach (string name in new[] { "contour-rois-1.sdf", "contour-rois-2.sdf" })
-                    Click(c, "File>Save as>Data File ...", FormDriver.FileAnswer(Path.Combine(Path.GetTempPath(), name)));
-                Form saved = FormDriver.Open((ProAna3DMainForm)c.MdiParent, Path.Combine(Path.GetTempPath(), "contour-rois-2.sdf"));
-                Assert.Equal(1, ((TopoContourForm)saved).ROICount);
+                // new names, so that no file of an earlier run asks to be overwritten
+                string[] saved = { Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sdf"), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sdf") };
+                foreach (string file in saved)
+                    Click(c, "File>Save as>Data File ...", FormDriver.FileAnswer(file));
+                Assert.Equal(1, ((TopoContourForm)FormDriver.Open((ProAna3DMainForm)c.MdiParent, saved[1])).ROICount);
             });
         }
 

@@ -507,9 +507,11 @@ namespace ProAna3D.Tests
             // Save as writes them back once, however often the window is saved
             using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(p.RegKey, true))
                 k.SetValue(Topo2DForm.STR_REG_KEY_DEFAULT_FILE_TYPE_SAVE_DATA, (int)SurfFileSaveFormat.UDFASCII);
-            foreach (string name in new[] { "rois-1.sdf", "rois-2.sdf" })
-                FormDriver.Click(p, "File/Save as/Data file ...", FormDriver.FileAnswer(Path.Combine(Path.GetTempPath(), name)));
-            Assert.Equal(2, ((Topo2DForm)FormDriver.Open(main, Path.Combine(Path.GetTempPath(), "rois-2.sdf"))).ROICount);
+            // new names, so that no file of an earlier run asks to be overwritten
+            string[] saved = { Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sdf"), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sdf") };
+            foreach (string file in saved)
+                FormDriver.Click(p, "File/Save as/Data file ...", FormDriver.FileAnswer(file));
+            Assert.Equal(2, ((Topo2DForm)FormDriver.Open(main, saved[1])).ROICount);
         }
 
         /// <summary>"Fit inside of ROIs" fits the polynomial to the ROI alone</summary>
