@@ -55,7 +55,7 @@ namespace QuariVex.SurfFile
 
 	        // The branches test FilterIndex, not the file extension, because both UDF entries
 	        // share *.sdf and both CSV entries share *.csv.
-	        if ( sfd.FilterIndex == 1 )
+	        if ( sfd.FilterIndex == (int)SurfFileSaveFormat.SUF )
 	        {
                 Format = SurfFileSaveFormat.SUF;
 		        SurfFileHandler suf=new SurfFileHandler();
@@ -66,17 +66,17 @@ namespace QuariVex.SurfFile
 			        return false;
 		        }
 	        }
-	        else if ( sfd.FilterIndex == 2 || sfd.FilterIndex == 3 )
+	        else if ( sfd.FilterIndex == (int)SurfFileSaveFormat.UDFASCII || sfd.FilterIndex == (int)SurfFileSaveFormat.UDFBinary )
 	        {
 		        SurfFileUDF sdf=new SurfFileUDF();
-		        if ( sfd.FilterIndex == 2 )
+		        if ( sfd.FilterIndex == (int)SurfFileSaveFormat.UDFASCII )
                 {
                     Format = SurfFileSaveFormat.UDFASCII;
 			        // ASCII UDF is written as doubles and binary UDF as integers.
 			        sdf.FileType = UDFFileType.ASCII;
 			        sdf.DataType = UDFDataType.DOUBLE;
 		        }
-		        else if ( sfd.FilterIndex == 3 )
+		        else if ( sfd.FilterIndex == (int)SurfFileSaveFormat.UDFBinary )
                 {
                     Format = SurfFileSaveFormat.UDFBinary;
 			        sdf.FileType = UDFFileType.Binary;
@@ -91,7 +91,7 @@ namespace QuariVex.SurfFile
 			        return false;
 		        }
 	        }
-	        else if ( sfd.FilterIndex == 4 )
+	        else if ( sfd.FilterIndex == (int)SurfFileSaveFormat.SUT )
 	        {
                 Format = SurfFileSaveFormat.SUT;
 		        SurfFileSUT02 sut=new SurfFileSUT02();
@@ -102,7 +102,7 @@ namespace QuariVex.SurfFile
 			        return false;
 		        }
 	        }
-	        else if ( sfd.FilterIndex == 5 )
+	        else if ( sfd.FilterIndex == (int)SurfFileSaveFormat.SimpleText )
 	        {
                 Format = SurfFileSaveFormat.SimpleText;
 		        SurfFileText text=new SurfFileText();
@@ -115,7 +115,7 @@ namespace QuariVex.SurfFile
 			        return false;
 		        }
 	        }
-	        else if ( sfd.FilterIndex == 6 )
+	        else if ( sfd.FilterIndex == (int)SurfFileSaveFormat.SimpleCSV )
 	        {
                 Format = SurfFileSaveFormat.SimpleCSV;
 		        SurfFileCSV csv=new SurfFileCSV();
@@ -126,7 +126,7 @@ namespace QuariVex.SurfFile
 			        return false;
 		        }
 	        }
-	        else if ( sfd.FilterIndex == 7 )
+	        else if ( sfd.FilterIndex == (int)SurfFileSaveFormat.ColumnXYZCSV )
 	        {
                 Format = SurfFileSaveFormat.ColumnXYZCSV;
 		        SurfFileColumnXYZCSV csv=new SurfFileColumnXYZCSV();
