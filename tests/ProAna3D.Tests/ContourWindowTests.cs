@@ -439,13 +439,8 @@ namespace ProAna3D.Tests
             With(Bumps(), c =>
             {
                 AddRoi(c, 5, 15, 15, 25);
-                using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(c.RegKey, true))
-                    k.SetValue(TopoContourForm.STR_REG_KEY_FILE_TYPE_SAVE_DATA, (int)SurfFileSaveFormat.UDFASCII);
-                // new names, so that no file of an earlier run asks to be overwritten
-                string[] saved = { Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sdf"), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sdf") };
-                foreach (string file in saved)
-                    Click(c, "File>Save as>Data File ...", FormDriver.FileAnswer(file));
-                Assert.Equal(1, ((TopoContourForm)FormDriver.Open((ProAna3DMainForm)c.MdiParent, saved[1])).ROICount);
+                string saved = FormDriver.SaveAsTwice(c, c.RegKey, TopoContourForm.STR_REG_KEY_FILE_TYPE_SAVE_DATA, "File/Save as/Data File ...");
+                Assert.Equal(1, ((TopoContourForm)FormDriver.Open((ProAna3DMainForm)c.MdiParent, saved)).ROICount);
             });
         }
 

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using QuariVex.MyMath;
+using QuariVex.SurfFile;
 
 namespace ProAna3D.Tests
 {
@@ -152,6 +153,24 @@ namespace ProAna3D.Tests
                 menu = menu.MenuItems.Cast<MenuItem>().First(m => m.Text.Replace("&", "") == name);
             }
             Run(() => ((MenuItem)menu).PerformClick(), answers);
+        }
+
+        /// <summary>
+        /// Saves a window's data twice by its Save as menu item (path), as UDF ASCII (the format
+        /// stored under valueName in its registry key) into new files, so that no file of an
+        /// earlier run asks to be overwritten; returns the second file
+        /// </summary>
+        public static string SaveAsTwice(Form window, string regKey, string valueName, string path)
+        {
+            using (RegistryKey k = Registry.CurrentUser.OpenSubKey(regKey, true))
+                k.SetValue(valueName, (int)SurfFileSaveFormat.UDFASCII);
+            string file = null;
+            for (int i = 0; i < 2; i++)
+            {
+                file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sdf");
+                Click(window, path, FileAnswer(file));
+            }
+            return file;
         }
 
         /// <summary>

@@ -505,13 +505,8 @@ namespace ProAna3D.Tests
             Assert.Equal("measured", p.data.Comment);
             Assert.Equal(new[] { 10, 20 }, Click(p, "Processing/ROI/Create New Window").Select(f => ((Topo2DForm)f).data.DataNumX));
             // Save as writes them back once, however often the window is saved
-            using (Microsoft.Win32.RegistryKey k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(p.RegKey, true))
-                k.SetValue(Topo2DForm.STR_REG_KEY_DEFAULT_FILE_TYPE_SAVE_DATA, (int)SurfFileSaveFormat.UDFASCII);
-            // new names, so that no file of an earlier run asks to be overwritten
-            string[] saved = { Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sdf"), Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sdf") };
-            foreach (string file in saved)
-                FormDriver.Click(p, "File/Save as/Data file ...", FormDriver.FileAnswer(file));
-            Assert.Equal(2, ((Topo2DForm)FormDriver.Open(main, saved[1])).ROICount);
+            string saved = FormDriver.SaveAsTwice(p, p.RegKey, Topo2DForm.STR_REG_KEY_DEFAULT_FILE_TYPE_SAVE_DATA, "File/Save as/Data file ...");
+            Assert.Equal(2, ((Topo2DForm)FormDriver.Open(main, saved)).ROICount);
         }
 
         /// <summary>"Fit inside of ROIs" fits the polynomial to the ROI alone</summary>
