@@ -2391,7 +2391,8 @@ namespace ProAna3D
 			//XY方向の単位系
 			//
 			Unit unit = new Unit(UnitPrefix.none,"m",1.0);
-        	unit.SetPrefixByString(comboBoxUnitXY.Text[0].ToString());
+			if(comboBoxUnitXY.Text != "m")
+        		unit.SetPrefixByString(comboBoxUnitXY.Text[0].ToString());
  	 		reg.SetValue(Topo3DForm.STR_REG_KEY_UNIT_XY,(int)unit.Prefix);
 			reg.SetValue(Topo3DForm.STR_REG_KEY_UNIT_Z,(int)unitZ.Prefix);
 			

@@ -1138,8 +1138,8 @@ namespace ProAna3D
 				numericUpDownProfileRegionHeight.Value = contourForm.ContourHandle.RectangleOfContour.Height;
 			}
 
-			// The label keeps the last Z unit chosen. The unit-change handler reads its first
-			// character as the old prefix before overwriting it.
+			// The label keeps the last Z unit chosen. The unit-change handler reads it as the old
+			// unit before overwriting it.
 			labelColorBarZUint.Text = contourForm.ContourHandle.UnitZ.FullUnitString;
 
 			numericUpDownScaleLineWidth.Value = (decimal)contourForm.ContourHandle.Setting.LineWidthPlotEdge;
@@ -1295,11 +1295,13 @@ namespace ProAna3D
 				return;
 
 			QuariVex.MyMath.Unit unitZ = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.none, "m", 1);
-			unitZ.SetPrefixByString(Convert.ToString(comboBoxUnitZ.Text[0]));
+			if (comboBoxUnitZ.Text != "m")
+				unitZ.SetPrefixByString(Convert.ToString(comboBoxUnitZ.Text[0]));
 			double unitZNone = unitZ.ConvertToNone(1);
 			
 			QuariVex.MyMath.Unit unitLast = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.none, "m", 1);
-			unitLast.SetPrefixByString(Convert.ToString(labelColorBarZUint.Text[0]));
+			if (labelColorBarZUint.Text != "m")
+				unitLast.SetPrefixByString(Convert.ToString(labelColorBarZUint.Text[0]));
 			double unitLastNone = unitLast.ConvertToNone(1);
 			
 			// The ratio of the old unit to the new one, so the same heights read correctly in the
@@ -1322,9 +1324,10 @@ namespace ProAna3D
 
 			if(checkBoxColorBarHeightAuto.Checked == true)
 			{
-				// The MILLI prefix is replaced at once by the prefix of the selected Z unit.
-				QuariVex.MyMath.Unit unitZ = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.m, "m", 1);
-				unitZ.SetPrefixByString(Convert.ToString(comboBoxUnitZ.Text[0]));
+				// The selected Z unit; "m" keeps no prefix.
+				QuariVex.MyMath.Unit unitZ = new QuariVex.MyMath.Unit(QuariVex.MyMath.UnitPrefix.none, "m", 1);
+				if (comboBoxUnitZ.Text != "m")
+					unitZ.SetPrefixByString(Convert.ToString(comboBoxUnitZ.Text[0]));
 				double unitNone = unitZ.ConvertToNone(1);
 				// Unticking Auto leaves the recomputed values in place.
 				textBoxColorBarHeightMax.Text = Convert.ToString(QuariVex.MyMath.CMyMath.Csfig(contourForm.data.MaxZ / unitNone, 3));

@@ -430,17 +430,16 @@ namespace QuariVex.Data3D
 
             int x = LowerBoundX;
             int y = LowerBoundY;
-            // This walks along whichever axis has more than one point. The position along it is
-            // always stored in x for the fit, even when the walk varies y.
+            // This walks along whichever axis has more than one point, and fits against the
+            // position along that axis.
             while (true)
             {
                 if (ZValidOutput(x, y))
                 {
-                    sumX += x;
-                    sumX2 += (double)x * x;
-                    // When the walk is along Y, x stays at 0 here. The sums then fit only an
-                    // offset, and the denominator below becomes zero.
-                    sumXZ += x * this[x, y];
+                    int p = (DataNumY == 1) ? x : y;
+                    sumX += p;
+                    sumX2 += (double)p * p;
+                    sumXZ += p * this[x, y];
                     sumZ += this[x, y];
                     dataCount++;
                 }
@@ -468,7 +467,7 @@ namespace QuariVex.Data3D
             {
                 if (ZValidOutput(x, y))
                 {
-                    this[x, y] -= (slope * x + intercept);
+                    this[x, y] -= (slope * ((DataNumY == 1) ? x : y) + intercept);
                 }
                 if (DataNumY == 1)
                 {

@@ -287,10 +287,14 @@ namespace QuariVex.MyGraphics
             // Hatch pattern used to fill the Z=0 plane. The default is HatchStyle.Percent70.
             copy.HatchStyleZZeroPlane = this.HatchStyleZZeroPlane;
 
+            // The plot style, and the fill quality used when the style is a fill.
+            copy.PlotStyle = this.PlotStyle;
+            copy.PlotFillQuality = this.PlotFillQuality;
             // How the plot is coloured. ColorUniColorPlot is only used when a single colour is
-            // chosen.
+            // chosen, and ColorSpectraPlot only when a spectrum is chosen.
             copy.KindOfPlotColor = this.KindOfPlotColor;
             copy.ColorUniColorPlot = this.ColorUniColorPlot;
+            this.ColorSpectraPlot.CopyTo(copy.ColorSpectraPlot);
 
             // Plot line width, used when the plot is drawn with lines.
             copy.LineWidthPlot = this.LineWidthPlot;

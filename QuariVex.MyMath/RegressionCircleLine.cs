@@ -218,9 +218,9 @@ namespace QuariVex.MyMath
 
         private double calcFitCircle(double x, double rTemp, double x0Temp, double z0Temp)
         {
-            // Points with |x - x0| > r give the square root of a negative number, so both the
-            // error and the fitted value become NaN.
-            double temp = Math.Sqrt(rTemp * rTemp - Math.Pow(x - x0Temp, 2.0));
+            // Points with |x - x0| > r lie beyond the circle and take its value at the edge, z0,
+            // so the error and the fitted value stay finite.
+            double temp = Math.Sqrt(Math.Max(0.0, rTemp * rTemp - Math.Pow(x - x0Temp, 2.0)));
             return (isConvex ? 1.0 : -1.0) * temp + z0Temp;
         }
 

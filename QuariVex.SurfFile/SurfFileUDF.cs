@@ -693,7 +693,7 @@ namespace QuariVex.SurfFile
                 fs.Close();
                 return false;
             }
-            LoadASCIITrailer(data);
+            LoadBinaryProcessTrailer(data);
             fs.Close();
             return true;
         }
@@ -1520,7 +1520,7 @@ namespace QuariVex.SurfFile
 
         private void LoadBinaryProcessTrailer(Data3DDouble data)
         {
-            // The binary writer stores the shift it added as an XML element in the trailer.
+            // Both writers store the shift they added as an XML element in the trailer.
             // Undoing it here restores the original heights.
             string str = GetXmlString(trailerZShiftXmlTagString, Trailer);
             double val;
@@ -1642,7 +1642,7 @@ namespace QuariVex.SurfFile
                 return false;
             }
 
-            MakeASCIITrailer(data);
+            MakeTrailer(data, zShift);
             if (SaveASCIITrailer(ref fs) == false)
             {
                 fs.Close();
@@ -1976,8 +1976,8 @@ namespace QuariVex.SurfFile
             // the same file.
             bw.Close();
 
-            // The shift goes into the trailer as XML because the binary header has no field for
-            // it. The ASCII writer does not store it.
+            // The shift goes into the trailer as XML because the header has no field for it. The
+            // ASCII writer stores it the same way.
             MakeTrailer(data, zShift);
 
             if (SaveBinaryTrailer(fileName) == false)

@@ -254,9 +254,8 @@ namespace QuariVex.SurfFilter
 			{
 				return false;
 			}
-			// Data is passed by value, so this assignment is not visible to the caller; only the
-			// return value reaches it.
-			Data = LongWaveLenComp.Clone();
+			// Data is passed by value, so the result is copied into the caller's object.
+			LongWaveLenComp.CopyTo(Data);
 			return true;
 		}
 
@@ -298,8 +297,8 @@ namespace QuariVex.SurfFilter
 			{
 				return false;
 			}
-			// As above, reassigning Data does not reach the caller.
-			Data = ShortWaveLenComp.Clone();
+			// As above, the result is copied into the caller's object.
+			ShortWaveLenComp.CopyTo(Data);
 			return true;
 		}
 

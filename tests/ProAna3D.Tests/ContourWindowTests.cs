@@ -199,6 +199,21 @@ namespace ProAna3D.Tests
             });
         }
 
+        [Fact]
+        public void ViewSettingTakesTheColourBarHeightsIntoThePlainMetre()
+        {
+            With(Bumps(), c => Click(c, "View>Setting ...", FormDriver.Answer<ViewSettingFormContour>(v =>
+            {
+                Set(v, "checkBoxColorBarHeightAuto", false);
+                Set(v, "textBoxColorBarHeightMax", "2");
+                Set(v, "comboBoxUnitZ", "m");
+                Assert.Equal(2e-6, double.Parse(v.Controls.Find("textBoxColorBarHeightMax", true).Single().Text), 12);
+                Set(v, "checkBoxColorBarHeightAuto", true);
+                Assert.Equal(c.data.MinZ, double.Parse(v.Controls.Find("textBoxColorBarHeightMin", true).Single().Text), 12);
+                return DialogResult.Cancel;
+            })));
+        }
+
         #endregion
 
         #region Analysis
@@ -396,7 +411,10 @@ namespace ProAna3D.Tests
         [Fact]
         public void HeightThresholdAnalysisTakesTheThresholdInTheDisplayUnit()
         {
-            With(Bumps(), c =>
+            // heights from 0 to 1 um: the dialog takes no negative height
+            Data3DDouble d = Bumps();
+            d.ShiftZ(1e-6);
+            With(d, c =>
             {
                 List<Form> opened = HeightThresholdAnalysis(c, 0.45e-6);
                 // 21 points of each bump lie above the threshold

@@ -75,6 +75,11 @@ namespace ProAna3D.Tests
             for (int i = 0; i < 6; i++) line[i, 0] = 2.0 * i + 1.0;
             Assert.True(line.RemovePlane());
             Assert.Equal(0.0, line.Rz(), 9);
+
+            Data3DDouble column = new Data3DDouble(1, 6, 1.0, 1.0);
+            for (int j = 0; j < 6; j++) column[0, j] = 2.0 * j + 1.0;
+            Assert.True(column.RemovePlane());
+            Assert.Equal(0.0, column.Rz(), 9);
         }
 
         [Fact]

@@ -34,6 +34,14 @@ namespace ProAna3D.Tests
                 Assert.Equal(Math.Sin(2 * Math.PI * x / 10.0), longWave[i, 0], 0.01);
                 Assert.Equal(0.1 * Math.Sin(2 * Math.PI * x / 0.1), shortWave[i, 0], 0.01);
             }
+
+            // the forms without an output leave their part in the data they are given
+            Data3DDouble data = TwoWaves(1001);
+            Assert.True(GaussianFilter.ApplyDirectLongWave(data, 0.8, false));
+            Assert.Equal(longWave[500, 0], data[500, 0], 12);
+            data = TwoWaves(1001);
+            Assert.True(GaussianFilter.ApplyDirectShortWave(data, 0.8, false));
+            Assert.Equal(shortWave[500, 0], data[500, 0], 12);
         }
 
         [Fact]

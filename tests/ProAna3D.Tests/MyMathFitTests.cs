@@ -71,5 +71,18 @@ namespace ProAna3D.Tests
                 RegressionPolynomialSurfaceLineByLineDirection.Y));
             Assert.NotEqual(0.0, removed[29, 5], 3);
         }
+
+        [Fact]
+        public void CircleRegressionOfAProfileWiderThanTheFirstRadius()
+        {
+            // a half circle of radius 1 about x = 1: the parabola's radius is smaller, so the
+            // first circle leaves the ends out
+            Data3DDouble p = new Data3DDouble(39, 1, 0.05, 0.05);
+            for (int x = 0; x < 39; x++) p[x, 0] = Math.Sqrt(1.0 - Math.Pow(0.05 * x - 0.95, 2.0));
+            RegressionCircleLine circle = new RegressionCircleLine();
+            Assert.True(circle.RemoveRegression(p, new ROIsInt2D(), ROIProcess.Fit));
+            Assert.False(double.IsNaN(circle.R));
+            Assert.False(double.IsNaN(circle.DataRemoved[0, 0]));
+        }
     }
 }

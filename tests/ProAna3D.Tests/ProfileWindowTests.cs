@@ -450,6 +450,10 @@ namespace ProAna3D.Tests
                     colours.Add(image.GetPixel(x, y).ToArgb());
             Assert.Equal(view.Profile3DHandle.Setting.RectWholeDraw.Size, view.ClientSize);
             Assert.True(colours.Count > 50, colours.Count + " colours");
+
+            // View > Setting with the plain metre for X and Y
+            FormDriver.Click(view, "View/Setting ...", FormDriver.Answer<ViewSettingForm3D>(s => Ok(s, "comboBoxUnitXY=m")));
+            Assert.Equal(UnitPrefix.none, view.Profile3DHandle.Setting.UnitXY.Prefix);
         }
         #endregion
 

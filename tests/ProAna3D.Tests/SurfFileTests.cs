@@ -242,9 +242,8 @@ namespace ProAna3D.Tests
                 Assert.True(sdf.Save(path, s));
                 Data3DDouble d = Load(path, SurfFileFormat.UDF);
                 AssertGrid(d, 3, 2, 1e-6, 2e-6);
-                // ASCII drops the mean (1e-7), binary keeps it
-                double shift = type == UDFFileType.ASCII ? -1e-7 : 0;
-                AssertHeights(d, 3e-11, new[] { -2e-7 + shift, -1e-7 + shift, shift }, new[] { shift, double.NaN, 8e-7 + shift });
+                // both undo the shift (the mean, 1e-7) that they wrote into the trailer
+                AssertHeights(d, 3e-11, new[] { -2e-7, -1e-7, 0 }, new[] { 0, double.NaN, 8e-7 });
             }
 
             string sut = Path.Combine(dir, "s.sut");
