@@ -1149,6 +1149,7 @@ namespace ProAna3D
 
 			numericUpDownLineWidthROI.Value = (decimal)contourForm.ContourHandle.Setting.LineWidthROI;
 			pictureBoxColorROILineAndText.BackColor = contourForm.ContourHandle.Setting.ColorROILineAndText;
+			pictureBoxColorROITag.BackColor = contourForm.ContourHandle.Setting.ColorROITag;
 			
 			fontScale = contourForm.FontScale;
 			fontROI = contourForm.FontROI;

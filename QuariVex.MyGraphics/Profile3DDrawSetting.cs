@@ -366,11 +366,11 @@ namespace QuariVex.MyGraphics
         /// <summary>
         /// X, Y軸の単位。
         /// </summary>
-        public Unit UnitXY = DEFAULT_UNIT_XY;
+        public Unit UnitXY = DEFAULT_UNIT_XY.Clone();
         /// <summary>
         /// Z軸の単位。
         /// </summary>
-        public Unit UnitZ = DEFAULT_UNIT_Z;
+        public Unit UnitZ = DEFAULT_UNIT_Z.Clone();
         /// <summary>
         /// XY軸の目盛に表示する値に対する有効桁数。
         /// </summary>

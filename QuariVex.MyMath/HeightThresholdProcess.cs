@@ -70,7 +70,9 @@ namespace QuariVex.MyMath
                     else
                     {
                         // A point exactly at the threshold belongs to the higher part only, since
-                        // isEqualHigher is always true here.
+                        // isEqualHigher is always true here. Clamping keeps it in both parts.
+                        if (invalidDataTreatment == HeightThresholdInvalidDataTreatment.HeightThresholdValue)
+                            continue;
                         if (isEqualHigher)
                             dataLower.ZValidInput(i, j, false);
                         else
@@ -89,8 +91,8 @@ namespace QuariVex.MyMath
         }
 
         /// <summary>
-        /// Revalidates each invalid point that has a valid 4-neighbour and gives it the threshold
-        /// height, which outlines each region with a one-point rim.
+        /// Revalidates each point that the split made invalid and that has a valid 4-neighbour, and
+        /// gives it the threshold height, which outlines each region with a one-point rim.
         /// </summary>
         private void PutHeightThresholdValueIfNeiboringPointIsOK(Data3DDouble data, double height)
         {
@@ -108,7 +110,7 @@ namespace QuariVex.MyMath
             {
                 for (int i = lb_x; i <= ub_x; i++)
                 {
-                    if (data.ZValidOutput(i, j) == false && CheckIsNeighboringPointOK(dataTemp, i, j))
+                    if (this.data.ZValidOutput(i, j) && data.ZValidOutput(i, j) == false && CheckIsNeighboringPointOK(dataTemp, i, j))
                     {
                         data.ZValidInput(i, j, true);
                         data[i, j] = height;

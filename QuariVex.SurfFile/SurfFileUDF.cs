@@ -735,9 +735,10 @@ namespace QuariVex.SurfFile
             }
 
             string[] completeSplitted = null;
-            // Splits into at most five pieces on '*': header, data area and trailer. A '*' inside
-            // the trailer therefore cuts it short, and fewer than two separators is rejected.
-            completeSplitted = content.Split(new char[] { '*' }, 5);
+            // Splits into three pieces on '*': header, data area and trailer, and fewer than two
+            // separators is rejected. The trailer runs to its last '*', so a '*' inside it (in a
+            // comment) is kept.
+            completeSplitted = content.Split(new char[] { '*' }, 3);
             fs.Close();
 
             if (completeSplitted.Length < 3)
@@ -748,7 +749,8 @@ namespace QuariVex.SurfFile
 
             stringHeader = completeSplitted[0];
             stringDataArea = completeSplitted[1];
-            Trailer = completeSplitted[2];
+            int trailerEnd = completeSplitted[2].LastIndexOf('*');
+            Trailer = trailerEnd < 0 ? completeSplitted[2] : completeSplitted[2].Remove(trailerEnd);
 
             return true;
         }
@@ -1152,8 +1154,9 @@ namespace QuariVex.SurfFile
             }
             catch
             {
-                // On a parse failure the error code is set, but true is still returned and rz
-                // keeps its earlier value, so loading goes on.
+                // On a parse failure (such as "BAD") the error code is set, and the point is read
+                // as the invalid marker, so loading goes on.
+                rz = TypeMax[dataType];
                 error = UDFErrorCode.DataAreaInvalid;
             }
 
@@ -1204,7 +1207,7 @@ namespace QuariVex.SurfFile
                 return true;
             if (dataType == (int)UDFDataType.FLOAT && (float)sum == (float)checkSum)
                 return true;
-            if (dataType == (int)UDFDataType.CHAR && Convert.ToInt16(sum) == Convert.ToInt16(checkSum))
+            if (dataType == (int)UDFDataType.CHAR && (short)sum == (short)checkSum)
                 return true;
             if (dataType == (int)UDFDataType.INTEGER && (short)sum == (short)checkSum)
                 return true;
@@ -1811,9 +1814,7 @@ namespace QuariVex.SurfFile
                     ret = String.Format(format, (float)checkSum);
                     break;
                 case (int)UDFDataType.CHAR:
-                    // Formatting a char with a numeric format string raises a FormatException, so
-                    // CHAR checksums cannot be written in ASCII.
-                    ret = String.Format(format, (char)checkSum);
+                    ret = String.Format(format, (short)checkSum);
                     break;
                 case (int)UDFDataType.INTEGER:
                     ret = String.Format(format, (short)checkSum);
@@ -1898,9 +1899,9 @@ namespace QuariVex.SurfFile
 
                         //次のデータへ引っ張るものの操作
                         count++;
-                        // The checksum adds the converted values, including invalid markers, the
+                        // The checksum adds the values as written, including invalid markers, the
                         // same way the reader sums the raw values.
-                        checkSum += temp;
+                        checkSum += Convert.ToDouble(compileData);
                     }
 
                     // Lines within a profile are separated, and the profile's last line ends after

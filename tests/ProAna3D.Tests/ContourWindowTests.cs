@@ -200,18 +200,23 @@ namespace ProAna3D.Tests
         }
 
         [Fact]
-        public void ViewSettingTakesTheColourBarHeightsIntoThePlainMetre()
+        public void ViewSettingStartsFromTheWindowAndTakesThePlainMetre()
         {
-            With(Bumps(), c => Click(c, "View>Setting ...", FormDriver.Answer<ViewSettingFormContour>(v =>
+            With(Bumps(), c =>
             {
-                Set(v, "checkBoxColorBarHeightAuto", false);
-                Set(v, "textBoxColorBarHeightMax", "2");
-                Set(v, "comboBoxUnitZ", "m");
-                Assert.Equal(2e-6, double.Parse(v.Controls.Find("textBoxColorBarHeightMax", true).Single().Text), 12);
-                Set(v, "checkBoxColorBarHeightAuto", true);
-                Assert.Equal(c.data.MinZ, double.Parse(v.Controls.Find("textBoxColorBarHeightMin", true).Single().Text), 12);
-                return DialogResult.Cancel;
-            })));
+                c.ContourHandle.Setting.ColorROITag = System.Drawing.Color.Yellow;
+                Click(c, "View>Setting ...", FormDriver.Answer<ViewSettingFormContour>(v =>
+                {
+                    Assert.Equal(System.Drawing.Color.Yellow.ToArgb(), v.Controls.Find("pictureBoxColorROITag", true).Single().BackColor.ToArgb());
+                    Set(v, "checkBoxColorBarHeightAuto", false);
+                    Set(v, "textBoxColorBarHeightMax", "2");
+                    Set(v, "comboBoxUnitZ", "m");
+                    Assert.Equal(2e-6, double.Parse(v.Controls.Find("textBoxColorBarHeightMax", true).Single().Text), 12);
+                    Set(v, "checkBoxColorBarHeightAuto", true);
+                    Assert.Equal(c.data.MinZ, double.Parse(v.Controls.Find("textBoxColorBarHeightMin", true).Single().Text), 12);
+                    return DialogResult.Cancel;
+                }));
+            });
         }
 
         #endregion

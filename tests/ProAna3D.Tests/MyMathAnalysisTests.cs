@@ -71,11 +71,17 @@ namespace ProAna3D.Tests
             HeightThresholdProcess cut = new HeightThresholdProcess(d, 2.5, HeightThresholdInvalidDataTreatment.HeightThresholdValue);
             Assert.Equal(2.5, cut.DataLower[4, 0]);
             Assert.Equal(2.5, cut.DataHigher[0, 0]);
+            // clamping keeps a point at the threshold in both parts
+            Assert.Equal(5, new HeightThresholdProcess(d, 2.0, HeightThresholdInvalidDataTreatment.HeightThresholdValue).DataLower.TotalValidNumber);
             // the rim next to each part gets the threshold height
             HeightThresholdProcess rim = new HeightThresholdProcess(d, 2.5, HeightThresholdInvalidDataTreatment.HeightThresholdValueIfNeiboring4PointIsOK);
             Assert.Equal(4, rim.DataLower.TotalValidNumber);
             Assert.Equal(2.5, rim.DataLower[3, 0]);
             Assert.False(rim.DataLower.ZValidOutput(4, 0));
+            // a point invalid in the input gets no rim
+            d.ZValidInput(1, 0, false);
+            rim = new HeightThresholdProcess(d, 2.5, HeightThresholdInvalidDataTreatment.HeightThresholdValueIfNeiboring4PointIsOK);
+            Assert.False(rim.DataLower.ZValidOutput(1, 0));
         }
 
         [Fact]

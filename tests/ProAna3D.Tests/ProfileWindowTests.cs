@@ -451,9 +451,11 @@ namespace ProAna3D.Tests
             Assert.Equal(view.Profile3DHandle.Setting.RectWholeDraw.Size, view.ClientSize);
             Assert.True(colours.Count > 50, colours.Count + " colours");
 
-            // View > Setting with the plain metre for X and Y
+            // View > Setting with the plain metre for X and Y, in this window only
+            Topo3DForm other = Click(contour, "View/Draw 3D").OfType<Topo3DForm>().Single();
             FormDriver.Click(view, "View/Setting ...", FormDriver.Answer<ViewSettingForm3D>(s => Ok(s, "comboBoxUnitXY=m")));
             Assert.Equal(UnitPrefix.none, view.Profile3DHandle.Setting.UnitXY.Prefix);
+            Assert.Equal(UnitPrefix.u, other.Profile3DHandle.Setting.UnitXY.Prefix);
         }
         #endregion
 

@@ -230,6 +230,7 @@ namespace ProAna3D.Tests
             Data3DDouble s = Sample();
             s[2, 1] = 8e-7;                 // valid mean 1e-7
             s.ZValidInput(1, 1, false);
+            s.Comment = "Multiplication(*2)";
 
             // UDF ASCII (double) and binary (integer), set up as Save as sets them
             foreach (UDFFileType type in new[] { UDFFileType.ASCII, UDFFileType.Binary })
@@ -244,7 +245,25 @@ namespace ProAna3D.Tests
                 AssertGrid(d, 3, 2, 1e-6, 2e-6);
                 // both undo the shift (the mean, 1e-7) that they wrote into the trailer
                 AssertHeights(d, 3e-11, new[] { -2e-7, -1e-7, 0 }, new[] { 0, double.NaN, 8e-7 });
+                Assert.Contains("Multiplication(*2)", d.Comment);
             }
+
+            // UDF ASCII with a checksum after each profile: the sum of the values as written
+            Data3DDouble c = new Data3DDouble(300, 1, 1e-6, 1e-6);
+            c[0, 0] = c[1, 0] = 1.0000004;
+            foreach (UDFDataType dataType in new[] { UDFDataType.DOUBLE, UDFDataType.CHAR })
+            {
+                string path = Path.Combine(dir, "trace" + dataType + ".sdf");
+                Assert.True(new SurfFileUDF().Save(path, c, UDFFileType.ASCII, dataType, UDFCheckType.IntegerTrace));
+                SurfFileUDF reader = new SurfFileUDF();
+                Assert.True(reader.Load(path, new Data3DDouble()));
+                Assert.Equal(0, reader.CheckSumErrorNumber);
+            }
+            // a point that is no number ("BAD") is invalid
+            string bad = "aBCR-1.0\r\nManufacID\t= X\r\nCreateDate\t= 010120000000\r\nModDate\t= 010120000000\r\nNumPoints\t= 3\r\n" +
+                "NumProfiles\t= 2\r\nXscale\t= 1E-06\r\nYscale\t= 2E-06\r\nZscale\t= 1E-06\r\nZresolution\t= -1\r\nCompression\t= 0\r\n" +
+                "DataType\t= 7\r\nCheckType\t= 0\r\n*\r\n1 2 3\r\n4 BAD 6\r\n*\r\n*";
+            AssertHeights(Load(Write("bad.sdf", text: bad), SurfFileFormat.UDF), 1e-15, new[] { 1e-6, 2e-6, 3e-6 }, new[] { 4e-6, double.NaN, 6e-6 });
 
             string sut = Path.Combine(dir, "s.sut");
             Assert.True(new SurfFileSUT02().Save(sut, s));
