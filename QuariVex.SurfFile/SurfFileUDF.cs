@@ -1282,11 +1282,6 @@ namespace QuariVex.SurfFile
             return true;
         }
 
-        private void LoadASCIITrailer(Data3DDouble data)
-        {
-            data.Comment = Trailer;
-        }
-
         private bool LoadBinary(string fileName, Data3DDouble data)
         {
             BinaryReader br=null;
@@ -1929,14 +1924,6 @@ namespace QuariVex.SurfFile
             fs.WriteLine( "*" );
 
             return true;
-        }
-
-        private void MakeASCIITrailer(Data3DDouble data)
-        {
-            // The data's comment is added to the trailer each time a file is saved. Saving again
-            // with the same object repeats it.
-            Trailer += data.Comment;
-            Trailer += '\n';
         }
 
         private bool SaveASCIITrailer(ref StreamWriter fs)
